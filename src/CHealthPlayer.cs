@@ -1,0 +1,89 @@
+using UnityEngine;
+
+//데미지및 이펙트 
+public class CHealthPlayer : CHealthBase//기존것
+{	
+	private tk2dClippedSprite HealthSprite;
+	private Vector3 CamPos;
+	private TextMesh HealthText;
+
+	protected override void Awake()
+	{
+		base.Awake();
+
+		HealthSprite = transform.FindChild("health").GetComponent<tk2dClippedSprite>();
+		HealthText = transform.FindChild("hptext").GetComponent<TextMesh>();
+
+		// ArmorLV is one-based; clamping keeps the table index in 0..99 even for level 0.
+		int Lv = Server.UserData.User.ArmorLV - 1;
+		Lv = Mathf.Clamp(Lv,0,99);
+		
+		HealthMax = Server.DataTable.Armor[Lv].ArmorHP;
+		HealthText.text = HealthMax.ToString() +"/"+HealthMax.ToString();
+
+		HealthPoint = HealthMax;
+
+		ol.width = 1;
+		ol.height = 1;
+		
+	}
+
+	protected override void Start()
+	{
+		base.Start();
+		
+	}
+
+	public override void DoHealthBox()
+	{
+		HealthPoint = HealthMax;
+		HealthText.text = HealthPoint.ToString() +"/"+HealthMax.ToString();
+		HealthSprite.ClipRect = new Rect(0,0,1,1);
+	}
+	
+	public override void DoDamage(float damage)//플레이어 체력이 0이 되면 미션 실패 로직으로 돌입
+	{
+		HealthPoint -= damage;
+		// Same fill math as objects: width becomes HealthPoint/HealthMax, and HealthPoint is not
+		// floored, so the text can show negative values.
+		per = ol.width - (HealthPoint/HealthMax);
+		
+		ol.width = ol.width - per;
+		HealthSprite.ClipRect = ol;
+		HealthText.text = HealthPoint.ToString() +"/"+HealthMax.ToString();
+		
+		// Every hit after death also lands here, replaying the death sound and sequence.
+		if(ol.width <= 0)
+		{
+			SoundManager.instace.InGameSound(50,true,false);
+			DeathCamAnimation();
+			Mgr.StartCoroutine("MissionFail");
+		}
+		else
+		{	
+			SoundManager.instace.InGameSound(49,true,false);
+		}
+	}
+
+	protected override void DoAnotherDisalbe()
+	{
+		base.DoAnotherDisalbe();
+	}
+
+	protected override void DeathCamAnimation()
+	{
+		// Other systems stop before the death animation so no input or spawning runs during it.
+		DoAnotherDisalbe();
+
+		Mgr.bPlayerDeath = true;
+		Animation anim = Mgr.AttachBase.player.GetComponent<Animation>();
+		if(anim != null)
+		{
+			// Plays the death clip at 85% speed; CamAnim is started on the manager so it outlives
+			// this component.
+			anim["PlayerDeath"].speed = 0.85f;
+			anim.Play("PlayerDeath");
+			Mgr.StartCoroutine("CamAnim");
+		}
+	}	
+}

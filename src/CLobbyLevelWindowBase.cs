@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty base class for the level-window widgets.
+/// </summary>
+public class CLobbyLevelWindowBase : MonoBehaviour {
+}

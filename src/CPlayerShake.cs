@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; adding it has no effect.
+/// </summary>
+public class CPlayerShake : MonoBehaviour
+{
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CSpriteReset : MonoBehaviour {
+	
+	void Awake ()
+	{
+		GetComponent<UISprite>().ResetAnchors();
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LobbyDayWindow : MonoBehaviour
+{
+	void Awake()
+	{
+		transform.position = Vector3.down * 250f;
+	}
+}
