@@ -94,9 +94,9 @@ public class CRaidManager : CGameManagerBase {
 
     protected override void DoMissionStart() {        
         InGameUIBase.FindChild(CGameUIset.AnchorBaseName + "Up_L_Anchor").gameObject.SetActive(true);
-        GamePlay = (int)CGameState.eGameState.Real;
+        GamePlay = CDefineManager.InGameStart;
         // The mission type is set to Raid before StageMissionCreate reads the mission table.
-        MasterData.MissionTable.MissionType = (int)CMissionSet.eMissionType.Raid;
+        MasterData.MissionTable.MissionType = CDefineManager.Mission_Raid_Count;
         StageMissionCreate();
         // The coroutine is started by name, so OnUpdate must keep that exact name in
         // CSequenceRaid.

@@ -48,10 +48,10 @@ public class CScenarioManager : CGameManagerBase {
         // Picks the spawn sequence from the regen type; any other value adds no sequence
         // component.
         switch (MasterData.RegenType) {
-            case (int)CSequenceBossTimer.eRegneType.Sequence:
+            case CDefineManager.Spawn_Time:
                 AttachBase.sequence.AddComponent<CSeqScenarioTimer>();
                 break;
-            case (int)CSequenceBossTimer.eRegneType.Counting:
+            case CDefineManager.Spawn_Count:
                 AttachBase.sequence.AddComponent<CSeqScenarioCount>();
                 break;
         }
@@ -92,7 +92,7 @@ public class CScenarioManager : CGameManagerBase {
     }
 
     protected override void DoMissionStart() {
-        GamePlay = (int)CGameState.eGameState.Real;
+        GamePlay = CDefineManager.InGameStart;
         StageMissionCreate();
     }
 

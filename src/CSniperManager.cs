@@ -45,10 +45,10 @@ public class CSniperManager : CGameManagerBase {
         // Uses the sniper sequence components; a regen type other than Sequence or Counting adds
         // none.
         switch (MasterData.RegenType) {
-            case (int)CSequenceBossTimer.eRegneType.Sequence:
+            case CDefineManager.Spawn_Time:
                 AttachBase.sequence.AddComponent<CSequenceTimer>();
                 break;
-            case (int)CSequenceBossTimer.eRegneType.Counting:
+            case CDefineManager.Spawn_Count:
                 AttachBase.sequence.AddComponent<CSequenceCounting>();
                 break;
         }
@@ -62,7 +62,7 @@ public class CSniperManager : CGameManagerBase {
     }
 
     protected override void DoMissionStart() {
-        GamePlay = (int)CGameState.eGameState.Real;
+        GamePlay = CDefineManager.InGameStart;
         StageMissionCreate();
     }
 

@@ -8,6 +8,19 @@ using System.Collections;
 public class CZombieBase : MonoBehaviour {
 
 	#region <Struct>
+	/// <summary>
+	/// Spawn motions given to Set (CZombieManager.DoReSpawn) and the dog's Animator "State", in the
+	/// numbers of CZombieManager.EZombieAnimationState.
+	/// </summary>
+	public enum EZombieAnimation
+	{
+		WALK = CDefineManager.ZombieWalk,
+		ATTACK = CDefineManager.ZombieAttack,
+		DEATH = CDefineManager.ZombieDeath,
+		CLIMB_BOTTOM = CDefineManager.ZombieStandUp,
+		CLIMB_TOP = CDefineManager.ZombieClimb,
+	}
+
 	public struct SObjBaseData
 	{
 		public GameObject rootBase;

@@ -36,14 +36,14 @@ public class CZombieC1_MBoss : CZombieBase
         // Must run before the destination is set below, since it fills Player and Target.
         TargetWalkLocation();
 
-        ov = GetComponent<NavMeshAgent>();
-        ov.updateRotation = false;
+        NavAgent = GetComponent<NavMeshAgent>();
+        NavAgent.updateRotation = false;
         // Provisional; DoAttackType overrides stoppingDistance when ZombieAttackType is 0.
-        ov.stoppingDistance = 15;
+        NavAgent.stoppingDistance = 15;
         // Zero acceleration keeps the agent from driving motion itself; OnAnimMove feeds it
         // velocity from root motion instead.
-        ov.acceleration = 0f;
-        ov.radius = 1f;
+        NavAgent.acceleration = 0f;
+        NavAgent.radius = 1f;
 
         StateInfo = Anim.GetCurrentAnimatorStateInfo(0);
 
@@ -51,7 +51,7 @@ public class CZombieC1_MBoss : CZombieBase
 
         if (MasterData.GameMode == GAMESTATE_MSG.SURVIVAL)
         {
-            ov.destination = Player.position;
+            NavAgent.destination = Player.position;
         }
         else if (MasterData.GameMode == GAMESTATE_MSG.STAGE)
         {
@@ -64,7 +64,7 @@ public class CZombieC1_MBoss : CZombieBase
                     break;
 
                 case (int)GAMESTAGE_MSG.MULTI_MATCH:
-                    ov.destination = Target.position;
+                    NavAgent.destination = Target.position;
                     break;
             }
         }
@@ -170,12 +170,12 @@ public class CZombieC1_MBoss : CZombieBase
                 case 0:
                     ZombieAttackType = 0;
                     Anim.SetFloat("Attack", 0);
-					ov.stoppingDistance = 30f;
+					NavAgent.stoppingDistance = 30f;
                     break;
                 case 1:
                     ZombieAttackType = 1;
                     Anim.SetFloat("Attack", 1);
-					ov.stoppingDistance = 16f;
+					NavAgent.stoppingDistance = 16f;
                     break;
             }
         }
@@ -210,7 +210,7 @@ public class CZombieC1_MBoss : CZombieBase
             }
         }
         
-        float calc = ov.desiredVelocity.magnitude;
+        float calc = NavAgent.desiredVelocity.magnitude;
         IDamageAnim(DamageType);
 
         if (MoveEnd)
@@ -218,7 +218,7 @@ public class CZombieC1_MBoss : CZombieBase
             return;
         }
 
-        Vector3 local = Quaternion.Inverse(MyTransform.rotation) * ov.desiredVelocity;
+        Vector3 local = Quaternion.Inverse(MyTransform.rotation) * NavAgent.desiredVelocity;
         // Signed angle in degrees between facing and desired velocity; multiplied by 2·deltaTime
         // it turns the zombie toward its path a fraction per frame rather than snapping.
         float rad = Mathf.Atan2(local.x, local.z) * AngleRoot;
@@ -250,9 +250,9 @@ public class CZombieC1_MBoss : CZombieBase
             {
                 // While crossing an off-mesh link the agent moves at fixed speed; the flag makes
                 // the stand-up state play once the link is left.
-                if (ov.isOnOffMeshLink)
+                if (NavAgent.isOnOffMeshLink)
                 {
-                    ov.speed = 10.0f;
+                    NavAgent.speed = 10.0f;
                     MeshLinkEn = true;
                 }
                 else
@@ -287,13 +287,13 @@ public class CZombieC1_MBoss : CZombieBase
 
             if (MoveEnd == true)
             {
-                ov.velocity = Vector3.zero;
+                NavAgent.velocity = Vector3.zero;
             }
             else
             {
                 // Root motion from the animator drives the agent, keeping foot movement and path
                 // travel in step.
-                ov.velocity = Anim.deltaPosition;
+                NavAgent.velocity = Anim.deltaPosition;
                 MyTransform.rotation = Anim.rootRotation;
             }
             yield return null;
@@ -303,14 +303,14 @@ public class CZombieC1_MBoss : CZombieBase
     protected bool AgentDone()
     {
         // A disabled agent counts as not done, so locomotion keeps running while the agent is off.
-        if (!ov.enabled) return false;
-        return ov.pathPending == false && AgentStopping();
+        if (!NavAgent.enabled) return false;
+        return NavAgent.pathPending == false && AgentStopping();
     }
 
     protected bool AgentStopping()
     {
-        if (!ov.enabled) return false;
-        return ov.remainingDistance <= ov.stoppingDistance;
+        if (!NavAgent.enabled) return false;
+        return NavAgent.remainingDistance <= NavAgent.stoppingDistance;
     }
 
    

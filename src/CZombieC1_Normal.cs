@@ -38,11 +38,11 @@ public class CZombieC1_Normal : CZombieBase
     {
         
         TargetWalkLocation();
-        ov = GetComponent<NavMeshAgent>();
-        ov.updateRotation = false;
-        ov.stoppingDistance = 15;
-        ov.acceleration = 0f;
-        ov.radius = 1f;
+        NavAgent = GetComponent<NavMeshAgent>();
+        NavAgent.updateRotation = false;
+        NavAgent.stoppingDistance = 15;
+        NavAgent.acceleration = 0f;
+        NavAgent.radius = 1f;
 
         StateInfo = Anim.GetCurrentAnimatorStateInfo(0);
 
@@ -53,7 +53,7 @@ public class CZombieC1_Normal : CZombieBase
         {
             // Destination is flattened to y 0, so the navmesh near ground level must be reachable
             // from there.
-            ov.destination = new Vector3(Player.position.x, 0, Player.position.z);
+            NavAgent.destination = new Vector3(Player.position.x, 0, Player.position.z);
         }
         else if (MasterData.GameMode == GAMESTATE_MSG.STAGE)
         {
@@ -66,13 +66,13 @@ public class CZombieC1_Normal : CZombieBase
                     break;
 
                 case (int)GAMESTAGE_MSG.MULTI_MATCH:
-                    ov.destination = Target.position;
+                    NavAgent.destination = Target.position;
                     break;
             }
         }
 
         // Saved for Set, which turns the zombie toward it on spawn.
-        TargetPos = ov.destination;
+        TargetPos = NavAgent.destination;
 
         // Values 3 to 7 play nothing, so a growl plays on 3 of 8 spawns.
         switch (Random.Range(0, 8))
@@ -211,17 +211,17 @@ public class CZombieC1_Normal : CZombieBase
                 case 0:
                     ZombieAttackType = 0;
                     Anim.SetFloat("Attack", 0);
-					ov.stoppingDistance = 15f;
+					NavAgent.stoppingDistance = 15f;
                     break;
                 case 1:
                     ZombieAttackType = 1;
                     Anim.SetFloat("Attack", 0.5f);
-					ov.stoppingDistance = 8f;
+					NavAgent.stoppingDistance = 8f;
                     break;
                 case 2:
                     ZombieAttackType = 2;
                     Anim.SetFloat("Attack", 1);
-					ov.stoppingDistance = 15f;
+					NavAgent.stoppingDistance = 15f;
                     break;
             }
         }
@@ -268,7 +268,7 @@ public class CZombieC1_Normal : CZombieBase
             }
         }
         
-        float calc = ov.desiredVelocity.magnitude;
+        float calc = NavAgent.desiredVelocity.magnitude;
         IDamageAnim(DamageType);
         
         // Once stopped, the zombie faces the target on the ground plane only and skips path
@@ -282,7 +282,7 @@ public class CZombieC1_Normal : CZombieBase
             return;
         }
 
-        Vector3 local = Quaternion.Inverse(MyTransform.rotation) * ov.desiredVelocity;
+        Vector3 local = Quaternion.Inverse(MyTransform.rotation) * NavAgent.desiredVelocity;
         float rad = Mathf.Atan2(local.x, local.z) * AngleRoot;
         // Turn rate scales with animation speed so faster playback also turns faster.
         MyTransform.Rotate(new Vector3(0, rad * Time.deltaTime * 2 * Anim.speed, 0));
@@ -306,9 +306,9 @@ public class CZombieC1_Normal : CZombieBase
 
             if (AgentDone() == false)
             {
-                if (ov.isOnOffMeshLink)
+                if (NavAgent.isOnOffMeshLink)
                 {
-                    ov.speed = 10.0f;
+                    NavAgent.speed = 10.0f;
                     MeshLinkEn = true;
                 }
                 else
@@ -351,12 +351,12 @@ public class CZombieC1_Normal : CZombieBase
             {
                 // Disabling the agent makes AgentDone false from now on, so later frames re-check
                 // the off-mesh and recovery states.
-                ov.enabled = false;
-                ov.velocity = Vector3.zero;
+                NavAgent.enabled = false;
+                NavAgent.velocity = Vector3.zero;
             }
             else
             {
-                ov.velocity = Anim.deltaPosition;
+                NavAgent.velocity = Anim.deltaPosition;
                 MyTransform.rotation = Anim.rootRotation;
             }
             yield return null;
@@ -365,14 +365,14 @@ public class CZombieC1_Normal : CZombieBase
 
     protected bool AgentDone()
     {
-        if (!ov.enabled) return false;
-        return ov.pathPending == false && AgentStopping();
+        if (!NavAgent.enabled) return false;
+        return NavAgent.pathPending == false && AgentStopping();
     }
 
     protected bool AgentStopping()
     {
-        if (!ov.enabled) return false;
-        return ov.remainingDistance <= ov.stoppingDistance;
+        if (!NavAgent.enabled) return false;
+        return NavAgent.remainingDistance <= NavAgent.stoppingDistance;
     }
 
    

@@ -41,6 +41,22 @@ public class CZombieManager : MonoBehaviour
     private List<int> SpawnPool = new List<int>(); 
 
     #region Local struct.
+    /// <summary>
+    /// Zombie Animator "State": the same numbers as the clip names (Walk_2, Attack_4, StandUp_9).
+    /// </summary>
+    public enum EZombieAnimationState
+    {
+        Wait = CDefineManager.ZombieWait,
+        Walk = CDefineManager.ZombieWalk,
+        Run = CDefineManager.ZombieRun,
+        Attack = CDefineManager.ZombieAttack,
+        Damage = CDefineManager.ZombieDamage,
+        Death = CDefineManager.ZombieDeath,
+        Boss_Death = CDefineManager.ZombieGreatDeath,
+        Standup = CDefineManager.ZombieStandUp,
+        Climb = CDefineManager.ZombieClimb,
+    }
+
     public struct CBatchData
     {
         public GameObject respawnBase;
@@ -264,15 +280,15 @@ public class CZombieManager : MonoBehaviour
             switch (Random.Range(0, 50))
             {
                 case 5:
-                    Mgr.SoundMgr.InGameSound((int)CSoundMgr.EINGameSourceType.INGAME_ZOMBIE_KILLING, true);
+                    Mgr.SoundMgr.InGameSound((int)SoundManager.EINGameSourceType.INGAME_ZOMBIE_KILLING, true);
                     break;
 
                 case 7:
-                    Mgr.SoundMgr.InGameSound((int)CSoundMgr.EINGameSourceType.INGAME_NICE, true);
+                    Mgr.SoundMgr.InGameSound((int)SoundManager.EINGameSourceType.INGAME_NICE, true);
                     break;
 
                 case 9:
-                    Mgr.SoundMgr.InGameSound((int)CSoundMgr.EINGameSourceType.INGAME_GREAT, true);
+                    Mgr.SoundMgr.InGameSound((int)SoundManager.EINGameSourceType.INGAME_GREAT, true);
                     break;
             }
         }
@@ -290,7 +306,7 @@ public class CZombieManager : MonoBehaviour
                     break;
 
                 case 3:
-                   Mgr.SoundMgr.InGameSound((int)CSoundMgr.EINGameSourceType.INGAME_HEADSHOT, true);
+                   Mgr.SoundMgr.InGameSound((int)SoundManager.EINGameSourceType.INGAME_HEADSHOT, true);
                     break;
 
                 case 4:
@@ -342,7 +358,7 @@ public class CZombieManager : MonoBehaviour
                             break;
 
                         case 4:
-                            Mgr.SoundMgr.InGameSound((int)CSoundMgr.EINGameSourceType.INGAME_RECIEVUE_DAMAGE1, true);
+                            Mgr.SoundMgr.InGameSound((int)SoundManager.EINGameSourceType.INGAME_RECIEVUE_DAMAGE1, true);
                             break;
 
                         case 5:

@@ -81,7 +81,7 @@ public class CZombieType_NoDeath : CZombieBase
 	protected virtual void OnEventAttackEnd()
 	{
 		
-		if(CMgr.GamePlay == CGameManager.eGameType.End)
+		if(CMgr.GamePlay == CDefineManager.InGameEnd)
 		{			
 			return;
 		}

@@ -129,13 +129,13 @@ public class CZombieType_Normal : CZombieBase
 			if(bDeath) return;
 			
 			// Squared 5 is about 2.24 units; after the last point it switches to Land and enables
-			// ov.
+			// NavAgent.
 			if(Rootdata.dist < 5)
 			{			
 				Rootdata.currentIndex ++ ;
 				if(MoveRootMax == Rootdata.currentIndex)
 				{			
-					ov.enabled = true;
+					NavAgent.enabled = true;
 					HightState = CZombieRespawn.EZombieStartingPoint.Land;
 				}
 			}

@@ -64,6 +64,15 @@ public partial class LobbyStoreWindow : MonoBehaviour
         SetSelectedTab();
     }
 
+    // Shows the tab of the open panel as the selected one: its toggle on, every other tab's off.
+    void SetSelectedTab()
+    {
+        for (int i = 0; i < tabList.Count; i++)
+        {
+            tabList[i].GetComponent<UIToggle>().value = (tabList[i] == currentSelectedTab);
+        }
+    }
+
     public void DoClickSound()
     {
         SoundManager.instace.InLobbySound(67, true);

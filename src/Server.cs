@@ -228,8 +228,14 @@ public partial class Server : MonoBehaviour
 
         using (StreamReader sr = new StreamReader(gzi, Encoding.UTF8))
         {
-            string json = sr.ReadToEnd();
+            Callback(sr.ReadToEnd());
+        }
+    }
 
+    // 압축되지 않은 응답 해석 (isZip false)
+    public void Callback(string json)
+    {
+        {
             try
             {
                 ServerCode code = JsonMapper.ToObject<ServerCode>(json);

@@ -27,6 +27,27 @@ public class StringData : MonoBehaviour
 	CDayQuset DayQuest = new CDayQuset();
 	CExpUsePotion ExpUsePotion = new CExpUsePotion();
 	CStringTableList StringTableList = new CStringTableList();
+
+	// The profile's statistic rows (CLobbyStringName.SetProFile).
+	public enum EProFileNo
+	{
+		ZombiKillCount,
+		HeadShotCount,
+		MissionClearCount,
+		SurvivalClearCount,
+		MassacreClearCount,
+		ProtectionClearCount,
+		AccessCount,
+		CashToCoinCount,
+		CashToStaminaCount,
+		UserBuyWeaponCount,
+		WeaponUpgradeCount,
+		ArmorupgradeCount,
+		BuyItemCount,
+		ItemUseCount,
+		BuyEmergencyCount,
+		BuyBombCount,
+	}
 	
 	public class CItemString
 	{	

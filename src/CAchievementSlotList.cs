@@ -1,0 +1,20 @@
+using UnityEngine;
+
+// 업적 리스트: the achievement list; its slots are named by AchievementID.
+public class CAchievementSlotList : MonoBehaviour
+{
+	// 보상을 받은 업적 슬롯 초기화: once the server's list no longer holds the achievement (its reward
+	// was taken), the slot's reward button shows again the text every slot starts with.
+	public void ResetSlot(int id)
+	{
+		int Size = Server.UserData.Achievement.Length;
+		for (int i = 0; i < Size; ++i)
+		{
+			if (Server.UserData.Achievement[i] == id)
+				return;
+		}
+
+		GameObject slot = LobbyFunctions.FindChildObject(gameObject, id.ToString());
+		LobbyFunctions.ChangeUILabel(slot, "GetRewardButton", StringData.instace.GetCStringTableList().StringID[190102]);
+	}
+}

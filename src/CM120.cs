@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Bolt-action rifle (109000), the sniper mode's only gun; CSniperManager hides its model behind
+/// the scope view. Fires like the pistol type: one shot per bolt cycle, so the next shot waits for
+/// the Fire animation to end as well as the fire interval.
+/// </summary>
+public class CM120 : CWeapon_PistolType
+{
+}

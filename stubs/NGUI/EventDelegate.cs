@@ -1,0 +1,96 @@
+// Stand-in for NGUI's EventDelegate: a callback, or a component and the name of one of its methods, kept in lists that widgets run.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+
+[Serializable]
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	// The inspector form: a component and the name of a method on it (public or private, no arguments).
+	public MonoBehaviour target;
+	public string methodName;
+	Callback mCallback;
+
+	public EventDelegate() { }
+	public EventDelegate(Callback call) { mCallback = call; }
+	public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
+
+	public bool isValid { get { return mCallback != null || (target != null && !string.IsNullOrEmpty(methodName)); } }
+
+	public bool Execute()
+	{
+		if (mCallback != null) { mCallback(); return true; }
+		if (target == null || string.IsNullOrEmpty(methodName)) return false;
+		MethodInfo m = null;
+		for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
+			m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+		if (m == null) { Debug.LogError("EventDelegate: no method " + target.GetType().Name + "." + methodName + "()"); return false; }
+		try { m.Invoke(target, null); }
+		catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+		return true;
+	}
+
+	bool Matches(Callback call)
+	{
+		if (mCallback != null) return mCallback.Equals(call);
+		return call != null && ReferenceEquals(call.Target, target) && call.Method.Name == methodName;
+	}
+
+	public override string ToString()
+	{
+		if (mCallback != null) return (mCallback.Target != null ? mCallback.Target.GetType().Name + "." : "") + mCallback.Method.Name;
+		return target != null ? target.GetType().Name + "." + methodName : "[empty]";
+	}
+
+	// Runs every valid delegate of the list, in order, on a snapshot (a callback may change the list).
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		foreach (EventDelegate d in list.ToArray())
+			if (d != null) d.Execute();
+	}
+
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return null;
+		foreach (EventDelegate d in list)
+			if (d != null && d.Matches(callback)) return d;
+		EventDelegate ed = new EventDelegate(callback);
+		list.Add(ed);
+		return ed;
+	}
+
+	public static void Add(List<EventDelegate> list, EventDelegate ev)
+	{
+		if (list == null || ev == null) return;
+		foreach (EventDelegate d in list)
+			if (d == ev || (d != null && d.mCallback == null && ev.mCallback == null && d.target == ev.target && d.methodName == ev.methodName)) return;
+		list.Add(ev);
+	}
+
+	public static void Set(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return;
+		list.Clear();
+		if (callback != null) list.Add(new EventDelegate(callback));
+	}
+
+	public static void Set(List<EventDelegate> list, EventDelegate ev)
+	{
+		if (list == null) return;
+		list.Clear();
+		if (ev != null) list.Add(ev);
+	}
+
+	public static bool Remove(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return false;
+		for (int i = 0; i < list.Count; i++)
+			if (list[i] != null && list[i].Matches(callback)) { list.RemoveAt(i); return true; }
+		return false;
+	}
+}
