@@ -13,7 +13,6 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static bool IsReady(string placementId = null) { return false; }
-		public static bool isReady(string zoneId = null) { return false; }
 
 		public static void Show(string placementId = null, ShowOptions options = null)
 		{

@@ -66,12 +66,11 @@ namespace UnityEngine
 
 	public partial class Rigidbody : Component
 	{
-		const float FixedStep = 0.02f;	// Unity's default fixed time step
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public float mass = 1f;
-		/// <summary>A force over one fixed step (ForceMode.Force): velocity += force * step / mass. Nothing moves the body.</summary>
-		public void AddForce(Vector3 force) { velocity = velocity + force * (FixedStep / mass); }
+		/// <summary>A force over one fixed step (ForceMode.Force): velocity += force * fixedDeltaTime / mass. Nothing moves the body.</summary>
+		public void AddForce(Vector3 force) { velocity = velocity + force * (Time.fixedDeltaTime / mass); }
 	}
 
 	public partial class CharacterController : Collider

@@ -7,13 +7,14 @@ namespace UnityEngine
 {
 	public partial class Renderer : Component
 	{
+		sealed class Instances { public Material[] mats; }	// not copied by Instantiate: a copy makes its own instances
 		bool on = true;
-		Material[] mats = new Material[0];
-		Renderer owner;	// a copied renderer (Instantiate) makes its own material instances, as Unity does
+		Material[] shared = new Material[0];
+		readonly Instances own = new Instances();
 
 		public bool enabled { get { return on; } set { on = value; } }
 
-		/// <summary>This renderer's own material (at least one exists).</summary>
+		/// <summary>This renderer's own copy of its material, made on first use (at least one exists), as in Unity.</summary>
 		public Material material
 		{
 			get { return Own()[0]; }
@@ -22,17 +23,15 @@ namespace UnityEngine
 		public Material[] materials
 		{
 			get { return Own(); }
-			set { mats = value ?? new Material[0]; owner = this; }
+			set { shared = own.mats = value ?? new Material[0]; }
 		}
 
 		Material[] Own()
 		{
-			if (owner == this && mats.Length > 0) return mats;
-			var own = new Material[Math.Max(1, mats.Length)];
-			for (int i = 0; i < own.Length; i++) own[i] = i < mats.Length && mats[i] != null ? new Material(mats[i]) : new Material();
-			mats = own;
-			owner = this;
-			return mats;
+			if (own.mats != null && own.mats.Length > 0) return own.mats;
+			var m = new Material[Math.Max(1, shared.Length)];
+			for (int i = 0; i < m.Length; i++) m[i] = i < shared.Length && shared[i] != null ? new Material(shared[i]) : new Material();
+			return shared = own.mats = m;
 		}
 	}
 	public partial class MeshRenderer : Renderer { }
