@@ -16,5 +16,5 @@ public abstract class EngineTest : IDisposable
 		WWW.ServerOverride = "http://127.0.0.1:9";
 	}
 
-	public void Dispose() { Engine.Reset(); }
+	public virtual void Dispose() { Engine.Reset(); }
 }
