@@ -762,14 +762,15 @@ public class LobbyManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// If the popup is already showing, only the hide timer restarts, and the new text is not
-	/// applied. CancelInvoke clears every pending Invoke on this object, not just DoMsgDisable.
+	/// If the popup is already showing (e.g. "Logging in..." while a reply is awaited), the new text
+	/// replaces it without a second fade-in and the hide timer restarts. CancelInvoke clears every
+	/// pending Invoke on this object, not just DoMsgDisable.
 	/// </summary>
 	public void WaitFor(string str = "")
 	{
+		LobbyFunctions.ChangeUILabel(WaitPopup, "Label", str);
 		if(!WaitPopup.activeSelf)
 		{
-			LobbyFunctions.ChangeUILabel(WaitPopup, "Label", str);
 			TweenAlpha tweenAlpha = WaitPopup.transform.FindChild("Panel").GetComponent<TweenAlpha>();
 			tweenAlpha.ResetToBeginning();
 			tweenAlpha.from = 0;

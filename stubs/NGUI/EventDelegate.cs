@@ -25,13 +25,26 @@ public class EventDelegate
 	{
 		if (mCallback != null) { mCallback(); return true; }
 		if (target == null || string.IsNullOrEmpty(methodName)) return false;
-		MethodInfo m = null;
-		for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
-			m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+		// A placeholder's reference names the object: when the linked component lacks the method, its siblings are tried.
+		MonoBehaviour on = target;
+		MethodInfo m = Find(on.GetType(), methodName);
+		if (m == null)
+			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+				if ((m = Find(mb.GetType(), methodName)) != null) { on = mb; break; }
 		if (m == null) { Debug.LogError("EventDelegate: no method " + target.GetType().Name + "." + methodName + "()"); return false; }
-		try { m.Invoke(target, null); }
+		try { m.Invoke(on, null); }
 		catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 		return true;
+	}
+
+	static MethodInfo Find(Type type, string name)
+	{
+		for (Type t = type; t != null; t = t.BaseType)
+		{
+			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			if (m != null) return m;
+		}
+		return null;
 	}
 
 	bool Matches(Callback call)

@@ -22,24 +22,15 @@ public abstract class UITweener : MonoBehaviour
 	float mDelayLeft;
 	float mFactor;
 	float mSign = 1f;
-	float mLastReal = -1f;
 
 	static AnimationCurve DefaultCurve() { return new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f)); }
 
 	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 	public float amountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * mSign; } }
 
-	float DeltaTime()
-	{
-		float now = Time.realtimeSinceStartup, last = mLastReal;
-		mLastReal = now;
-		if (!ignoreTimeScale) return Time.deltaTime;
-		return last < 0f ? (Time.timeScale > 0f ? Time.deltaTime / Time.timeScale : 0f) : now - last;
-	}
-
 	protected virtual void Update()
 	{
-		float dt = DeltaTime();
+		float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		if (!mStarted) { mStarted = true; mDelayLeft = delay; }
 		if (mDelayLeft > 0f)
 		{
@@ -70,8 +61,6 @@ public abstract class UITweener : MonoBehaviour
 		try { EventDelegate.Execute(onFinished); }
 		finally { current = prev; }
 	}
-
-	protected virtual void OnDisable() { mLastReal = -1f; }
 
 	public void Sample(float factor, bool isFinished)
 	{

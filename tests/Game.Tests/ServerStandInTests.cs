@@ -1,33 +1,14 @@
-extern alias gameserver;
 using System;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The game's own requests (ServerExtern -> Server -> WWW) against the server stand-in on a free loopback port.</summary>
-public class ServerStandInTests : EngineTest
+public class ServerStandInTests : ServerTest
 {
-	gameserver::GameServer host;
-
 	public ServerStandInTests()
 	{
-		host = gameserver::GameServerHost.Start(0);
-		WWW.ServerOverride = "http://127.0.0.1:" + host.Port;
 		new GameObject("Server").AddComponent<Server>();
 		Engine.Frame();
-	}
-
-	public override void Dispose() { host.Stop(); base.Dispose(); }
-
-	static void RunUntil(Func<bool> done)
-	{
-		DateTime end = DateTime.Now.AddSeconds(10);
-		while (!done() && DateTime.Now < end)
-		{
-			Engine.Frame();
-			Thread.Sleep(2);
-		}
-		Assert.True(done(), "no reply in time");
 	}
 
 	int Call(Action<ServerConnect.dgCallback> request)
