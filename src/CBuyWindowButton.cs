@@ -132,7 +132,7 @@ public class CBuyWindowButton : MonoBehaviour
         {
             if (price > Server.UserData.Currency.Cash)
             {
-                LobbyManager.Instance.WaitFor(false, "금액이 부족합니다", false);
+                LobbyManager.Instance.WaitFor("금액이 부족합니다");
                 return;
             }
         }

@@ -99,6 +99,9 @@ public class CExChangeGameMoney : MonoBehaviour
 	public void OnYesButton()
 	{
 		LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190157], false);
+		// The balances before the exchange, which the top bar compares the reply's with (as CItemBuyPopup saves them).
+		MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
+		MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
 		// Sends BeforeCash, the total cash amount, rather than a pack count.
 		ServerExtern.ServerBuyItem(500010, BeforeCash, LobbyServer.ResultBuyItem);
 		// 골드 교환 미션 카운팅

@@ -98,6 +98,9 @@ public class CExChangeGameStamina : MonoBehaviour
 	public void OnYesButton()
 	{
 		LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190158], false);
+		// The balances before the exchange, which the top bar compares the reply's with (as CItemBuyPopup saves them).
+		MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
+		MasterData.FromToUserDataInfo.LobbyUserStamina = Server.UserData.Stamina.Stamina;
 		// Sends BuyCount, the number of packs, unlike the gold exchange, which sends the cash
 		// total.
 		ServerExtern.ServerBuyItem(500011, BuyCount, LobbyServer.ResultBuyItem);

@@ -296,18 +296,12 @@ public class CGameManagerBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Same slot choice as GunShotSound; model IDs with no case play no reload sound.
+    /// Model IDs with no case play no reload sound.
     /// </summary>
     public void GunReloadSound()
     {
-        if (GunCreateBase.WeaponType() == 0)
-        {
-			GunModel = MasterData.FromToUserDataInfo.EquippedWeapon[0];
-		}
-		else if (GunCreateBase.WeaponType() == 1)
-		{
-			GunModel = MasterData.FromToUserDataInfo.EquippedWeapon[1];
-		}
+        // The gun in use (the sniper mission's own gun is not in the equipped slots).
+        GunModel = GunData().Id;
 
         switch (GunModel)
         {

@@ -15,6 +15,7 @@ public class CGunCreateableBase
         public CGunEffect compoentEffect1;
         public CGunEffect compoentEffect2;
         public CGunBase gunComponent;
+        public int id;                  // the weapon id the gun was made for
     }
 
     List<CGunData> Gunlist = new List<CGunData>();
@@ -81,6 +82,7 @@ public class CGunCreateableBase
         case 101700:        Gun2Modul(ref gun, ref gunType, 1); break;
         case 109000:        Gun1Modul(ref gun, ref gunType, 1); break;
     }        
+        gun.id = gunType;
         Gunlist.Add(gun);
     }
 
@@ -314,12 +316,8 @@ public class CGunCreateableBase
 
     void GetModelType()
     {
-        // Slots map one to one onto EquippedWeapon[0] and [1]; other indices leave GunModel
-        // unchanged.
-        if (GunType == 0)
-            GunModel = MasterData.FromToUserDataInfo.EquippedWeapon[0];
-        else if (GunType == 1)
-            GunModel = MasterData.FromToUserDataInfo.EquippedWeapon[1];
+        // The gun in use, not the lobby's equipped slots: the sniper mission makes its own gun.
+        GunModel = Gunlist[GunType].id;
     }
 
     public void UseGun(bool bChange)

@@ -48,13 +48,14 @@ public class CItemBuyPopup : MonoBehaviour
 		MoneyType.spriteName = priceType;
 		Price = priceValue;
 
-		// Only "icon_Gold" and "icon_USD" set CurMoney; any other price type leaves it unchanged.
-		if(priceType == "icon_Gold")
+		// Only "icon_USD" (a Gold price, as Is_Price and DoItemBuyPopupBtn read it) and "icon_Gold" (Cash) set
+		// CurMoney; any other price type leaves it unchanged.
+		if(priceType == "icon_USD")
 		{
 			CurMoney =  Server.UserData.Currency.Gold - Price;
 			AfterMoeny.text = LobbyFunctions.GetNumberWithComma(Server.UserData.Currency.Gold - Price);
 		}
-		else if(priceType == "icon_USD")
+		else if(priceType == "icon_Gold")
 		{
 			CurMoney =  Server.UserData.Currency.Cash - Price;
 			AfterMoeny.text = LobbyFunctions.GetNumberWithComma(CurMoney);

@@ -176,6 +176,8 @@ public class CLobbyRaidMissionInfo : MonoBehaviour {
 		LobbyFunctions.ChangeUISprite(this.gameObject, "mission", map_icon_string);
 		
 		LobbyFunctions.ChangeUILabel(this.gameObject, "MissionText", GetMissionText(mission_type));
+
+		Reward(Server.DataTable.Stage[MasterData.LobbySelectStageNum].RewardID);
 	}
 	
 }

@@ -69,6 +69,9 @@ public class CQuestSlotList : MonoBehaviour
 				SlotList.Add( itemid, SlotBase );
 				// SetValue looks the slot up by QuestID, so it must run after the Add above.
 				SetValue( ref Server.DataTable.DayQuest[i] );
+				// 보상 버튼: claims this slot's quest.
+				GameObject slot = SlotBase;
+				EventDelegate.Add( slot.GetComponentInChildren<UIButton>().onClick, () => GetReward(slot) );
 			}
 		}
 
@@ -96,6 +99,13 @@ public class CQuestSlotList : MonoBehaviour
 		}
 	}
 	
+	// 보상 받기: the slot's quest (its name) is claimed; ResultReward finds the slot again through AchievementIDSave.
+	private void GetReward( GameObject slot )
+	{
+		MasterData.FromToUserDataInfo.AchievementIDSave = int.Parse( slot.name );
+		ServerExtern.ServerDayQuestClear( MasterData.FromToUserDataInfo.AchievementIDSave, LobbyServer.ResultReward );
+	}
+
 	private void SetValue( ref ServerTableDayQuest quest ) 
 	{
 		// 보상 인덱스
@@ -115,7 +125,7 @@ public class CQuestSlotList : MonoBehaviour
 			
 		// 퀘스트 이름 텍스트
 		SlotList[quest.QuestID].transform.FindChild( "questName" ).GetComponent<UILabel>().text 
-			= StringData.instace.GetDayQuestString().QuestStringID[quest.QuestID];
+			= StringData.instace.GetDayQuestString().QuestStringID[quest.QuestTatleStringID];
 			
 		// 퀘스트 종류 이미지
 		SlotList[quest.QuestID].transform.FindChild( "questlistType" ).GetComponent<CQuestListType>().SetType(ref quest);

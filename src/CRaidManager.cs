@@ -169,9 +169,10 @@ public class CRaidManager : CGameManagerBase {
         MasterData.MissionData.BuyMagazineL = 0;//탄창 구입 회수
         MasterData.MissionData.BuyEmergency = 0;//구급상자 구입 회수
         int ItemCount = UseItemList.Count;
-        // The array is sized from UseItemList alone; the booster loop below writes from index 0
-        // over the same array.
-        MasterData.MissionData.UseItemList = new ServerDataItem[UseItemList.Count];
+        int BoosterItemCount = MasterData.FromToUserDataInfo.UseBoosterItem.Count;
+        // Used items first, then one entry per booster, as CGameManagerBase.SendServerResultData
+        // sends them.
+        MasterData.MissionData.UseItemList = new ServerDataItem[ItemCount + BoosterItemCount];
         for ( int i = 0 ; i < UseItemList.Count ; ++i )
         {
             MasterData.MissionData.UseItemList[i].ItemID = UseItemList[i].itemID;
@@ -179,10 +180,9 @@ public class CRaidManager : CGameManagerBase {
         }
 
         // Each booster item is sent with a count of 1.
-        int BoosterItemCount = MasterData.FromToUserDataInfo.UseBoosterItem.Count;
         for (int i = 0; i < BoosterItemCount; ++i) {
-            MasterData.MissionData.UseItemList[i].ItemID = MasterData.FromToUserDataInfo.UseBoosterItem[i];
-            MasterData.MissionData.UseItemList[i].Count = 1;
+            MasterData.MissionData.UseItemList[ItemCount + i].ItemID = MasterData.FromToUserDataInfo.UseBoosterItem[i];
+            MasterData.MissionData.UseItemList[ItemCount + i].Count = 1;
         }
         int ItemDropCount = MasterData.FromToUserDataInfo.DropItemID.Count;        
         // An empty drop list gives a zero-length array rather than null.

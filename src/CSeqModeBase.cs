@@ -438,6 +438,12 @@ public class CSequenceRaid : CSequenceCounting
 	protected override void Make()
 	{
 	}
+
+	// The rounds come from MonstarRegenRaid alone (NewMake): the stage's regen-count waves are not
+	// made, so the lists hold exactly one entry per round made.
+	public override void NetCall()
+	{
+	}
 	
 	protected virtual void OnSpawn(ref float timer)
 	{

@@ -408,10 +408,9 @@ public class CWeaponShopList : MonoBehaviour {
         for (int i = 0; i < _size; i+=4) {
             objSlot = GetWeapon(_index);
 
-            // Slots are named by StringID while _weaponID comes from WeaponID; the lookups by
-            // weapon ID elsewhere (GetLock, GetSelectWeapon, Selection) only find the slot when
-            // the two values are equal.
-            objSlot.name = Weapon[i].StringID.ToString();
+            // Slots are named by WeaponID, the key every lookup (GetLock, GetSelectWeapon,
+            // Selection) uses.
+            objSlot.name = Weapon[i].WeaponID.ToString();
             _weaponID = Weapon[i].WeaponID;
 
             Icon(LobbyFunctions.FindChildObject(objSlot, "Icon").GetComponent<UISprite>(), Weapon[i].StringID.ToString());

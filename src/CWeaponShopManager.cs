@@ -125,6 +125,8 @@ public class CWeaponShopManager : MonoBehaviour {
         SetWeaponUpradeAndWeaponBuyButton(CurrentWeaponID, true);
         WeaponInfo.CurrentWeaponInfo(CurrentWeaponID);
         WeaponPartsList.ItemParts(CurrentWeaponID);
+        // The next upgrade's costs are on the row one level up.
+        PriceUprade(++CurrentWeaponLevelID);
     }
 
     public void ToServerCallWeaponBuy() {

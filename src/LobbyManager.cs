@@ -93,7 +93,8 @@ public class LobbyManager : MonoBehaviour
 		StartCoroutine("LevelUpCheck");
 	}
 
-	private void FixedUpdate()
+	// Read once a frame: GetKeyDown holds for the whole frame, which runs FixedUpdate zero, one or two times.
+	private void Update()
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 			if (this.BackButton)
@@ -227,8 +228,6 @@ public class LobbyManager : MonoBehaviour
 		// Integer division by 8, for example MissionMain 19 gives group 2. It pairs with the % 8
 		// used in SetSelectStage.
 		CLobbyWorldView.Instance.LastBigIndex = Server.UserData.User.MissionMain / 8;
-		this.AchievementList = LobbyFunctions.FindChildObject(LobbyBase, "Achievement_List");
-		this.QuestList = LobbyFunctions.FindChildObject(LobbyBase, "Quest_List");
 		this.MapCameraTouch = GameObject.Find("MapUIRoot/Camera").GetComponent<CLobbyCameraTouch>();
 		GameObject target = LobbyFunctions.FindChildObject(this.mainMenu, "TopTopAnchor");
 		target = LobbyFunctions.FindChildObject(target, "LevelProgress");
@@ -434,6 +433,8 @@ public class LobbyManager : MonoBehaviour
 			MasterData.ObjectsList = Resources.LoadAll("Prefab/Inobjects");
 			MasterData.EffectsList = Resources.LoadAll("Prefab/Effect");
 		}
+
+		this.ItemDropSetting();
 
 		if (this.GameModeName == "Stage")
 		{
@@ -1040,6 +1041,9 @@ public class LobbyManager : MonoBehaviour
 		// The first two digits of the ID choose the list: 30 is an achievement and 35 is a quest.
 		// Any ID shorter than two digits throws in Substring.
 		string str = id.ToString().Substring(0, 2);
+		// The lists are in the quest window, so they are found when a reward comes back, not at login.
+		this.AchievementList = LobbyFunctions.FindChildObject(LobbyBase, "Achievement_List");
+		this.QuestList = LobbyFunctions.FindChildObject(LobbyBase, "Quest_List");
 
 		if(str == "30")
 		{

@@ -31,10 +31,11 @@ public class LobbyReadyWindow : MonoBehaviour
 
     /// <summary>
     /// Slot 0 is drawn before slot 1 because slot 1 decides whether the swap button and its data
-    /// are shown.
+    /// are shown. The boosters open unselected, so an earlier choice is dropped.
     /// </summary>
     void Awake()
     {
+        MasterData.FromToUserDataInfo.UseBoosterItem.Clear();
         SetEquippedWeapon(0);
         SetEquippedWeapon(1);
 

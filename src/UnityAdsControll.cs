@@ -12,6 +12,8 @@ public class UnityAdsControll : MonoBehaviour
 
 	public void ShowAD()
 	{
+		// The wait popup stays up until LobbyManager.UnityAds, the CallbackEvent handler, puts the result in it.
+		LobbyManager.Instance.WaitFor(true);
 		if (!Advertisement.IsReady())
 		{
 			ShowResultCallback(ShowResult.Failed);

@@ -508,11 +508,15 @@ public class GameRules
 
 		foreach (ServerDataItem used in m.UseItemList ?? new ServerDataItem[0]) {
 			if (used.Count <= 0) continue;
-			AddItem(a, used.ItemID, -Math.Min(used.Count, ItemCount(a, used.ItemID)));
+			int spent = Math.Min(used.Count, ItemCount(a, used.ItemID));
+			AddItem(a, used.ItemID, -spent);
 			a.Total.UserItemUseCount += used.Count;
 			if (used.ItemID == Grenade) { a.Total.UserUseBombCount += used.Count; a.Day.DayUseBombCount += used.Count; }
 			if (used.ItemID == FirstAidKit) { a.Total.UserUseEmergencyCount += used.Count; a.Day.DayUseEmergencyCount += used.Count; }
-			if (Array.Exists(Data.Table.Potion ?? new ServerTablePotion[0], p => p.ItemID == used.ItemID)) {
+			// An exp potion taken into the mission (the ready window's slots 6-9) gives the exp its row promises.
+			int potion = Array.FindIndex(Data.Table.Potion ?? new ServerTablePotion[0], p => p.ItemID == used.ItemID);
+			if (potion >= 0) {
+				AddExp(a, Data.Table.Potion[potion].Exp * spent);
 				a.Total.UserUseExpPotionCount += used.Count;
 				a.Day.DayLvUpPotionCount += used.Count;
 			}

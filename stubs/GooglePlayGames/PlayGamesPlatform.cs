@@ -1,4 +1,4 @@
-// Stand-in for Google Play Games' PlayGamesPlatform (a sign-in service): activation makes it Social.Active; nobody is ever signed in, so sign-in, reports and loads answer failure and the UI calls show nothing.
+// Stand-in for Google Play Games' PlayGamesPlatform (a sign-in service): activation makes it Social.Active; nobody is ever signed in, so sign-in, reports and loads answer failure (on the next frame, as the service answers later) and the UI calls show nothing.
 using System;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
@@ -28,7 +28,27 @@ namespace GooglePlayGames
 		static void Fail(string what, Action<bool> callback)
 		{
 			Log(what + ": not signed in");
-			if (callback != null) callback(false);
+			if (callback != null) Later(() => callback(false));
+		}
+
+		// The service's answers come back on a later frame, never inside the call.
+		static void Later(Action answer)
+		{
+			if (sAnswers == null) sAnswers = new GameObject("PlayGamesAnswers").AddComponent<Answers>();
+			sAnswers.pending.Add(answer);
+		}
+		static Answers sAnswers;
+
+		class Answers : MonoBehaviour
+		{
+			public System.Collections.Generic.List<Action> pending = new System.Collections.Generic.List<Action>();
+			void Awake() { DontDestroyOnLoad(gameObject); }
+			void Update()
+			{
+				Action[] now = pending.ToArray();
+				pending.Clear();
+				foreach (Action a in now) a();
+			}
 		}
 
 		public void IncrementAchievement(string achievementID, int steps, Action<bool> callback) { Fail("IncrementAchievement " + achievementID, callback); }
@@ -40,7 +60,7 @@ namespace GooglePlayGames
 		public void LoadState(int slot, OnStateLoadedListener listener)
 		{
 			Log("LoadState " + slot + ": not signed in");
-			if (listener != null) listener.OnStateLoaded(false, slot, null);
+			if (listener != null) Later(() => listener.OnStateLoaded(false, slot, null));
 		}
 
 		class LocalUser : ILocalUser

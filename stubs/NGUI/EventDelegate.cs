@@ -1,4 +1,4 @@
-// Stand-in for NGUI's EventDelegate: a callback, or a component and the name of one of its methods, kept in lists that widgets run.
+// Stand-in for NGUI's EventDelegate: a callback, or a component and the name of one of its methods with the inspector's arguments, kept in lists that widgets run.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -10,9 +10,13 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
-	// The inspector form: a component and the name of a method on it (public or private, no arguments).
+	// The inspector form: a component and the name of a method on it (public or private), with the objects
+	// the inspector passes as its arguments (none for a method without parameters).
 	public MonoBehaviour target;
 	public string methodName;
+	public Parameter[] parameters;
+	[Serializable]
+	public class Parameter { public UnityEngine.Object obj; }
 	Callback mCallback;
 
 	public EventDelegate() { }
@@ -27,23 +31,23 @@ public class EventDelegate
 		if (target == null || string.IsNullOrEmpty(methodName)) return false;
 		// A placeholder's reference names the object: when the linked component lacks the method, its siblings are tried.
 		MonoBehaviour on = target;
-		MethodInfo m = Find(on.GetType(), methodName);
+		int argc = parameters == null ? 0 : parameters.Length;
+		MethodInfo m = Find(on.GetType(), methodName, argc);
 		if (m == null)
 			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
-				if ((m = Find(mb.GetType(), methodName)) != null) { on = mb; break; }
-		if (m == null) { Debug.LogError("EventDelegate: no method " + target.GetType().Name + "." + methodName + "()"); return false; }
-		try { m.Invoke(on, null); }
+				if ((m = Find(mb.GetType(), methodName, argc)) != null) { on = mb; break; }
+		if (m == null) { Debug.LogError("EventDelegate: no method " + target.GetType().Name + "." + methodName + " with " + argc + " arguments"); return false; }
+		object[] args = argc == 0 ? null : Array.ConvertAll(parameters, a => (object)a.obj);
+		try { m.Invoke(on, args); }
 		catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 		return true;
 	}
 
-	static MethodInfo Find(Type type, string name)
+	static MethodInfo Find(Type type, string name, int argc)
 	{
 		for (Type t = type; t != null; t = t.BaseType)
-		{
-			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-			if (m != null) return m;
-		}
+			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (m.Name == name && m.GetParameters().Length == argc) return m;
 		return null;
 	}
 

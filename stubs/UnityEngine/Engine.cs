@@ -121,22 +121,19 @@ namespace UnityEngine
 			target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		}
 
-		/// <summary>A scene object by its full path from a root ("Lobby/MenuUIRoot/Btn"), active or not; a bare name
-		/// with no '/' that is no root's name is looked for anywhere.</summary>
+		/// <summary>A scene object by its full path from a root ("Lobby/MenuUIRoot/Btn"), active or not (an active one
+		/// first where several share the path); a bare name with no '/' that is no root's name is looked for anywhere.</summary>
 		public static GameObject FindPath(string path)
 		{
 			if (string.IsNullOrEmpty(path)) return null;
 			string p = path.Trim('/');
-			int cut = p.IndexOf('/');
-			string head = cut < 0 ? p : p.Substring(0, cut);
-			foreach (GameObject r in roots)
+			GameObject found = null, named = null;
+			foreach (GameObject g in AllObjects())
 			{
-				if (r.nm != head) continue;
-				Transform t = cut < 0 ? r.tr : r.tr.Find(p.Substring(cut + 1));
-				if (t != null) return t.go;
+				if (PathOf(g) == p) { if (g.activeInHierarchy) return g; if (found == null) found = g; }
+				else if (named == null && g.nm == p) named = g;
 			}
-			if (cut < 0) foreach (GameObject g in AllObjects()) if (g.nm == p) return g;
-			return null;
+			return found ?? (p.IndexOf('/') < 0 ? named : null);
 		}
 
 		/// <summary>Every live scene object (active or not), parents before children, roots in creation order.</summary>

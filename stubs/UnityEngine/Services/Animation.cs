@@ -1,13 +1,28 @@
 // Stand-in for Unity's Animator and legacy Animation (with their states, controllers, clips and events). No clips
 // are played and no clip events fire: they store the parameters and the state asked for. A state's time runs on
 // game time (Time.time) from when it was asked for, and a state lasts 1 second (or its clip's length), so
-// normalizedTime reaches 1 one second after Play: that is when a state "finishes" here.
+// normalizedTime reaches 1 one second after Play: that is when a state "finishes" here. A controller (a placeholder
+// asset) may name, for an integer parameter's values, the state its transitions lead to: setting the parameter to
+// such a value asks for that state.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public partial class RuntimeAnimatorController : Object { }
+	public partial class RuntimeAnimatorController : Object
+	{
+		/// <summary>The integer parameter the transitions test, and "value=state" for each transition.</summary>
+		public string parameter;
+		public string[] states = new string[0];
+
+		internal string StateFor(string name, int value)
+		{
+			if (name != parameter) return null;
+			foreach (string s in states)
+				if (s.StartsWith(value + "=", StringComparison.Ordinal)) return s.Substring(s.IndexOf('=') + 1);
+			return null;
+		}
+	}
 	public partial class AnimatorOverrideController : RuntimeAnimatorController { }
 
 	public struct AnimatorStateInfo
@@ -40,7 +55,12 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public void SetFloat(string name, float value) { floats[name] = value; }
-		public void SetInteger(string name, int value) { ints[name] = value; }
+		public void SetInteger(string name, int value)
+		{
+			ints[name] = value;
+			string next = runtimeAnimatorController == null ? null : runtimeAnimatorController.StateFor(name, value);
+			if (next != null && next != state) Play(next);
+		}
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
 		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
