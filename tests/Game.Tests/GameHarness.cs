@@ -50,7 +50,7 @@ public abstract class LobbyTest : ServerTest
 {
 	protected const string Create = "Login/bg/createBase/CenterAnchor/";
 	protected const string Menu = "Login/bg/loginBase/RightBottomAnchor/Menu/";
-	protected const string TopBar = "Lobby/MenuUIRoot/MainMenu/TopTopAnchor/";
+	protected const string TopBar = "Lobby/MenuUIRoot/MainMenu/LobbyTopMenu/Anchor/TopTopAnchor/";
 	protected const string Message = "Lobby/MenuUIRoot/WaitPopup/Panel/Label";
 
 	protected LobbyTest() { StartGame(); }

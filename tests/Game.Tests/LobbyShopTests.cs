@@ -32,6 +32,13 @@ public abstract class LobbyShopTest : LobbyTest
 		Engine.RunSeconds(0.3f);
 	}
 
+	protected static void LogInAgain()
+	{
+		Restart();
+		Tap("Login/bg/loginBase/CenterAnchor/login");
+		WaitForLobby();
+	}
+
 	protected static int ItemCount(int itemID)
 	{
 		ServerDataItem item = System.Array.Find(Server.UserData.ItemList, i => i.ItemID == itemID);
@@ -175,10 +182,7 @@ public class LobbyShopTests : LobbyShopTest
 	{
 		// The billing plug-in is reached on Android, from the game's next start.
 		Application.platform = RuntimePlatform.Android;
-		Restart();
-		Tap("Login/bg/loginBase/CenterAnchor/login");
-		WaitForLobby();
-		Engine.RunSeconds(1f);
+		LogInAgain();
 		Press(TopBar + "Cash/CashStore");
 		Assert.Equal("100", Label(Root + "CashBuyWindow/1/Info/Quantity"));
 		Tap(Root + "CashBuyWindow/1/BuyBtn");
@@ -190,5 +194,60 @@ public class LobbyShopTests : LobbyShopTest
 		Tap(Root + "CashBuyWindow/2/BuyBtn");
 		RunUntil(() => Label(Message) == StringRow(190188));
 		Assert.Equal(50, Server.UserData.Currency.Cash);
+	}
+
+	[Fact]
+	public void FreeGoldWithoutAnAdShowsItsFailureAndGivesNothing()
+	{
+		Press(Bottom + "FreeCash");
+		Press(Root + "GetGoldWindow/AdsGold");
+		RunUntil(() => Label(Message) == "무료골드 획득 실패");
+		Assert.True(Shown(Message));
+		Assert.Equal("5,000", Label(TopBar + "Gold/Value"));
+	}
+
+	[Fact]
+	public void ADueGiftCoinIsOnTheMapUntilATapClaimsIt()
+	{
+		const string Coins = "Lobby/MapUIRoot/main/GameMoney/";
+		Tap(Coins + "710000");
+		Tap(Coins + "710004");
+		RunUntil(() => Label(TopBar + "Gold/Value") == "5,100" && Label(TopBar + "Cash/Value") == "55");
+		Assert.False(Shown(Coins + "710000"));
+
+		LogInAgain();
+		Assert.False(Shown(Coins + "710000"));
+		Assert.False(Shown(Coins + "710004"));
+		Assert.True(Shown(Coins + "710001"));
+	}
+
+	[Fact]
+	public void AFinishedDayQuestAndAchievementAreClaimedOnceForTheirRewards()
+	{
+		const string Quests = Root + "QuestWindow/Quest_List/Grid/", Achievements = Root + "QuestWindow/Achievement_List/Grid/";
+		Press(Bottom + "WeaponShop");
+		Tap(Slots + "100400");
+		Tap(Shop + "WeaponBuy/WeaponBuyBtn");
+		RunUntil(() => Server.UserData.WeaponList.Length == 3);
+		Press(Shop + "CloseBtn");
+		Press(TopBar + "Gold/MoneyBuyWindow");
+		Press(Root + "MoneyBuyWindow/MoneyExChangeWindow");
+		Tap(Root + "MoneyExChangeWindow/Yes");
+		RunUntil(() => Server.UserData.Currency.Cash == 40);
+
+		LogInAgain();
+		Press(Bottom + "Quest");
+		Assert.Equal(StringRow(370004), Label(Quests + "350004/questName"));
+		Assert.Equal(StringRow(190156), Label(Quests + "350004/button/GetRewardButton"));
+		Assert.Equal(StringRow(190102), Label(Quests + "350000/button/GetRewardButton"));
+		Tap(Quests + "350004/button");
+		RunUntil(() => Label(TopBar + "Gold/Value") == "4,500");
+		Tap(Achievements + "300004/button");
+		RunUntil(() => ItemCount(700003) == 3 + 3);
+		Assert.Equal(StringRow(190102), Label(Achievements + "300004/button/GetRewardButton"));
+
+		Tap(Quests + "350004/button");
+		RunUntil(() => Label(Message) == StringRow(190186));
+		Assert.Equal(4500, Server.UserData.Currency.Gold);
 	}
 }
