@@ -189,5 +189,6 @@ public class CUIController : MonoBehaviour
     void Ui_BuyBullet()
     {
         GameMgr.DoBullBuy();
+        GameMgr.DoBuyBulletMsg();
     }
 }

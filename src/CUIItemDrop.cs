@@ -59,7 +59,8 @@ public class CUIItemDrop : MonoBehaviour {
 
 	/// <summary>
 	/// Builds one start point per dropped item by walking the fixed table from a random offset,
-	/// wrapping at 10. Example: offset 8 with 3 items gives 9, 10, 1.
+	/// wrapping at 10, in ascending order, since kills reach them one by one. Example: offset 8 with 3
+	/// items gives 9, 10, 1, kept as 1, 9, 10.
 	/// </summary>
 	void DoItemMsg()
 	{
@@ -83,5 +84,6 @@ public class CUIItemDrop : MonoBehaviour {
 			tempInt ++;
 			tempInt = tempInt % (RandomValue.Length);
 		}
+		GetItemDropStartPoint.Sort();
 	}
 }

@@ -77,6 +77,7 @@ public class LobbyServer
     public static void ResultGameClear(int seq)
     {
         LobbyManager.Instance.SetTopMenuData(true, Server.UserData.Currency.Cash, Server.UserData.Currency.Gold, -1);
+        LobbyManager.Instance.StageLoadEnable();
     }
 
     public static void ResultWeaponUprade(int seq)

@@ -83,10 +83,24 @@ namespace UnityEngine
 			null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
 			null, null, null, null, null, null, null, null };
 
-		// The host names the project's user layers (8..31), as Unity's tag manager would.
+		// The host names the project's user layers (8..31), as Unity's tag manager would; the project's own names are
+		// read from Assets/ProjectSettings/Layers.txt ("number name" a line) on first use.
 		public static void SetLayerName(int layer, string name) { names[layer] = string.IsNullOrEmpty(name) ? null : name; }
+		static bool read;
 
-		public static int NameToLayer(string layerName) { return layerName == null ? -1 : Array.IndexOf(names, layerName); }
+		public static int NameToLayer(string layerName)
+		{
+			string file = System.IO.Path.Combine(Engine.AssetsPath, "ProjectSettings", "Layers.txt");
+			if (!read && System.IO.File.Exists(file))
+				foreach (string line in System.IO.File.ReadAllLines(file))
+				{
+					string[] p = line.Trim().Split(new[] { ' ' }, 2);
+					int n;
+					if (p.Length == 2 && int.TryParse(p[0], out n)) SetLayerName(n, p[1].Trim());
+				}
+			read = true;
+			return layerName == null ? -1 : Array.IndexOf(names, layerName);
+		}
 		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
 	}
 }
