@@ -98,11 +98,8 @@ public class MissionTests : InGameTest
 	// One head shot at the first live zombie; the gun's next shot waits for its fire interval on the real clock.
 	static void SniperShot()
 	{
-		GameObject z = WaitForZombies(1)[0];
-		int b = Gun().GetBulletCount();
-		Shoot(z, HeadColl);
-		if (z.GetComponent<CZombieBase>().Health > 0) System.Console.WriteLine("MISS hp " + z.GetComponent<CZombieBase>().Health + " bullets " + b + "->" + Gun().GetBulletCount() + " layer " + z.transform.Find(HeadColl).gameObject.layer + " st " + typeof(Animator).GetField("state", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(Gun().GetComponent<Animator>()) + " plat " + Application.platform + " ts " + Time.timeScale + " rt " + Time.realtimeSinceStartup);
-		Thread.Sleep(460);
+		Shoot(WaitForZombies(1)[0], HeadColl);
+		Thread.Sleep(500);
 	}
 
 	static AudioSource InGameSound(int index)
