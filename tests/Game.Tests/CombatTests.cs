@@ -54,7 +54,6 @@ public abstract class CombatTest : InGameTest
 	}
 
 	// Tests that seed the random numbers leave them unseeded again for the next test.
-	public override void Dispose() { Random.InitState(System.Environment.TickCount); base.Dispose(); }
 
 	protected static Collider Part(GameObject zombie, string name)
 	{

@@ -5,11 +5,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>A fresh engine with the server stand-in on a free loopback port; the game's requests reach it.</summary>
-public abstract class ServerTest : EngineTest
+public abstract class ServerStandInTest : EngineTest
 {
 	protected gameserver::GameServer host;
 
-	protected ServerTest()
+	protected ServerStandInTest()
 	{
 		host = gameserver::GameServerHost.Start(0);
 		WWW.ServerOverride = "http://127.0.0.1:" + host.Port;
@@ -46,7 +46,7 @@ public abstract class ServerTest : EngineTest
 }
 
 /// <summary>The first scene as the player starts it: the lobby, its login screen, and the player's taps.</summary>
-public abstract class LobbyTest : ServerTest
+public abstract class LobbyTest : ServerStandInTest
 {
 	protected const string Create = "Login/bg/createBase/CenterAnchor/";
 	protected const string Menu = "Login/bg/loginBase/RightBottomAnchor/Menu/";

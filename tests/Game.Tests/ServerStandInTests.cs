@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The game's own requests (ServerExtern -> Server -> WWW) against the server stand-in on a free loopback port.</summary>
-public class ServerStandInTests : ServerTest
+public class ServerStandInTests : ServerStandInTest
 {
 	public ServerStandInTests()
 	{
