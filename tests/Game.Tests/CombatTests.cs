@@ -45,15 +45,14 @@ public abstract class CombatTest : InGameTest
 	/// for a frame. The gun's fire interval runs on the real clock: it is waited out first.</summary>
 	protected static void Fire(Collider at = null)
 	{
-		float wait = Gun().FireTime - Time.realtimeSinceStartup;
-		if (wait > 0f) Thread.Sleep((int)(wait * 1000f) + 5);
+		// The gun's fire interval, and the pistol's 0.02 s lockout after a reload request, run on the real clock.
+		float wait = Mathf.Max(Gun().FireTime - Time.realtimeSinceStartup, 0.02f);
+		Thread.Sleep((int)(wait * 1000f) + 5);
 		if (at != null) Physics.AimNextRay(at, at.transform.position);
 		Input.TapKey(KeyCode.A);
 		Engine.Frame();
 		Engine.Frame();
 	}
-
-	// Tests that seed the random numbers leave them unseeded again for the next test.
 
 	protected static Collider Part(GameObject zombie, string name)
 	{

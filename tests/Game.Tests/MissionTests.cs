@@ -95,9 +95,11 @@ public class MissionTests : InGameTest
 		RunUntil(() => Label(TopBar + "Gold/Value") == "8,400");
 	}
 
-	// One head shot at the first live zombie; the gun's next shot waits for its fire interval on the real clock.
+	// One head shot at the first live zombie; the gun's next shot waits for its fire interval on the real clock, and a
+	// shot right after a reload request for its 0.02 s lockout.
 	static void SniperShot()
 	{
+		Thread.Sleep(25);
 		Shoot(WaitForZombies(1)[0], HeadColl);
 		Thread.Sleep(500);
 	}
