@@ -3,8 +3,6 @@ using UnityEngine;
 // 업적 리스트: the achievement list; its slots are named by AchievementID.
 public class CAchievementSlotList : MonoBehaviour
 {
-	// 보상을 받은 업적 슬롯 초기화: once the server's list no longer holds the achievement (its reward
-	// was taken), the slot's reward button shows again the text every slot starts with.
 	// 보상 받기: a slot's reward button claims its achievement (the slot's name); ResultReward finds the slot again
 	// through AchievementIDSave.
 	public void GetReward(GameObject slot)
@@ -13,6 +11,8 @@ public class CAchievementSlotList : MonoBehaviour
 		ServerExtern.ServerAchievementClear(MasterData.FromToUserDataInfo.AchievementIDSave, LobbyServer.ResultReward);
 	}
 
+	// 보상을 받은 업적 슬롯 초기화: once the server's list no longer holds the achievement (its reward
+	// was taken), the slot's reward button shows again the text every slot starts with.
 	public void ResetSlot(int id)
 	{
 		int Size = Server.UserData.Achievement.Length;
