@@ -19,26 +19,14 @@ public abstract class CombatTest : InGameTest
 	/// <summary>As Play, with the random numbers seeded (if not 0) from the tap on GameStart: the stage's drops.</summary>
 	protected static void Play(int seed, params string[] boosters)
 	{
-		// A fresh start of the game: no shake is on.
-		CShaking.DoEnable = false;
 		LogIn();
-		OpenReadyWindow();
+		OpenReadyWindow(1);
 		foreach (string b in boosters) Tap("Lobby/MenuUIRoot/ReadyWindow/Items2/" + b);
 		if (seed != 0) Random.InitState(seed);
 		Tap("Lobby/MenuUIRoot/ReadyWindow/GameStart");
 		RunUntil(() => Manager != null);
 		EndIntro();
 		GunEvent("OnEventChangeUpEnd");
-	}
-
-	protected static void OpenReadyWindow()
-	{
-		// The icon's ring of stages stays open after a mission.
-		if (!Shown(MapUI + "Small/Actor/1/prefSicon_8/stage/1")) Tap(MapUI + "Small/Actor/1/prefSicon_8");
-		Tap(MapUI + "Small/Actor/1/prefSicon_8/stage/1");
-		RunUntil(() => Shown("Lobby/MenuUIRoot/MissionWindow/GameReady"));
-		Tap("Lobby/MenuUIRoot/MissionWindow/GameReady");
-		RunUntil(() => Shown("Lobby/MenuUIRoot/ReadyWindow/GameStart"));
 	}
 
 	/// <summary>The editor's A key held for a frame (at the collider, if given: the ray it casts hits there), then released
@@ -164,7 +152,7 @@ public class CombatTests : CombatTest
 		ThrowGrenade();
 		BackToLobby();
 		RunUntil(() => Label(TopBar + "Gold/Value") != "5,000");	// the mission-clear report answered
-		OpenReadyWindow();
+		OpenReadyWindow(1);
 		Assert.Equal("15/" + (reserve + 15), Label("Lobby/MenuUIRoot/ReadyWindow/EquipWeapon_1/NumOfBullets"));
 	}
 

@@ -53,7 +53,16 @@ public abstract class LobbyTest : ServerStandInTest
 	protected const string TopBar = "Lobby/MenuUIRoot/MainMenu/LobbyTopMenu/Anchor/TopTopAnchor/";
 	protected const string Message = "Lobby/MenuUIRoot/WaitPopup/Panel/Label";
 
-	protected LobbyTest() { StartGame(); }
+	protected LobbyTest()
+	{
+		// What the game keeps in statics between its scenes: a new run starts with none of another test's.
+		MasterData.FromToUserDataInfo = new MasterData.CFromToUserDataInfo();
+		MasterData.InGameResourcesOnce = false;
+		MasterData.GameClearChecked = false;
+		MasterData.MissionData = new ServerCallMissionClear();
+		CShaking.DoEnable = false;
+		StartGame();
+	}
 
 	protected static void StartGame()
 	{
@@ -80,6 +89,13 @@ public abstract class LobbyTest : ServerStandInTest
 		Assert.True(go.activeInHierarchy, path + " is not shown");
 		Engine.Tap(go);
 		Engine.Frame();
+	}
+
+	/// <summary>A lobby button (MyButton): its pop-in tween hands it to LobbyManager.DoFinished when it ends.</summary>
+	protected static void Press(string path)
+	{
+		Tap(path);
+		Engine.RunSeconds(0.3f);
 	}
 
 	protected static void Type(string path, string text) { Find(path).GetComponent<UIInput>().value = text; }

@@ -13,16 +13,6 @@ public abstract class InGameTest : LobbyTest
 	protected const string Life = World + "dynamicObject/zombieBase/life";
 	protected const string MapUI = "Lobby/MapUIRoot/main/World/";
 
-	// Each test is a new run of the game: the in-game prefab lists (loaded once per run, on the first GameStart)
-	// are loaded again, since the engine's reset forgot the objects a previous test loaded, and no mission report
-	// is left over from a previous test's level.
-	protected InGameTest()
-	{
-		MasterData.InGameResourcesOnce = false;
-		MasterData.GameClearChecked = false;
-		MasterData.MissionData = new ServerCallMissionClear();
-	}
-
 	/// <summary>A new account, logged in on the lobby.</summary>
 	protected static void LogIn()
 	{
@@ -34,12 +24,19 @@ public abstract class InGameTest : LobbyTest
 	/// (first tapping readyTaps, ReadyWindow paths such as "Items2/1" for a booster).</summary>
 	protected static void StartStage(int stage, params string[] readyTaps)
 	{
+		OpenReadyWindow(stage);
+		GameStart(readyTaps);
+	}
+
+	/// <summary>Stage 1-8 of the first group up to its ReadyWindow: the icon's ring (unless open), stage, MissionWindow's GameReady.</summary>
+	protected static void OpenReadyWindow(int stage)
+	{
 		// The ring stays open in the lobby a level returns to; a second tap on its icon would close it.
 		if (!Shown(MapUI + "Small/Actor/1/prefSicon_8/stage")) Tap(MapUI + "Small/Actor/1/prefSicon_8");
 		Tap(MapUI + "Small/Actor/1/prefSicon_8/stage/" + stage);
 		RunUntil(() => Shown("Lobby/MenuUIRoot/MissionWindow/GameReady"));
 		Tap("Lobby/MenuUIRoot/MissionWindow/GameReady");
-		GameStart(readyTaps);
+		RunUntil(() => Shown("Lobby/MenuUIRoot/ReadyWindow/GameStart"));
 	}
 
 	/// <summary>The raid: the map's raid icon, RaidMissionWindow's GameReady, ReadyWindow's GameStart.</summary>

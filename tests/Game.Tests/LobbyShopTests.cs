@@ -25,13 +25,6 @@ public abstract class LobbyShopTest : LobbyTest
 		base.Dispose();
 	}
 
-	// A lobby button (MyButton): LobbyManager acts on it when its pop-in tween has ended.
-	protected static void Press(string path)
-	{
-		Tap(path);
-		Engine.RunSeconds(0.3f);
-	}
-
 	protected static void LogInAgain()
 	{
 		Restart();

@@ -11,17 +11,8 @@ public abstract class LobbyWindowTest : LobbyTest
 
 	protected LobbyWindowTest()
 	{
-		// What the lobby hands between windows lives in statics: a fresh game starts with none of another test's.
-		MasterData.FromToUserDataInfo = new MasterData.CFromToUserDataInfo();
 		CreateAccount("alice1", "secret1", "secret1");
 		WaitForLobby();
-	}
-
-	/// <summary>A lobby button (MyButton): its pop-in tween hands it to LobbyManager.DoFinished when it ends.</summary>
-	protected static void Press(string path)
-	{
-		Tap(path);
-		Engine.RunSeconds(0.3f);
 	}
 
 	/// <summary>The first group's stage ring: the next stage to play is chosen and its mission window opens.</summary>
