@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
-using System.IO;
 using System.Threading;
 using UnityEngine;
 
@@ -56,9 +55,6 @@ commands, run in order:
 		}
 		PlayerPrefs.Use(string.IsNullOrEmpty(prefs) ? "player-prefs.txt" : prefs);
 		WWW.ServerOverride = string.IsNullOrEmpty(server) ? "http://127.0.0.1:5000" : server;
-		// Run from elsewhere, the placeholders are the ones of the repository the program was built in.
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null && !Directory.Exists(Engine.AssetsPath); d = d.Parent)
-			Engine.AssetsPath = Path.Combine(d.FullName, "Assets");
 
 		Engine.LoadScene(scene);
 		while (i < args.Length && !Engine.QuitRequested)

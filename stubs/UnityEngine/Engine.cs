@@ -8,7 +8,8 @@ namespace UnityEngine
 {
 	public static partial class Engine
 	{
-		/// <summary>Folder holding Scenes/ and Resources/ placeholders (env UNITY_ASSETS, else the first "Assets" folder found from the current directory up).</summary>
+		/// <summary>Folder holding Scenes/ and Resources/ placeholders (env UNITY_ASSETS, else the first "Assets" folder found from the current
+		/// directory up, else from the program's own folder up: the repository it was built in).</summary>
 		public static string AssetsPath = FindAssets();
 		/// <summary>Game time (before timeScale) that one Frame() lasts.</summary>
 		public static float FrameStep = 1f / 30f;
@@ -20,8 +21,9 @@ namespace UnityEngine
 		{
 			string env = Environment.GetEnvironmentVariable("UNITY_ASSETS");
 			if (!string.IsNullOrEmpty(env)) return env;
-			for (DirectoryInfo d = new DirectoryInfo(Directory.GetCurrentDirectory()); d != null; d = d.Parent)
-				if (Directory.Exists(Path.Combine(d.FullName, "Assets"))) return Path.Combine(d.FullName, "Assets");
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+					if (Directory.Exists(Path.Combine(d.FullName, "Assets"))) return Path.Combine(d.FullName, "Assets");
 			return "Assets";
 		}
 
