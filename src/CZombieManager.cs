@@ -203,6 +203,8 @@ public class CZombieManager : MonoBehaviour
                 // Each head hit gives 10 money and counts a headshot, whether or not it kills.
                 MasterData.GetMoney += 10;
                 MasterData.ZombieHeadShotSave++;
+                Mgr.GetMoneyUI().SendMessage("Play", SendMessageOptions.DontRequireReceiver);
+                Mgr.GetDamageUIData().SendMessage("SetEnable");
                 break;
 
             case "NeckColl":

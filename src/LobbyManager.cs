@@ -84,7 +84,7 @@ public class LobbyManager : MonoBehaviour
 		{
 			ServerExtern.ServerMissionClear(MasterData.MissionData, LobbyServer.ResultGameClear);
 
-			MasterData.MissionData.MissionID = 0;
+			MasterData.MissionData = new ServerCallMissionClear();
 			MasterData.GameClearChecked = false;
 		}
 

@@ -166,7 +166,7 @@ public class StringData : MonoBehaviour
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
 						case 3:
-							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timeorkillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
+							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timekillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
 						case 4:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timeorkillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;

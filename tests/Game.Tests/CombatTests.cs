@@ -70,6 +70,9 @@ public class CombatTests : CombatTest
 		Assert.True(z.Health < z.HealthMax);
 		Assert.Equal(10, MasterData.GetMoney);
 		Assert.Equal(1, MasterData.ZombieHeadShotSave);
+		Assert.True(Find(Anchor + "Mid_C_Anchor/headshot").GetComponent<MeshRenderer>().enabled);
+		Engine.RunSeconds(1f);
+		Assert.Equal("10", Text(Anchor + "Up_L_Anchor/info/money/Text"));
 		Fire(Part(zombie, "HeadColl"));
 		Assert.Equal(20, MasterData.GetMoney);
 		Assert.Equal(2, MasterData.ZombieHeadShotSave);
@@ -101,6 +104,27 @@ public class CombatTests : CombatTest
 		GunEvent("OnEventChangeUpEnd");
 		Fire();
 		Assert.Equal("29", Text(Bullets));
+	}
+
+	[Fact]
+	public void ABoughtWeaponInASlotIsRaisedInTheLevelWithItsMagazine()
+	{
+		const string Shop = "Lobby/MenuUIRoot/WeaponShop/";
+		LogIn();
+		Press("Lobby/MenuUIRoot/MainMenu/BottomMenu/WeaponShop");
+		Tap(Shop + "WeaponInfo/Bottom/WeaponLists/100400");
+		Tap(Shop + "WeaponBuy/WeaponBuyBtn");
+		RunUntil(() => Shown(Shop + "WeaponInfo/Bottom/WeaponLists/100400/Owned"));
+		Tap(Shop + "2Equip");
+		RunUntil(() => Server.UserData.User.EquipWeaponL == 100400);
+		Press(Shop + "CloseBtn");
+		StartStage(1);
+		EndIntro();
+		GunEvent("OnEventChangeUpEnd");
+		Tap(Anchor + "Low_R_Anchor/change");
+		GunEvent("OnEventChangeDownEnd");
+		Assert.True(Shown(Weapon + "UZ_SMG_Model"));
+		Assert.Equal("32", Text(Bullets));
 	}
 
 	[Fact]

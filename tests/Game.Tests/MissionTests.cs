@@ -60,6 +60,17 @@ public class MissionTests : InGameTest
 		Assert.Equal("500", Text(Result + "Info/4/won1/value"));
 	}
 
+	[Fact]
+	public void AKillAndTimeMissionShowsItsNameOnItsOwnPanel()
+	{
+		LogIn();
+		ClearStages(3);
+		StartStage(4);
+		EndIntro();
+		Assert.True(Shown(Anchor + "Mid_C_Anchor/timekillGuard"));
+		Assert.Equal(StringRow(400004), Text(Anchor + "Mid_C_Anchor/timekillGuard/missionName"));
+	}
+
 	// The account's stock of an item as the server last answered, and how many of it the mission dropped.
 	static int Count(int item) { return Array.Find(Server.UserData.ItemList, it => it.ItemID == item).Count; }
 	static int Dropped(int item) { return MasterData.FromToUserDataInfo.DropItemID.FindAll(d => d == item).Count; }
@@ -67,9 +78,16 @@ public class MissionTests : InGameTest
 	static int Seconds(string clock) { string[] ms = clock.Split(':'); return int.Parse(ms[0]) * 60 + int.Parse(ms[1]); }
 
 	[Fact]
-	public void TheSniperKillsByHeadShotsReloadsWithItsOwnGunsSoundAndIsPaidForThem()
+	public void TheSniperKillsByHeadShotsReloadsWithItsOwnGunsSoundAndIsPaidForThemReportingOnlyItsOwnItems()
 	{
 		LogIn();
+		// A scenario mission before it reports the grenade it used.
+		StartStage(1);
+		EndIntro();
+		ThrowGrenade();
+		PlayerKilled();
+		BackToLobby();
+		Assert.Equal(1, Server.UserData.AccumulateUser.UserItemUseCount);
 		ClearStages(5);
 		StartStage(6);
 		WaitForPlay();
@@ -92,7 +110,8 @@ public class MissionTests : InGameTest
 		Assert.Equal("800", Text(Result + "Info/4/won1/value"));
 		Assert.Equal("900", Text(Result + "GetMoney/result/GetMoneyText"));
 		BackToLobby();
-		RunUntil(() => Label(TopBar + "Gold/Value") == "8,400");
+		RunUntil(() => Label(TopBar + "Gold/Value") == "8,460");
+		Assert.Equal(1, Server.UserData.AccumulateUser.UserItemUseCount);
 	}
 
 	// One head shot at the first live zombie; the gun's next shot waits for its fire interval on the real clock, and a
@@ -113,7 +132,7 @@ public class MissionTests : InGameTest
 	}
 
 	[Fact]
-	public void TheRaidGoesToItsNextRoundAndReportsItemsUsedThenBoosters()
+	public void TheRaidGoesRoundAfterRoundAndReportsItemsUsedThenBoosters()
 	{
 		LogIn();
 		StartRaid("Items2/1");
@@ -124,11 +143,16 @@ public class MissionTests : InGameTest
 		Assert.Equal("200", Text(Anchor + "RaidInui/Score/text"));
 		RunGame(() => Text(Anchor + "RaidInui/round/Text") == "Round 2");
 		Assert.Equal(15, WaitForZombies(15).Count);
+		ThrowGrenade();
+		WaitForZombies(20);
+		ThrowGrenade();
+		RunGame(() => Text(Anchor + "RaidInui/round/Text") == "Round 4");
+		Assert.Equal(25, WaitForZombies(25).Count);
 		PlayerKilled();
 		RunGame(() => Shown(Banner + "Banner/InGameMissionFallName"));
 		Assert.Equal(new[] { 700003, 700005 }, Array.ConvertAll(MasterData.MissionData.UseItemList, u => u.ItemID));
 		BackToLobby();
-		Assert.Equal(3 - 1 + Dropped(700003), Count(700003));
+		Assert.Equal(3 - 3 + Dropped(700003), Count(700003));
 		Assert.Equal(1 - 1 + Dropped(700005), Count(700005));
 	}
 
