@@ -75,6 +75,8 @@ commands, run in order:
 			case "tap":
 				GameObject tapped = Find(a, cmd);
 				if (tapped == null) return 1;
+				Collider off = tapped.GetComponent<Collider>();
+				if (off != null && !off.enabled) return Error("tap: " + a + " has its collider off");
 				Engine.Tap(tapped);
 				break;
 			case "type":

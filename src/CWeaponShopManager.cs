@@ -138,6 +138,8 @@ public class CWeaponShopManager : MonoBehaviour {
     void OnClickUpgradeBtn(GameObject obj) {
         // Only the request is sent here; the list and buttons refresh in ToServerCallUprade once
         // the server result arrives.
+        MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
+        MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
         ServerExtern.ServerWeaponUP(CurrentWeaponID, 1, LobbyServer.ResultWeaponUprade);
         SoundManager.instace.InLobbySound(66, true, false);
         LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190070], false);
@@ -146,6 +148,8 @@ public class CWeaponShopManager : MonoBehaviour {
     void OnClickBuyBtn(GameObject obj) {
         SoundManager.instace.InLobbySound(66, true, false);
         LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190159], false);
+        MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
+        MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
         ServerExtern.ServerBuyWeapon(CurrentWeaponID, LobbyServer.ResultWeaponBuy);
     }
 

@@ -97,6 +97,8 @@ public class LobbyOptionWindow : MonoBehaviour
 
     void SetAllState()
     {
+        SetOnOff("EffectSound");
+        SetOnOff("BGSound");
     }
 
     /// <summary>

@@ -387,6 +387,8 @@ public class LobbyReadyWindow : MonoBehaviour
         }
        
         LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190070]);
+        MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
+        MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
         ServerExtern.ServerArmorUP(LobbyServer.ResultArmorUpgrade);
         SoundManager.instace.InLobbySound(66, true);
     }

@@ -118,6 +118,9 @@ namespace UnityEngine
 		{
 			if (target == null) { Debug.LogWarning("Tap: the object is missing or destroyed"); return; }
 			if (!target.activeInHierarchy) { Debug.LogWarning("Tap: " + PathOf(target) + " is inactive"); return; }
+			// NGUI's camera sends no event to an object whose collider is off.
+			Collider c = target.GetComponent<Collider>();
+			if (c != null && !c.enabled) { Debug.LogWarning("Tap: " + PathOf(target) + " has its collider off"); return; }
 			target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);

@@ -122,6 +122,35 @@ public class LobbyShopTests : LobbyShopTest
 		RunUntil(() => Label(TopBar + "Gold/Value") == "3,900");
 		Assert.Equal("0/2", Label(Shop + "ItemList/1/Value"));
 		Assert.Equal("1,000", Label(Shop + "WeaponUprade/Gold"));
+
+		// One of the two parts the next level needs: the upgrade button's collider is off and a tap sends nothing.
+		Tap(Shop + "ItemList/1/PartsItemStore");
+		Engine.Frame();
+		Buy(Store + "Parts/500901", 1);
+		Press(TopBar + "BackBtn");
+		Tap(Shop + "WeaponUprade/UpradeBtn");
+		Assert.False(Shown(Message));
+	}
+
+	[Fact]
+	public void GoldSpentToTheLastCoinShowsZeroOnTheTopBar()
+	{
+		Press(Bottom + "WeaponShop");
+		Tap(Slots + "100400");
+		Tap(Shop + "WeaponBuy/WeaponBuyBtn");
+		RunUntil(() => Label(TopBar + "Gold/Value") == "3,000");
+		Press(Shop + "CloseBtn");
+		Tap("Lobby/MapUIRoot/main/World/Small/Actor/1/prefSicon_8");
+		Engine.RunSeconds(0.3f);
+		Press("Lobby/MenuUIRoot/MissionWindow/GameReady");
+		// Armor levels 2 to 5 cost 300 + 600 + 900 + 1,200.
+		for (int level = 2; level <= 5; level++)
+		{
+			Tap("Lobby/MenuUIRoot/ReadyWindow/ArmorUpgrade");
+			RunUntil(() => Server.UserData.User.ArmorLV == level);
+		}
+		Engine.RunSeconds(0.3f);
+		Assert.Equal("0", Label(TopBar + "Gold/Value"));
 	}
 
 	[Fact]
