@@ -12,11 +12,10 @@ public static class Program
 {
 	const string FirstScene = "Lobby";
 	const string Usage =
-@"usage: Player [--prefs FILE] [--server URL] [--platform NAME] [--scene NAME] COMMAND...
+@"usage: Player [--prefs FILE] [--server URL] [--platform NAME] COMMAND...
   --prefs FILE     PlayerPrefs file (env UNITY_PLAYERPREFS; default ./player-prefs.txt)
   --server URL     game server address (env UNITY_SERVER_URL; default http://127.0.0.1:5000)
   --platform NAME  Application.platform (env UNITY_PLATFORM; default WindowsEditor)
-  --scene NAME     first scene, Assets/Scenes/NAME.txt (default Lobby)
 commands, run in order:
   wait N                 run frames for N seconds
   tap PATH               tap an object (NGUI: OnPress, OnClick)
@@ -33,7 +32,6 @@ commands, run in order:
 	{
 		string prefs = Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS");
 		string server = Environment.GetEnvironmentVariable("UNITY_SERVER_URL");
-		string scene = FirstScene;
 		int i = 0;
 		for (; i < args.Length && args[i].StartsWith("--"); i += 2)
 		{
@@ -44,7 +42,6 @@ commands, run in order:
 			{
 			case "--prefs": prefs = v; break;
 			case "--server": server = v; break;
-			case "--scene": scene = v; break;
 			case "--platform":
 				RuntimePlatform p;
 				if (!Enum.TryParse(v, true, out p)) return Fail("unknown platform " + v);
@@ -56,7 +53,7 @@ commands, run in order:
 		PlayerPrefs.Use(string.IsNullOrEmpty(prefs) ? "player-prefs.txt" : prefs);
 		WWW.ServerOverride = string.IsNullOrEmpty(server) ? "http://127.0.0.1:5000" : server;
 
-		Engine.LoadScene(scene);
+		Engine.LoadScene(FirstScene);
 		while (i < args.Length && !Engine.QuitRequested)
 		{
 			string cmd = args[i++];

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Holds up to two equipped guns; GunType is the index of the active one and GunModel its equipped
-/// item id.
+/// Holds up to two equipped guns; GunType is the index of the active one and GunModel the weapon id
+/// of the gun in use.
 /// </summary>
 public class CGunCreateableBase
 {

@@ -6,9 +6,6 @@ public class CQuestReward : MonoBehaviour
 	// The item's sprite (named by item id, as in the buy popups) and its amount on success.
 	public void SetValue(ref ServerTableReward reward)
 	{
-		if (reward.Reward == null || reward.Reward.Length == 0)
-			return;
-
 		LobbyFunctions.SelfChangeUISprite(gameObject, reward.Reward[0].ItemID.ToString());
 		LobbyFunctions.ChangeUILabel(gameObject, "Amount", reward.Reward[0].SuccessValue.ToString());
 	}

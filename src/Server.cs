@@ -235,7 +235,6 @@ public partial class Server : MonoBehaviour
     // 압축되지 않은 응답 해석 (isZip false)
     public void Callback(string json)
     {
-        {
             try
             {
                 ServerCode code = JsonMapper.ToObject<ServerCode>(json);
@@ -260,7 +259,6 @@ public partial class Server : MonoBehaviour
                 Debug.Log(json);
                 ServerExtern.ErrorCall(1004);
             }
-        }
     }
 
 

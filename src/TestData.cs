@@ -25,8 +25,8 @@ public class TestData : MonoBehaviour
 	public static void WeaponDataSetting(){
 		int DataLength = Server.DataTable.Weapon.Length;
 		
-		MasterData.Weapon1 = MasterData.FromToUserDataInfo.EquippedWeapon[0];
-		MasterData.Weapon2 = MasterData.FromToUserDataInfo.EquippedWeapon[1];
+		MasterData.Weapon1 = equippedGunArr[0];
+		MasterData.Weapon2 = equippedGunArr[1];
 	}
 	
 	public static bool IsOwnedGun(int code)

@@ -21,17 +21,13 @@ public static class ErrorCode
 	public const int WeaponNotOwned = 1010;   // equip, upgrade or magazine of a weapon the account lacks
 	public const int WeaponUnknown = 1011;    // not in the weapon table, or not for sale
 	public const int WrongPassword = 1012;    // login: password differs (ErrorCall shows 190150)
-	public const int LevelTooLow = 1013;      // weapon LimitLV or stage StageOpenLV above the user level
 	public const int MaxLevel = 1014;         // weapon LV 4 or the last armor level
 	public const int NotOnSale = 1015;        // unknown store row, item or gift coin
 	public const int BillingOnly = 1016;      // store row priced in real money (PriceType 1): only billing sells it
-	public const int StageLocked = 1017;      // unknown stage, or its StageOpenMissionID not cleared yet
 	public const int BadMissionReport = 1018; // MissionData unreadable or naming no stage / raid round
 	public const int RewardNotReady = 1019;   // achievement / day quest not complete or already claimed
 	public const int GiftNotReady = 1020;     // gift coin still cooling down
 	public const int BillingRefused = 1021;   // 61002: this stand-in verifies no receipt
-	public const int BadAccount = 1022;       // create: empty ID or password
-	public const int BadCount = 1023;         // buy item: Count below one pack
 }
 
 public class GameError : Exception
@@ -57,8 +53,7 @@ public class NewAccountData
 
 public class ServerSettings
 {
-	public string Version;
-	public int StaminaMax, StaminaRegenSeconds, HeadShotGold, BoughtWeaponMagazines, RankListSize;
+	public int HeadShotGold, BoughtWeaponMagazines;
 	public int[] CountIsPriceTotal;      // store rows whose Count is the total price (CExChangeGameMoney sends the cash sum)
 	public GiftDayCoinData[] GiftDayCoin; // in the order of Server.UserData.GiftDayCoinTime
 }
@@ -73,8 +68,7 @@ public class Account
 	public int Channel;
 	public string ChannelID, Password;
 	public ServerDataUser User;
-	public int Cash, Gold, Stamina, BestScore, DayNumber;
-	public long StaminaStamp;
+	public int Cash, Gold, Stamina;
 	public List<ServerDataItem> Items = new List<ServerDataItem>();
 	public List<ServerDataWeapon> Weapons = new List<ServerDataWeapon>();
 	public ServerDataAccumulateDay Day;
@@ -163,10 +157,8 @@ public class GameRules
 			case 11000: return tableJson;
 			case 10000: return Json(Create(form));
 			case 10001: return Json(Login(form));
-			case 10002: return Json(new ServerDataVersion { Version = Data.Server.Version });
 			case 20001: Find(form); return Json(new ServerDataNull());
 			case 30000: return Json(BuyWeapon(Find(form), Int(form, "WeaponID")));
-			case 30002: return Json(BuyMagazine(Find(form), Int(form, "WeaponID")));
 			case 30003: return Json(Equip(Find(form), Int(form, "EquipL"), Int(form, "EquipR")));
 			case 31000: return Json(ArmorUp(Find(form)));
 			case 31001: return Json(WeaponUp(Find(form), Int(form, "WeaponID"), Int(form, "CostType")));
@@ -178,12 +170,6 @@ public class GameRules
 			case 61001: Find(form); return Json(new ServerDataTID { TID = "TID" + Clock() + "-" + (++tidCount) });
 			case 61002: Find(form); throw new GameError(ErrorCode.BillingRefused, "billing receipts are not accepted by this server");
 			case 70002: return Json(GiftDayCoin(Find(form), Int(form, "GiftDayCoinID")));
-			case 100001: return Json(Rank(Find(form)));
-			case 100002: {
-				Account a = Find(form);
-				a.BestScore = Math.Max(a.BestScore, Int(form, "Score"));
-				return Json(Rank(a));
-			}
 		}
 		throw new GameError(ErrorCode.BadRequest, "unknown seq " + seq);
 	}
@@ -211,27 +197,7 @@ public class GameRules
 		Account a;
 		if (!accounts.TryGetValue(Key(Int(form, "Channel"), Str(form, "ChannelID")), out a))
 			throw new GameError(ErrorCode.NoAccount, "no account " + Str(form, "ChannelID"));
-		Touch(a);
 		return a;
-	}
-
-	// Daily counters and claimed day quests reset when the UTC day changes; stamina regenerates up to StaminaMax.
-	void Touch(Account a)
-	{
-		long now = Clock();
-		int day = (int)(now / 86400);
-		if (a.DayNumber != day) {
-			a.DayNumber = day;
-			a.Day = new ServerDataAccumulateDay();
-			a.ClaimedQuests.Clear();
-		}
-		int max = Data.Server.StaminaMax, step = Math.Max(1, Data.Server.StaminaRegenSeconds);
-		if (a.Stamina >= max) { a.StaminaStamp = now; return; }
-		long gained = (now - a.StaminaStamp) / step;
-		if (gained > 0) {
-			a.Stamina = (int)Math.Min(max, a.Stamina + gained);
-			a.StaminaStamp = a.Stamina >= max ? now : a.StaminaStamp + gained * step;
-		}
 	}
 
 	// ---- account ----
@@ -240,7 +206,6 @@ public class GameRules
 	{
 		int channel = Int(form, "Channel");
 		string id = Str(form, "ChannelID"), pass = Str(form, "Password");
-		if (id.Trim().Length == 0 || pass.Length == 0) throw new GameError(ErrorCode.BadAccount, "empty ID or password");
 		if (accounts.ContainsKey(Key(channel, id))) throw new GameError(ErrorCode.IdTaken, "ID " + id + " already exists");
 		NewAccountData n = Data.NewAccount;
 		Account a = new Account { Channel = channel, ChannelID = id, Password = pass, Cash = n.Cash, Gold = n.Gold, Stamina = n.Stamina };
@@ -248,9 +213,7 @@ public class GameRules
 			MissionMain = n.MissionMain, EquipWeaponR = n.EquipWeaponR, EquipWeaponL = n.EquipWeaponL };
 		if (n.WeaponList != null) a.Weapons.AddRange(n.WeaponList);
 		if (n.ItemList != null) a.Items.AddRange(n.ItemList);
-		a.StaminaStamp = Clock();
 		accounts[Key(channel, id)] = a;
-		Touch(a);
 		return SignIn(a);
 	}
 
@@ -260,7 +223,6 @@ public class GameRules
 		if (!accounts.TryGetValue(Key(Int(form, "Channel"), Str(form, "ChannelID")), out a))
 			throw new GameError(ErrorCode.NoAccount, "no account " + Str(form, "ChannelID"));
 		if (a.Password != Str(form, "Password")) throw new GameError(ErrorCode.WrongPassword, "wrong password");
-		Touch(a);
 		return SignIn(a);
 	}
 
@@ -277,12 +239,7 @@ public class GameRules
 
 	static ServerDataCurrency Currency(Account a) { return new ServerDataCurrency { Cash = a.Cash, Gold = a.Gold }; }
 
-	ServerDataStamina Stamina(Account a)
-	{
-		int step = Math.Max(1, Data.Server.StaminaRegenSeconds);
-		int left = a.Stamina >= Data.Server.StaminaMax ? 0 : (int)(step - (Clock() - a.StaminaStamp));
-		return new ServerDataStamina { Stamina = a.Stamina, StaminaTime = Math.Max(0, left) };
-	}
+	static ServerDataStamina Stamina(Account a) { return new ServerDataStamina { Stamina = a.Stamina }; }
 
 	// ---- items and currencies ----
 
@@ -366,23 +323,10 @@ public class GameRules
 	{
 		if (!weaponBases.Contains(id)) throw new GameError(ErrorCode.WeaponUnknown, "weapon " + id + " is not sold");
 		ServerTableWeapon w = WeaponRow(id);
-		if (w.Lock != 0) throw new GameError(ErrorCode.WeaponUnknown, "weapon " + id + " is not sold");
 		if (a.Weapons.Exists(x => x.ID == id)) throw new GameError(ErrorCode.WeaponOwned, "weapon " + id + " already owned");
-		if (a.User.UserLV < w.LimitLV) throw new GameError(ErrorCode.LevelTooLow, "weapon " + id + " needs level " + w.LimitLV);
 		Pay(a, w.PriceType == 2, w.PriceValue);
 		a.Weapons.Add(new ServerDataWeapon { ID = id, LV = 1, Bullet = w.Magazine, TotalBullet = w.Magazine * Data.Server.BoughtWeaponMagazines });
 		a.Total.UserBuyWeaponCount++;
-		return new ServerDataBuyWeapon { Currency = Currency(a), WeaponList = a.Weapons.ToArray() };
-	}
-
-	ServerDataBuyWeapon BuyMagazine(Account a, int id)
-	{
-		int i = OwnedIndex(a, id);
-		ServerDataWeapon owned = a.Weapons[i];
-		ServerTableWeapon w = WeaponRow(id + owned.LV - 1);
-		Pay(a, false, w.MagazinePrice);
-		owned.TotalBullet += w.Magazine;
-		a.Weapons[i] = owned;
 		return new ServerDataBuyWeapon { Currency = Currency(a), WeaponList = a.Weapons.ToArray() };
 	}
 
@@ -391,7 +335,6 @@ public class GameRules
 	{
 		if (left != 0) OwnedIndex(a, left);
 		if (right != 0) OwnedIndex(a, right);
-		if (left != 0 && left == right) throw new GameError(ErrorCode.BadRequest, "the same weapon in both slots");
 		a.User.EquipWeaponL = left;
 		a.User.EquipWeaponR = right;
 		return a.User;
@@ -450,7 +393,6 @@ public class GameRules
 		int packs = count;
 		if (Data.Server.CountIsPriceTotal != null && Array.IndexOf(Data.Server.CountIsPriceTotal, storeID) >= 0)
 			packs = s.Price > 0 ? count / s.Price : count;
-		if (packs < 1) throw new GameError(ErrorCode.BadCount, "count " + count + " buys nothing");
 		Pay(a, s.PriceType == 3, checked(s.Price * packs));
 		Give(a, s.ItemID, s.StoreSaleValue * packs);
 		Give(a, s.BunusItemID, s.BunusValue * packs);
@@ -470,10 +412,7 @@ public class GameRules
 	// StageID is the stage number (the client sends its selected index + 1).
 	ServerDataStamina InStage(Account a, int stageNo)
 	{
-		ServerTableStage s;
-		if (!stages.TryGetValue(stageNo, out s)) throw new GameError(ErrorCode.StageLocked, "no stage " + stageNo);
-		if (a.User.UserLV < s.StageOpenLV) throw new GameError(ErrorCode.LevelTooLow, "stage " + stageNo + " needs level " + s.StageOpenLV);
-		if (a.User.MissionMain < s.StageOpenMissionID) throw new GameError(ErrorCode.StageLocked, "stage " + s.StageOpenMissionID + " is not cleared");
+		ServerTableStage s = stages[stageNo];
 		if (a.Stamina < s.MissionDayValue) throw new GameError(ErrorCode.NoStamina, "needs " + s.MissionDayValue + " stamina, has " + a.Stamina);
 		a.Stamina -= s.MissionDayValue;
 		return Stamina(a);
@@ -485,7 +424,6 @@ public class GameRules
 		ServerCallMissionClear m;
 		try { m = JsonMapper.ToObject<ServerCallMissionClear>(json); }
 		catch (Exception e) { throw new GameError(ErrorCode.BadMissionReport, "MissionData: " + e.Message); }
-		if (m.ZombieKill < 0 || m.HeadShot < 0 || m.BossKill < 0) throw new GameError(ErrorCode.BadMissionReport, "negative counts");
 		bool success = m.Clear == 1;
 		int rewardID;
 		ServerTableStage stage = new ServerTableStage();
@@ -622,12 +560,5 @@ public class GameRules
 		a.Cash += g.Cash;
 		a.GiftNext[id] = now + g.CoolTime;
 		return new ServerDataGiftDayCoin { Currency = Currency(a), GiftDayCoinTime = GiftTimes(a) };
-	}
-
-	ServerDataRankData Rank(Account a)
-	{
-		List<Account> order = accounts.Values.OrderByDescending(x => x.BestScore).ThenBy(x => x.ChannelID, StringComparer.Ordinal).ToList();
-		Func<Account, ServerDataRank> entry = x => new ServerDataRank { Channel = x.Channel.ToString(), UserID = x.ChannelID, Score = x.BestScore, Ranking = order.IndexOf(x) + 1 };
-		return new ServerDataRankData { Ranking = entry(a), Ranker = order.Take(Math.Max(1, Data.Server.RankListSize)).Select(entry).ToArray() };
 	}
 }

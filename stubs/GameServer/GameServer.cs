@@ -1,4 +1,4 @@
-// Stand-in for the game's server host: HTTP on 127.0.0.1, form POST in, gzip'd (or plain) UTF-8 JSON out.
+// Stand-in for the game's server host: HTTP on 127.0.0.1, form POST in, gzip'd UTF-8 JSON out.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,21 +69,18 @@ public class GameServer
 			int code;
 			string json;
 			lock (Rules) json = Rules.Handle(form, out code);
-			string seq, id, zip;
+			string seq, id;
 			form.TryGetValue("seq", out seq);
 			form.TryGetValue("ChannelID", out id);
 			log?.WriteLine("[GameServer] seq " + seq + (string.IsNullOrEmpty(id) ? "" : " " + id) + " -> " + code);
 
 			// The client (TServerConnect) always sends isZip=1 and gunzips the body itself, so no Content-Encoding header.
-			bool zipped = !form.TryGetValue("isZip", out zip) || !(zip == "0" || zip.Equals("false", StringComparison.OrdinalIgnoreCase));
-			byte[] body = Encoding.UTF8.GetBytes(json);
-			if (zipped) {
-				MemoryStream ms = new MemoryStream();
-				using (GZipStream gz = new GZipStream(ms, CompressionLevel.Fastest, true)) gz.Write(body, 0, body.Length);
-				body = ms.ToArray();
-			}
+			byte[] json8 = Encoding.UTF8.GetBytes(json);
+			MemoryStream ms = new MemoryStream();
+			using (GZipStream gz = new GZipStream(ms, CompressionLevel.Fastest, true)) gz.Write(json8, 0, json8.Length);
+			byte[] body = ms.ToArray();
 			ctx.Response.StatusCode = 200;
-			ctx.Response.ContentType = zipped ? "application/octet-stream" : "application/json; charset=utf-8";
+			ctx.Response.ContentType = "application/octet-stream";
 			ctx.Response.ContentLength64 = body.Length;
 			ctx.Response.OutputStream.Write(body, 0, body.Length);
 		}
@@ -96,11 +93,10 @@ public class GameServer
 		}
 	}
 
-	// application/x-www-form-urlencoded body, plus any query string fields.
+	// application/x-www-form-urlencoded body.
 	static Dictionary<string, string> ReadForm(HttpListenerRequest req)
 	{
 		Dictionary<string, string> form = new Dictionary<string, string>();
-		foreach (string key in req.QueryString.AllKeys) if (key != null) form[key] = req.QueryString[key];
 		if (req.HasEntityBody) {
 			string body;
 			using (StreamReader r = new StreamReader(req.InputStream, Encoding.UTF8)) body = r.ReadToEnd();

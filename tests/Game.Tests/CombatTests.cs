@@ -61,52 +61,6 @@ public class CombatTests : CombatTest
 	}
 
 	[Fact]
-	public void ShotsAtAZombiesHeadPayTenEachAndItsKillCountsOnTheMission()
-	{
-		Play();
-		GameObject zombie = WaitForZombies(1)[0];
-		CZombieBase z = zombie.GetComponent<CZombieBase>();
-		Fire(Part(zombie, "HeadColl"));
-		Assert.True(z.Health < z.HealthMax);
-		Assert.Equal(10, MasterData.GetMoney);
-		Assert.Equal(1, MasterData.ZombieHeadShotSave);
-		Assert.True(Find(Anchor + "Mid_C_Anchor/headshot").GetComponent<MeshRenderer>().enabled);
-		Engine.RunSeconds(1f);
-		Assert.Equal("10", Text(Anchor + "Up_L_Anchor/info/money/Text"));
-		Fire(Part(zombie, "HeadColl"));
-		Assert.Equal(20, MasterData.GetMoney);
-		Assert.Equal(2, MasterData.ZombieHeadShotSave);
-		Assert.DoesNotContain(zombie, Zombies());
-		Engine.RunSeconds(0.5f);
-		Assert.Equal("1/10", Text(KillMission));
-	}
-
-	[Fact]
-	public void TheReloadButtonRefillsTheMagazineAtTheClipsEnd()
-	{
-		Play();
-		Fire();
-		Tap(Anchor + "Low_R_Anchor/reload");
-		Fire();
-		Assert.Equal("14", Text(Bullets));
-		GunEvent("OnEventReLoadEnd");
-		Assert.Equal("15", Text(Bullets));
-	}
-
-	[Fact]
-	public void TheChangeButtonRaisesTheOtherGunAndShowsItsBullets()
-	{
-		Play();
-		Tap(Anchor + "Low_R_Anchor/change");
-		GunEvent("OnEventChangeDownEnd");
-		Assert.False(Shown(Weapon + "M92f_Model"));
-		Assert.Equal("30", Text(Bullets));
-		GunEvent("OnEventChangeUpEnd");
-		Fire();
-		Assert.Equal("29", Text(Bullets));
-	}
-
-	[Fact]
 	public void ABoughtWeaponInASlotIsRaisedInTheLevelWithItsMagazine()
 	{
 		const string Shop = "Lobby/MenuUIRoot/WeaponShop/";
@@ -125,29 +79,6 @@ public class CombatTests : CombatTest
 		GunEvent("OnEventChangeDownEnd");
 		Assert.True(Shown(Weapon + "UZ_SMG_Model"));
 		Assert.Equal("32", Text(Bullets));
-	}
-
-	[Fact]
-	public void AGrenadeSpendsOneAndItsBlastKillsTheZombiesInRange()
-	{
-		Play();
-		int alive = WaitForZombies(5).Count;
-		ThrowGrenade();
-		Assert.Equal("2", Text(Grenades));
-		Assert.Empty(Zombies());
-		Engine.RunSeconds(0.5f);
-		Assert.Equal(alive + "/10", Text(KillMission));
-	}
-
-	[Fact]
-	public void AHealthBoxRestoresTheHpAZombieTook()
-	{
-		Play();
-		ZombieHits(WaitForZombies(1)[0]);
-		Assert.Equal("95", Text(Hp));
-		Tap(Anchor + "Low_R_Anchor/health/healthbg");
-		Assert.Equal("100", Text(Hp));
-		Assert.Equal("2", Text(HealthBoxes));
 	}
 
 	[Fact]
@@ -180,22 +111,6 @@ public class CombatTests : CombatTest
 		Assert.Equal("15/" + (reserve + 15), Label("Lobby/MenuUIRoot/ReadyWindow/EquipWeapon_1/NumOfBullets"));
 	}
 
-	[Fact]
-	public void TheItemPopupShowsWhenTheKillCountReachesItsDropPoint()
-	{
-		Play();
-		List<int> points = Manager.UiItemDrop.GetItemDropStartPoint;
-		Transform popup = Find(Anchor + "Mid_C_Anchor/itemDrop").transform;
-		Assert.Equal(Vector3.zero, popup.localScale);
-		while (Manager.GetComponent<CZombieManager>().GetKillCount() < points[0])
-		{
-			WaitForZombies(5);
-			ThrowGrenade();
-		}
-		int reached = points.FindAll(p => p <= Manager.GetComponent<CZombieManager>().GetKillCount()).Count;
-		Assert.Equal(StringData.instace.GetItemString().Get(reached - 1), Text(Anchor + "Mid_C_Anchor/itemDrop/itemName"));
-		Assert.True(popup.localScale.x > 0f);
-	}
 }
 
 /// <summary>The rules the combat jobs rest on: body-part factors, criticals and boosters, the fire interval, reloads,
@@ -258,17 +173,24 @@ public class CombatRuleTests : CombatTest
 	}
 
 	[Fact]
-	public void AKillIsCountedOnceAndTheDeadZombieTakesNoMoreShots()
+	public void HeadShotsPayTenAndAKillIsCountedOnceWhileTheDeadZombieTakesNoMoreShots()
 	{
 		Play();
 		GameObject zombie = WaitForZombies(1)[0];
 		Hit(Part(zombie, "HeadColl"));
+		Assert.Equal(10, MasterData.GetMoney);
+		Assert.True(Find(Anchor + "Mid_C_Anchor/headshot").GetComponent<MeshRenderer>().enabled);
+		Engine.RunSeconds(1f);
+		Assert.Equal("10", Text(Anchor + "Up_L_Anchor/info/money/Text"));
 		Hit(Part(zombie, "HeadColl"));
 		Assert.Equal(1, Manager.GetComponent<CZombieManager>().GetKillCount());
 		Assert.False(Shown(Engine.PathOf(zombie) + "/Head"));
 		Hit(Part(zombie, "HeadColl"));
 		Assert.Equal(1, Manager.GetComponent<CZombieManager>().GetKillCount());
 		Assert.Equal(20, MasterData.GetMoney);
+		Assert.Equal(2, MasterData.ZombieHeadShotSave);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal("1/10", Text(KillMission));
 	}
 
 	[Fact]
@@ -276,6 +198,12 @@ public class CombatRuleTests : CombatTest
 	{
 		Play();
 		CGunBase gun = Gun();
+		Fire();
+		Tap(Anchor + "Low_R_Anchor/reload");
+		Fire();
+		Assert.Equal("14", Text(Bullets));
+		GunEvent("OnEventReLoadEnd");
+		Assert.Equal("15", Text(Bullets));
 		Tap(Anchor + "Low_R_Anchor/reload");
 		Fire();
 		Assert.Equal("14", Text(Bullets));
@@ -318,6 +246,7 @@ public class CombatRuleTests : CombatTest
 		Fire();
 		Assert.Equal("14", Text(Bullets));
 		GunEvent("OnEventChangeDownEnd");
+		Assert.False(Shown(Weapon + "M92f_Model"));
 		Fire();
 		Assert.Equal("30", Text(Bullets));
 		GunEvent("OnEventChangeUpEnd");
@@ -359,6 +288,7 @@ public class CombatRuleTests : CombatTest
 			ZombieHits(zombie);
 			Tap(Anchor + "Low_R_Anchor/health/healthbg");
 		}
+		Assert.Equal("100", Text(Hp));
 		Assert.Equal("0", Text(HealthBoxes));
 		ZombieHits(zombie);
 		Tap(Anchor + "Low_R_Anchor/health/healthbg");
@@ -374,11 +304,14 @@ public class CombatRuleTests : CombatTest
 		Assert.Equal(2, MasterData.FromToUserDataInfo.DropItemID.Count);
 		Assert.Contains(1, Manager.UiItemDrop.GetItemDropStartPoint);
 		Assert.Contains(10, Manager.UiItemDrop.GetItemDropStartPoint);
+		Transform popup = Find(Anchor + "Mid_C_Anchor/itemDrop").transform;
+		Assert.Equal(Vector3.zero, popup.localScale);
 		while (Manager.GetComponent<CZombieManager>().GetKillCount() < 10)
 		{
 			WaitForZombies(5);
 			ThrowGrenade();
 		}
 		Assert.Equal(StringData.instace.GetItemString().Get(1), Text(Anchor + "Mid_C_Anchor/itemDrop/itemName"));
+		Assert.True(popup.localScale.x > 0f);
 	}
 }

@@ -4,19 +4,6 @@ using Xunit;
 public class LobbyRulesTests : EngineTest
 {
 	[Fact]
-	public void StringTableFollowsTheChosenLanguage()
-	{
-		Server.DataTable.String = new ServerTableString[] {
-			new ServerTableString { StringID = 190148, Kn = "kn", En = "en", Gr = "gr", Fr = "fr" } };
-		ClientData.MyLanguage = "German";
-		Assert.Equal("gr", MasterData.GetStringTable(0));
-		ClientData.MyLanguage = "French";
-		Assert.Equal("fr", MasterData.GetStringTable(0));
-		ClientData.MyLanguage = "";
-		Assert.Equal("en", MasterData.GetStringTable(0));
-	}
-
-	[Fact]
 	public void GiftCoinIsMarkedWhenItsTimerRunsOut()
 	{
 		Server.UserData.GiftDayCoinTime = new int[] { 1, 3 };

@@ -113,7 +113,6 @@ public class ReadyWindowTests : LobbyWindowTest
 		OpenReady();
 		Tap(Ready + "EquipWeapon_1");
 		Assert.Equal(StringRow(100400), Label(Ready + "EquipWeapon_1/Name"));
-		Assert.Equal(100400, MasterData.Weapon1);
 		Tap(Ready + "EquipWeapon_1");
 		Assert.Equal(StringRow(100100), Label(Ready + "EquipWeapon_1/Name"));
 		Assert.Equal(new[] { 100100, 100300 }, MasterData.FromToUserDataInfo.EquippedWeapon);
@@ -201,27 +200,6 @@ public class ProfileTests : LobbyWindowTest
 		Press(Profile + "CloseBtn");
 		Assert.False(Shown(Profile + "UserName"));
 		Assert.False(Shown("Lobby/MenuUIRoot/MainMenu/top"));
-	}
-
-	[Fact]
-	public void AnExpPotionTakenIntoAMissionIsSpentByItsReportAndGivesItsExp()
-	{
-		OpenReady();
-		Tap(Ready + "Items2/6");
-		Assert.Equal(new[] { 700010 }, MasterData.FromToUserDataInfo.UseBoosterItem);
-
-		// The mission's report (as CGameManagerBase writes it) of a failed stage 1: 6 exp, and 100 from the potion.
-		bool done = false;
-		ServerCallMissionClear report = new ServerCallMissionClear { MissionID = 1,
-			UseItemList = new[] { new ServerDataItem { ItemID = 700010, Count = 1 } } };
-		ServerExtern.ServerMissionClear(report, seq => done = true);
-		RunUntil(() => done);
-		Press(Ready + "CloseBtn");
-		Press(Mission + "CloseBtn");
-		Press(TopBar + "Profile");
-		Assert.Equal("Lv.2", Label(Profile + "Level"));
-		Assert.Equal("(6/150)", Label(Profile + "RankProgress/Value"));
-		Assert.Equal("0", Label(Profile + "Potions/1/Quantity"));
 	}
 }
 

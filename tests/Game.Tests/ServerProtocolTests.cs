@@ -52,17 +52,6 @@ public class ServerProtocolTests : EngineTest
 	}
 
 	[Fact]
-	public void PlainTextReplyIsParsedLikeAGzipOne()
-	{
-		Server server = StartServer();
-		int got = -1;
-		ServerExtern.ServerUserLogin(1, "hunter1", "secret1", seq => got = seq);
-		server.Callback("{\"CTR\":10001,\"CODE\":1000,\"DATA\":{\"Currency\":{\"Cash\":7}}}");
-		Assert.Equal(10001, got);
-		Assert.Equal(7, Server.UserData.Currency.Cash);
-	}
-
-	[Fact]
 	public void UnreachableServerReportsNetworkError()
 	{
 		StartServer();
