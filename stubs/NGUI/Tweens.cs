@@ -5,8 +5,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, BounceIn }
+	public enum Style { Once }
 
 	public static UITweener current;
 
@@ -25,7 +25,6 @@ public abstract class UITweener : MonoBehaviour
 
 	static AnimationCurve DefaultCurve() { return new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f)); }
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 	public float amountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * mSign; } }
 
 	protected virtual void Update()
@@ -40,17 +39,6 @@ public abstract class UITweener : MonoBehaviour
 			mDelayLeft = 0f;
 		}
 		mFactor += amountPerDelta * dt;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-			else if (mFactor < 0f) mFactor += 1f - Mathf.Floor(mFactor + 1f);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f) { mFactor = 2f - mFactor; mSign = -mSign; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mSign = -mSign; }
-			mFactor = Mathf.Clamp01(mFactor);
-		}
 		bool finished = style == Style.Once && (duration == 0f || mFactor >= 1f || mFactor <= 0f);
 		if (!finished) { Sample(mFactor, false); return; }
 		mFactor = Mathf.Clamp01(mFactor);
@@ -67,11 +55,7 @@ public abstract class UITweener : MonoBehaviour
 		float v = Mathf.Clamp01(factor);
 		switch (method)
 		{
-			case Method.EaseIn: v = 1f - Mathf.Cos(v * Mathf.PI * 0.5f); break;
-			case Method.EaseOut: v = Mathf.Sin(v * Mathf.PI * 0.5f); break;
-			case Method.EaseInOut: v = (1f - Mathf.Cos(v * Mathf.PI)) * 0.5f; break;
 			case Method.BounceIn: v = 1f - BounceOut(1f - v); break;
-			case Method.BounceOut: v = BounceOut(v); break;
 		}
 		OnUpdate(animationCurve != null ? animationCurve.Evaluate(v) : v, isFinished);
 	}

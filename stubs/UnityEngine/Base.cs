@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
 		public static void DestroyObject(Object obj) { Destroy(obj); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject;
@@ -69,8 +68,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return activeH; } }
-		/// <summary>False for prefab assets read by Resources (not in the scene: no life cycle, not found).</summary>
-		public bool IsInScene { get { return inScene; } }
 		public int layer;
 		public string tag = "Untagged";
 		public bool isStatic;
@@ -306,6 +303,5 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = Engine.Mul(q, rotation);
 		}
-		public void Translate(Vector3 translation) { position = position + rotation * translation; }
 	}
 }

@@ -6,12 +6,9 @@ public class tk2dBaseSprite : MonoBehaviour
 	public Color color = Color.white;
 	public int SortingOrder;
 
-	// The name of the sprite last set (no sprite collection is loaded, so every name is taken).
-	public string CurrentSpriteName { get; private set; }
-
+	// No sprite collection is loaded, so every name is taken.
 	public bool SetSprite(string spriteName)
 	{
-		CurrentSpriteName = spriteName;
 		return true;
 	}
 

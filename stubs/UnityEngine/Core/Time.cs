@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static double timeD, fixedD, unscaledD, levelStart;
+		internal static double timeD, fixedD, levelStart;
 		internal static bool inFixed;
 		static float dt, udt;
 		static Stopwatch clock = Stopwatch.StartNew();
@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static float smoothDeltaTime { get { return dt; } }
 		public static float time { get { return (float)(inFixed ? fixedD : timeD); } }
 		public static float fixedTime { get { return (float)fixedD; } }
-		public static float unscaledTime { get { return (float)unscaledD; } }
 		public static float timeSinceLevelLoad { get { return (float)(timeD - levelStart); } }
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 		public static int frameCount { get; private set; }
@@ -27,13 +26,12 @@ namespace UnityEngine
 			frameCount++;
 			udt = step;
 			dt = step * timeScale;
-			unscaledD += udt;
 			timeD += dt;
 		}
 
 		internal static void Reset()
 		{
-			timeD = fixedD = unscaledD = levelStart = 0;
+			timeD = fixedD = levelStart = 0;
 			dt = udt = 0f;
 			inFixed = false;
 			timeScale = 1f;

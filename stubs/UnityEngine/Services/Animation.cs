@@ -61,9 +61,7 @@ namespace UnityEngine
 			string next = runtimeAnimatorController == null ? null : runtimeAnimatorController.StateFor(name, value);
 			if (next != null && next != state) Play(next);
 		}
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
-		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
 
 		public void Play(string stateName) { state = stateName; stateStart = Time.time; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

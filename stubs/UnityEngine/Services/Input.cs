@@ -1,6 +1,6 @@
 // Stand-in for Unity's Input, KeyCode, Touch and TouchPhase: answers what the host (player, tests) pressed.
-// Host API: PressKey/ReleaseKey/TapKey (mouse buttons are KeyCode.Mouse0..2), SetMouse, SetTouches, SetAxis,
-// SetButton. The engine calls EndFrame() at the end of every frame (clears the "Down" flags, lets tapped keys go,
+// Host API: PressKey/TapKey (mouse buttons are KeyCode.Mouse0..2).
+// The engine calls EndFrame() at the end of every frame (clears the "Down" flags, lets tapped keys go,
 // delivers pending plug-in messages) and Reset() from Engine.Reset.
 using System;
 using System.Collections.Generic;
@@ -27,16 +27,10 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touches[index]; }
 
 		// Host side.
-		/// <summary>Down this frame, held until ReleaseKey.</summary>
+		/// <summary>Down this frame, then held.</summary>
 		public static void PressKey(KeyCode key) { if (held.Add(key)) down.Add(key); }
-		public static void ReleaseKey(KeyCode key) { held.Remove(key); tapped.Remove(key); }
 		/// <summary>Down and held for exactly one frame, then released.</summary>
 		public static void TapKey(KeyCode key) { PressKey(key); tapped.Add(key); }
-		public static void SetMouse(Vector3 position) { mouse = position; }
-		/// <summary>The fingers on the screen until the next call (none: SetTouches()).</summary>
-		public static void SetTouches(params Touch[] current) { touches = current ?? new Touch[0]; }
-		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-		public static void SetButton(string buttonName, bool pressed) { if (pressed) buttons.Add(buttonName); else buttons.Remove(buttonName); }
 
 		/// <summary>Called by the engine at the end of each frame.</summary>
 		public static void EndFrame()

@@ -43,11 +43,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "string", value ?? ""); }
 
-		public static bool HasKey(string key) { lock (gate) return Load().ContainsKey(key); }
-		public static void DeleteKey(string key) { lock (gate) { if (Load().Remove(key)) Write(); } }
-		public static void DeleteAll() { lock (gate) { Load().Clear(); Write(); } }
-		public static void Save() { lock (gate) { Load(); Write(); } }
-
 		static string Get(string key, string type)
 		{
 			lock (gate)

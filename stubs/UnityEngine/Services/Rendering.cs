@@ -68,7 +68,6 @@ namespace UnityEngine
 			foreach (var t in source.textures) textures[t.Key] = t.Value;
 		}
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 	}
 
 	public partial class Texture : Object
@@ -116,7 +115,6 @@ namespace UnityEngine
 	public partial class LightmapData
 	{
 		public Texture2D lightmapFar;
-		public Texture2D lightmapNear;
 	}
 	public static partial class LightmapSettings
 	{
