@@ -72,9 +72,8 @@ commands, run in order:
 			case "tap":
 				GameObject tapped = Find(a, cmd);
 				if (tapped == null) return 1;
-				Collider off = tapped.GetComponent<Collider>();
-				if (off != null && !off.enabled) return Error("tap: " + a + " has its collider off");
-				Engine.Tap(tapped);
+				// Find has refused a missing or inactive object: a tap still refused met a collider that is off.
+				if (!Engine.Tap(tapped)) return Error("tap: " + a + " has its collider off");
 				break;
 			case "type":
 				GameObject field = Find(a, cmd);

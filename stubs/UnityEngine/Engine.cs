@@ -113,17 +113,19 @@ namespace UnityEngine
 			PlaceInScene(Placeholder.Read(file).roots);
 		}
 
-		/// <summary>A tap as NGUI's camera delivers it: OnPress(true), OnPress(false), OnClick sent to the object.</summary>
-		public static void Tap(GameObject target)
+		/// <summary>A tap as NGUI's camera delivers it: OnPress(true), OnPress(false), OnClick sent to the object.
+		/// False when nothing was delivered.</summary>
+		public static bool Tap(GameObject target)
 		{
-			if (target == null) { Debug.LogWarning("Tap: the object is missing or destroyed"); return; }
-			if (!target.activeInHierarchy) { Debug.LogWarning("Tap: " + PathOf(target) + " is inactive"); return; }
+			if (target == null) { Debug.LogWarning("Tap: the object is missing or destroyed"); return false; }
+			if (!target.activeInHierarchy) { Debug.LogWarning("Tap: " + PathOf(target) + " is inactive"); return false; }
 			// NGUI's camera sends no event to an object whose collider is off.
 			Collider c = target.GetComponent<Collider>();
-			if (c != null && !c.enabled) { Debug.LogWarning("Tap: " + PathOf(target) + " has its collider off"); return; }
+			if (c != null && !c.enabled) { Debug.LogWarning("Tap: " + PathOf(target) + " has its collider off"); return false; }
 			target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+			return true;
 		}
 
 		/// <summary>A scene object by its full path from a root ("Lobby/MenuUIRoot/Btn"), active or not (an active one
