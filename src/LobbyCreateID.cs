@@ -102,6 +102,7 @@ public class LobbyCreateID : MonoBehaviour
     public void CreateBaseCancel()
     {
         //새로만들기&다른아이디 취소버튼
+        eCreateStatus = ECreateStatus.Login;
         CreateBase.FindChild("CenterAnchor/idBase/id").GetComponent<UIInput>().value = string.Empty;
         CreateBase.FindChild("CenterAnchor/pwBase/pw").GetComponent<UIInput>().value = string.Empty;
         CreateBase.FindChild("CenterAnchor/rpwBase/pw").GetComponent<UIInput>().value = string.Empty;

@@ -28,9 +28,15 @@ public class LoginTests : LobbyTest
 	}
 
 	[Fact]
-	public void TheSavedAccountLogsInOnTheNextRun()
+	public void TheSavedAccountLogsInOnTheNextRunEvenAfterACancelledOtherIDPanel()
 	{
 		CreateAccount("alice1", "secret1", "secret1");
+		WaitForLobby();
+		Restart();
+		Tap(Menu + "OtherIDBtn");
+		Type(Create + "idBase/id", "bobby1");
+		Tap(Create + "CancelBtn");
+		Tap("Login/bg/loginBase/CenterAnchor/login");
 		WaitForLobby();
 		Restart();
 		Assert.Equal("alice1", Label("Login/bg/loginBase/CenterAnchor/login/Label"));
