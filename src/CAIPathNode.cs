@@ -114,9 +114,10 @@ public class CAIPathNode : CZombieType_Normal {
 	
 	protected void StandUp()
 	{
-		// This runs on every fixed step while in StandUp. StandUpEnd is therefore queued on each
-		// step until the first call, 1.2 s later, changes the state.
-		Invoke("StandUpEnd",1.2f);
+		// This runs on every fixed step while in StandUp; StandUpEnd is queued once, and its call
+		// 1.2 s later changes the state.
+		if( !IsInvoking("StandUpEnd") )
+			Invoke("StandUpEnd",1.2f);
 	}
 	
 	void StandUpEnd()

@@ -188,9 +188,8 @@ public class CZombieBase : MonoBehaviour {
         Quaternion to = Quaternion.LookRotation(dir);
 	
 	
-        // t is 5 × total elapsed game time. After 0.2 s it reaches 1, and because Slerp clamps t,
-        // the result is the target rotation itself.
-        from = Quaternion.Slerp(from, to,5.0f*Time.fixedTime);
+        // Eases 5 × deltaTime of the remaining turn per step.
+        from = Quaternion.Slerp(from, to,5.0f*Time.deltaTime);
         
 		Vector3 toEulerAngle = from.eulerAngles;
         // Only yaw is kept so the zombie stays upright.

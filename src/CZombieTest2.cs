@@ -54,8 +54,9 @@ public class CZombieTest2 : MonoBehaviour
 
     void OnAnimatorMove()
     {
-        // Root-motion speed per second; the distance to move this frame is then scaled by speed.
-        deltaPosition = m_Animator.deltaPosition / Time.deltaTime;
+        // Root-motion speed per second (none in a frame with no time, e.g. paused); the distance to
+        // move this frame is then scaled by speed.
+        deltaPosition = Time.deltaTime > 0 ? m_Animator.deltaPosition / Time.deltaTime : Vector3.zero;
 
         dist = XYZSqrMagnitude(transform.position, Link[nCacheIndex].transform.position);
 

@@ -27,6 +27,8 @@ public class CZombieTest3 : MonoBehaviour {
 
     protected virtual Quaternion RotateTowards( Vector3 dir)
     {
+        // A zero velocity (arrived, or no path yet) has no direction: no turn.
+        if (dir == Vector3.zero) return Quaternion.identity;
         Quaternion targRot = transform.rotation;
         Quaternion targetRotation = Quaternion.LookRotation(dir);
         // Eases 5 × deltaTime of the remaining turn per frame, about 0.083 at 60 fps.
@@ -42,6 +44,7 @@ public class CZombieTest3 : MonoBehaviour {
         if (AgentDone())
         {
             MoveEnd = true;
+            StateInfo = m_Animator.GetCurrentAnimatorStateInfo(0);
             if (!StateInfo.IsName("Base Layer.Attack_4"))
                 m_Animator.SetInteger("State", 4);
             else

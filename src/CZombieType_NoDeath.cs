@@ -93,6 +93,8 @@ public class CZombieType_NoDeath : CZombieBase
 			CMgr.GetPlayerHealth().DoDamage(Power);
 			
 			Anim.SetInteger("State", 1);	
+			// Restarted, not added: DoAttack restarts itself, so one loop runs.
+			StopCoroutine("DoAttack");
 			StartCoroutine("DoAttack");	
 		}
 	}

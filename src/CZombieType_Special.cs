@@ -129,11 +129,9 @@ public class CZombieType_Special : CZombieType_Normal
 		{			
 			if(MoveRootMax == Rootdata.currentIndex)
 			{			
-				// end				
+				// end: the nav chase (Land) follows; bEnd is set on arrival there, so a hit during
+				// the chase does not start the attack loop early.
 				HightState = CZombieRespawn.EZombieStartingPoint.Land;
-			
-				// bEnd stays set here, yet Land does not check it, so the nav chase continues.
-				bEnd = true;
 			}
 			
 			Rootdata.currentIndex ++;
