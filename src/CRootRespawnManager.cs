@@ -188,8 +188,8 @@ public class CRootRespawnManager : MonoBehaviour
         }
         else if (MasterData.GameMode == (int)GameMode.ET)
         {
-            // Only ET3 and ET5 assign TrPointBase. Any other type leaves it null, and the lines
-            // after the switch then throw.
+            // Only ET3 and ET5 assign TrPointBase. Any other type (the vehicle mode builds its own
+            // layout) leaves it and the other Tr fields unset, as outside the listed branches above.
             switch(MasterData.GameModeType)
             {
                 // 무한 체크.
@@ -207,6 +207,7 @@ public class CRootRespawnManager : MonoBehaviour
                     TrPointBase.position = Vector3.zero;
                     break;
             }
+            if (TrPointBase == null) return;
             
             TrRespawnBase = TrPointBase.FindChild("RespawnBase");
             TrRootBuffer = TrPointBase.FindChild("RootBuffer");

@@ -342,7 +342,7 @@ public class CSequenceCounting : CSequenceBase
 	}
 	
 	/// <summary>
-	/// Checks every 0.1 s. FrameTime only grows while playing and not held.
+	/// Checks every 0.1 s, adding those 0.1 s to FrameTime only while playing and not held.
 	/// </summary>
 	protected virtual IEnumerator OnUpdate()
 	{
@@ -354,7 +354,7 @@ public class CSequenceCounting : CSequenceBase
 				{
 					if(SpawnEvent.Count > CurEventIndex)
 					{
-						FrameTime += Time.deltaTime;		
+						FrameTime += 0.1f;		
 						
 						OnSpawn(ref FrameTime);
 					}
@@ -489,7 +489,7 @@ public class CSequenceRaid : CSequenceCounting
                 {
                     break;
                 }
-                FrameTime += Time.deltaTime;
+                FrameTime += 0.1f;
                 OnSpawn(ref FrameTime);                
             }
             

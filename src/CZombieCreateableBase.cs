@@ -67,7 +67,8 @@ public class CZombieCreateableBase
         protected CZombieClassTableMake ClassTable;
 
         /// <summary>
-        /// Scratch state reused by CreateableZombie, so only one zombie may be assembled at a time.
+        /// Scratch state reused by CreateableZombie, so only one zombie may be assembled at a time;
+        /// IndexCount is the next ZombieList key.
         /// </summary>
         private int IndexCount;
         private CZombieClassTableMake.CZombieClassType classTable;
@@ -118,6 +119,8 @@ public class CZombieCreateableBase
             zombieData.zombieComponent = zombieData.obj.GetComponent<CZombieBase>();
             // The last argument passes 1 to SetInfo for every zombie built here.
             zombieData.zombieComponent.SetInfo(classTable.Type, zombieData.power, zombieData.health, classTable.Motion, 1);
+            // Listed under the order it was built in, from 0.
+            ZombieList.Add(IndexCount++, zombieData);
             // Hidden so the zombie waits in its buffer until the manager moves it into play.
             zombieData.obj.SetActive(false);
         }
@@ -178,8 +181,8 @@ public class CZombieCreateableBase
         /// </summary>
         public virtual void CreateableZombie(ref int reCounting, int type)
         {
-            // com stays null unless a mode, game type and zombie type below match, and
-            // TargetUIMake then dereferences it.
+            // com stays null unless a mode, game type and zombie type below match; such a zombie
+            // is not built.
             int motion = 0;
             CZombieBase com = null;
             int tmpMotionType = 2;
@@ -409,6 +412,12 @@ public class CZombieCreateableBase
                         }
                     }
                     break;
+            }
+
+            if (com == null)
+            {
+                Object.Destroy(obj);
+                return;
             }
 
             // The buffer holds one child per ability ID, named by its number; the manager later

@@ -87,16 +87,17 @@ public abstract class InGameTest : LobbyTest
 		}
 	}
 
-	/// <summary>The scenario intro walk ends (root motion, which the stand-in lacks), then the mission message plays to GamePlay 2.</summary>
-	protected static void EndIntro()
+	/// <summary>The scenario intro walk ends (root motion, which the stand-in lacks), then the mission message plays to GamePlay 2
+	/// (and settle seconds more: the first wave is out 1 s into play).</summary>
+	protected static void EndIntro(float settle = 1.5f)
 	{
 		RunGame(() => Shown("ScenarioPlayerView"), 10f);
 		Engine.Frame();
 		Find("ScenarioPlayerView").SendMessage("OnAnimatorMove", null, SendMessageOptions.RequireReceiver);
-		WaitForPlay();
+		WaitForPlay(settle);
 	}
 
-	protected static void WaitForPlay() { RunGame(() => Manager.GamePlay == 2, 30f); Engine.RunSeconds(1.5f); }
+	protected static void WaitForPlay(float settle = 1.5f) { RunGame(() => Manager.GamePlay == 2, 30f); Engine.RunSeconds(settle); }
 
 	/// <summary>Runs game time (frames) until done, or fails after that much game time.</summary>
 	protected static void RunGame(Func<bool> done, float seconds = 30f)

@@ -161,7 +161,7 @@ public class MissionTests : InGameTest
 	{
 		LogIn();
 		StartStage(1);
-		EndIntro();
+		EndIntro(0f);
 		Tap(Anchor + "Up_L_Anchor/pause");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("Pause", Text(World + "Inui/Pause/InGamePauseName"));
