@@ -64,7 +64,7 @@ public class CSeqModeBase : MonoBehaviour
 		{
 			GameObject.Find("Inui").transform.FindChild(CGameUIset.AnchorBaseName +"Mid_C_Anchor/objectTimeorKillGuard").gameObject.SetActive(true);
 
-            GameObject.Find("Inui").transform.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timeorkillGuard/mission/missionImg").GetComponent<tk2dSprite>().SetSprite("icon_count02"); 
+            GameObject.Find("Inui").transform.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/mission/missionImg").GetComponent<tk2dSprite>().SetSprite("icon_count02"); 
 
 			MissionValue = GameObject.Find("Inui").transform.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/mission/missionValue").GetComponent<TextMesh>();
 

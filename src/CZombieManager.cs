@@ -155,8 +155,7 @@ public class CZombieManager : MonoBehaviour
                     break;
 
                 case "BodyColl":
-                    // Body hits are scored as Head here.
-                    Mgr.GetWarning().SetScore("Head");
+                    Mgr.GetWarning().SetScore("Body");
                     break;
  
                 case "LForearmColl": //LForearm
