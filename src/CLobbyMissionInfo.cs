@@ -76,9 +76,9 @@ public class CLobbyMissionInfo : CLobbyMissionWindowBase
 		LobbyFunctions.FindChildObject(RewardBase, "Reward2").SetActive(false);
 
 		int datalength = Server.DataTable.Reward[MasterData.LobbySelectStageNum].Reward.Length;
-		// Counts leading rewards until the first ItemID of 0; later entries are ignored even if
-		// non-zero.
-		for( int i = 0 ; i < datalength ; i++ )
+		// Counts leading rewards until the first ItemID of 0, at most the two the layouts show;
+		// later entries are ignored even if non-zero.
+		for( int i = 0 ; i < datalength && Count < 2 ; i++ )
 		{
 			if( Server.DataTable.Reward[MasterData.LobbySelectStageNum].Reward[i].ItemID != 0 )
 			{
@@ -88,8 +88,7 @@ public class CLobbyMissionInfo : CLobbyMissionWindowBase
 				break;
 		}
 
-		// Only counts of 1 or 2 pick a layout; any other count leaves obj null and SetActive
-		// throws.
+		// Counts of 1 or 2 pick a layout; with no reward both stay hidden.
 		switch( Count )
 		{
 		case 1:
@@ -100,8 +99,11 @@ public class CLobbyMissionInfo : CLobbyMissionWindowBase
 			break;
 		}
 		
-		obj.SetActive(true);
-		SetReward(ref obj, ref Count);
+		if( obj != null )
+		{
+			obj.SetActive(true);
+			SetReward(ref obj, ref Count);
+		}
 		SetStamina(ref RewardBase);
 	}
 

@@ -30,8 +30,7 @@ public class LobbyReadyWindow : MonoBehaviour
     }
 
     /// <summary>
-    /// Slot 0 is drawn before slot 1 because slot 1 decides whether the swap button and its data
-    /// are shown. The boosters open unselected, so an earlier choice is dropped.
+    /// The boosters open unselected, so an earlier choice is dropped.
     /// </summary>
     void Awake()
     {
@@ -177,12 +176,9 @@ public class LobbyReadyWindow : MonoBehaviour
         else
         {
             GameObject obj1 = LobbyFunctions.FindChildObject(gameObject, "EquipWeapon_" + (slotIndex + 1).ToString());
-            // Only slot 1 re-enables the swap button, because swapping needs both slots filled.
-            if (slotIndex == 1)
-            {
-                LobbyFunctions.SetActiveChildObject(gameObject, "ChangeWeaponOrder", true);
-                LobbyFunctions.SetActiveChildObject(obj1, "data", true);
-            }
+            // The swap button shows only while the other slot is filled too.
+            LobbyFunctions.SetActiveChildObject(gameObject, "ChangeWeaponOrder", MasterData.FromToUserDataInfo.EquippedWeapon[1 - slotIndex] != 0);
+            LobbyFunctions.SetActiveChildObject(obj1, "data", true);
 
             int weaponCount = Server.UserData.WeaponList.Length;
             string bullet = string.Empty;
@@ -284,9 +280,9 @@ public class LobbyReadyWindow : MonoBehaviour
 
         
         int weaponCount = Server.UserData.WeaponList.Length;  
-        // With fewer than 3 weapons there is no unequipped weapon to cycle to, and the search loop
-        // below would never end.
-        if (weaponCount < 3)
+        // Without an unequipped weapon there is nothing to cycle to, and the search loop below
+        // would never end.
+        if (!System.Array.Exists(Server.UserData.WeaponList, w => !IsEquippedWeapon(w.ID)))
             return;
 
         // Moves the cursor, wrapping around, to the next weapon that is not equipped in any slot.

@@ -56,6 +56,24 @@ public class WorldMapTests : LobbyWindowTest
 	}
 
 	[Fact]
+	public void AStagesRewardsBeyondTwoOrNoneStillSetUpItsMissionWindow()
+	{
+		ServerTableReward.Data[] rows = Server.DataTable.Reward[0].Reward;
+		ServerTableReward.Data extra = new ServerTableReward.Data { ItemID = 700001, SuccessValue = 5 };
+		Server.DataTable.Reward[0].Reward = new[] { rows[0], extra, extra };
+		OpenFirstStage();
+		Assert.Equal("5", Label(Mission + "rewardBase/Reward2/success/1/Amount"));
+		Assert.Equal("300", Label(Mission + "rewardBase/Reward2/success/2/Amount"));
+		Assert.Equal("3 " + StringRow(190169), Label(Mission + "rewardBase/Stanmina/Amount"));
+
+		Server.DataTable.Reward[0].Reward = new[] { new ServerTableReward.Data(), extra };
+		Tap(Group1 + "/stage/1");
+		Engine.RunSeconds(0.3f);
+		Assert.False(Shown(Mission + "rewardBase/Reward1") || Shown(Mission + "rewardBase/Reward2"));
+		Assert.Equal("3 " + StringRow(190169), Label(Mission + "rewardBase/Stanmina/Amount"));
+	}
+
+	[Fact]
 	public void TheRaidIconReplacesTheMissionWindowWithTheRaidsWithItsRewardLayout()
 	{
 		OpenFirstStage();
@@ -116,6 +134,24 @@ public class ReadyWindowTests : LobbyWindowTest
 		Tap(Ready + "EquipWeapon_1");
 		Assert.Equal(StringRow(100100), Label(Ready + "EquipWeapon_1/Name"));
 		Assert.Equal(new[] { 100100, 100300 }, MasterData.FromToUserDataInfo.EquippedWeapon);
+	}
+
+	[Fact]
+	public void AnEmptyFirstSlotHidesTheSwapUntilATapFillsItWithTheUnequippedWeapon()
+	{
+		ServerExtern.ServerEquip(100300, 0, LobbyServer.ResultWeaponEquip);
+		RunUntil(() => Server.UserData.User.EquipWeaponR == 0);
+		Restart();
+		Tap("Login/bg/loginBase/CenterAnchor/login");
+		WaitForLobby();
+		OpenReady();
+		Assert.False(Shown(Ready + "ChangeWeaponOrder"));
+		Assert.False(Shown(Ready + "EquipWeapon_1/data"));
+
+		Tap(Ready + "EquipWeapon_1");
+		Assert.Equal(StringRow(100100), Label(Ready + "EquipWeapon_1/Name"));
+		Assert.True(Shown(Ready + "EquipWeapon_1/data"));
+		Assert.True(Shown(Ready + "ChangeWeaponOrder"));
 	}
 
 	[Fact]
