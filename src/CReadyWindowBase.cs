@@ -17,8 +17,10 @@ public class CReadyWindowBase : MonoBehaviour {
 
 	public void Is_ItemValue(int id)
 	{
-		// The label is written "0" for each non-matching entry until a match overwrites it; if the
-		// item is not owned, ItemID and ItemValue keep their previous values.
+		// An item that is not owned shows "0" and has no ID or count.
+		ItemID = 0;
+		ItemValue = 0;
+		ItemValueLabel.text = "0";
 		for(int i = 0; i < Server.UserData.ItemList.Length; i++)
 		{
 			if(id == Server.UserData.ItemList[i].ItemID)

@@ -68,7 +68,7 @@ public class LobbyFunctions : MonoBehaviour
         string s_Time = string.Empty;
 
         temp[0] = time % 60;			//초
-        temp[1] = (time / 60) % 60;		//분
+        temp[1] = time / 60;		//분
 
         s_Time = string.Format("{0:0}:{1:00}", temp[1], temp[0]);
 

@@ -732,6 +732,7 @@ public class LobbyManager : MonoBehaviour
 			this.WindowDepth -= 5;
 			Object.Destroy(this.PushWindowlist[cnt]);
 			this.PushWindowlist.RemoveAt(cnt);
+			this.currentWindow = cnt > 0 ? this.PushWindowlist[cnt - 1] : null;
 		}
 		else
 		{

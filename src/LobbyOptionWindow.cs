@@ -66,8 +66,8 @@ public class LobbyOptionWindow : MonoBehaviour
         EventDelegate.Remove(BGMVolumeScroll.onChange, BGMVolume);
         EventDelegate.Remove(DragSensitivityScroll.onChange, DragSensitivity);
         EventDelegate.Remove(LogoutButton.onClick, LogOut);
-		EventDelegate.Remove(LogoutButton.onClick, QualiyHigh);
-		EventDelegate.Remove(LogoutButton.onClick, QualiyLow);
+		EventDelegate.Remove(HighQualityButton.onClick, QualiyHigh);
+		EventDelegate.Remove(LowQualityButton.onClick, QualiyLow);
     }
 
 	/// <summary>
