@@ -137,21 +137,21 @@ public class ReadyWindowTests : LobbyWindowTest
 	}
 
 	[Fact]
-	public void AnEmptyFirstSlotHidesTheSwapUntilATapFillsItWithTheUnequippedWeapon()
+	public void AnEmptyFirstSlotShowsItsDataOnceATapFillsIt()
 	{
+		ServerExtern.ServerBuyWeapon(100400);
+		RunUntil(() => Server.UserData.WeaponList.Length == 3);
 		ServerExtern.ServerEquip(100300, 0, LobbyServer.ResultWeaponEquip);
 		RunUntil(() => Server.UserData.User.EquipWeaponR == 0);
 		Restart();
 		Tap("Login/bg/loginBase/CenterAnchor/login");
 		WaitForLobby();
 		OpenReady();
-		Assert.False(Shown(Ready + "ChangeWeaponOrder"));
 		Assert.False(Shown(Ready + "EquipWeapon_1/data"));
 
 		Tap(Ready + "EquipWeapon_1");
 		Assert.Equal(StringRow(100100), Label(Ready + "EquipWeapon_1/Name"));
 		Assert.True(Shown(Ready + "EquipWeapon_1/data"));
-		Assert.True(Shown(Ready + "ChangeWeaponOrder"));
 	}
 
 	[Fact]
