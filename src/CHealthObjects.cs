@@ -31,6 +31,10 @@ public class CHealthObjects : CHealthBase
 	
 	public override void DoDamage(float damage)//체력이 0이 되면 미션 실패 로직으로 돌입
 	{
+		// Health already gone: the hit that took it ran the death or failure flow once.
+		if(HealthPoint <= 0)
+			return;
+
 		HealthPoint -= damage;
 		// per is the drop in fill fraction, so width ends at HealthPoint/HealthMax; e.g. 1000 max,
 		// 250 damage from full gives width 0.75.

@@ -43,6 +43,10 @@ public class CHealthPlayer : CHealthBase//기존것
 	
 	public override void DoDamage(float damage)//플레이어 체력이 0이 되면 미션 실패 로직으로 돌입
 	{
+		// Health already gone: the hit that took it ran the death or failure flow once.
+		if(HealthPoint <= 0)
+			return;
+
 		HealthPoint -= damage;
 		// Same fill math as objects: width becomes HealthPoint/HealthMax, and HealthPoint is not
 		// floored, so the text can show negative values.
@@ -52,7 +56,6 @@ public class CHealthPlayer : CHealthBase//기존것
 		HealthSprite.ClipRect = ol;
 		HealthText.text = HealthPoint.ToString() +"/"+HealthMax.ToString();
 		
-		// Every hit after death also lands here, replaying the death sound and sequence.
 		if(ol.width <= 0)
 		{
 			SoundManager.instace.InGameSound(50,true,false);

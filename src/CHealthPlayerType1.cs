@@ -42,6 +42,10 @@ public class CHealthPlayerType1 : CHealthBase//기존방식
 
 	public override void DoDamage(float damage)//플레이어 체력이 0이 되면 미션 실패 로직으로 돌입
 	{
+		// Health already gone: the hit that took it ran the death or failure flow once.
+		if(HealthPoint <= 0)
+			return;
+
 		// The new iterator passed to StopCoroutine never matches a running one; overlap is
 		// prevented by CShaking.DoEnable instead.
 		StopCoroutine(CShaking.Shake(Mgr.AttachBase.player.transform.parent));
@@ -61,7 +65,6 @@ public class CHealthPlayerType1 : CHealthBase//기존방식
 		int num = (int)HealthPoint;
 		HealthText.text = num.ToString();
 
-		// Further hits at zero still reach this branch and repeat the death sequence.
 		if(HealthPoint <= 0)
 		{
 			Mgr.SoundMgr.InGameSound(50,true,false);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -198,6 +199,26 @@ public class MissionTests : InGameTest
 		BackToLobby();
 		RunUntil(() => Label(TopBar + "Gold/Value") == "5,060");
 		Assert.Equal(0, Server.UserData.User.MissionMain);
+	}
+
+	[Fact]
+	public void TheDefendedObjectsFallFailsTheMissionOnceThoughTheZombiesHitsGoOn()
+	{
+		LogIn();
+		ClearStages(5);
+		StartStage(6);
+		WaitForPlay();
+		GameObject zombie = WaitForZombies(1)[0];
+		for (int i = 0; i < 400 && !Shown(Banner + "Banner/InGameMissionFallName"); i++) ZombieHits(zombie);
+		// The game's log (standard output) while more hits land: a second failure flow would fail there.
+		StringWriter log = new StringWriter();
+		TextWriter stdout = Console.Out;
+		Console.SetOut(log);
+		try { ZombieHits(zombie, 3); }
+		finally { Console.SetOut(stdout); }
+		Assert.DoesNotContain("Error", log.ToString());
+		RunGame(() => Shown(Result + "Button/lobby"));
+		Assert.Equal("110", Text(Result + "Info/4/won1/value"));
 	}
 }
 
