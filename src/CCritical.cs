@@ -23,6 +23,8 @@ public class CCritical : MonoBehaviour
 
     void OnEnable()
     {
+        // A reused popup fades from full alpha again.
+        AlphaValue = 1.0f;
         Show();
     }
 

@@ -58,7 +58,13 @@ public class CGrenade : MonoBehaviour
     public void Throw(Vector3 pos, Vector3 dir)
     {
         this.transform.position = pos;
-        // Only applies a 2200 force along dir. The fuse starts only in OnCollisionEnter.
+        // A reused grenade gets back what its last contact and explosion turned off.
+        this.GetComponent<SphereCollider>().enabled = true;
+        this.GetComponent<Renderer>().enabled = true;
+        Trail.enabled = true;
+        this.transform.GetChild(1).gameObject.SetActive(true);
+        Projectile.SetActive(false);
+        // Applies a 2200 force along dir. The fuse starts only in OnCollisionEnter.
         Body.AddForce(dir * 2200);
     }
 

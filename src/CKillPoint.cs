@@ -8,12 +8,13 @@ public class CKillPoint : MonoBehaviour
 	private TweenScale TwScale;
 	void Awake()
 	{
+		Image = GetComponentInChildren<tk2dSprite>();
+		Text = GetComponentInChildren<tk2dTextMesh>();
 	}
 
 	public void Show(int count)
 	{
-		// Image and Text are never assigned in this class, so Show expects them to be set before
-		// it runs.
+		// Image and Text are this object's or its children's sprite and text mesh, found in Awake.
 		Image.GetComponent<Renderer>().enabled = true;
 		Text.GetComponent<Renderer>().enabled = true;
 		

@@ -28,14 +28,12 @@ public class CUIItemDrop : MonoBehaviour {
 	public void Play()
 	{
 		SoundManager.instace.InGameSound(20,true,false);
-		// The sprite is read before the bounds check, so calling Play after the last item indexes
-		// past the end of DropItemID.
-		Image.SetSprite(MasterData.FromToUserDataInfo.DropItemID[Count].ToString());
-
 		if(Count == MasterData.FromToUserDataInfo.DropItemID.Count)
 		{
 			return;
 		}
+
+		Image.SetSprite(MasterData.FromToUserDataInfo.DropItemID[Count].ToString());
 
 		transform.localScale = Vector3.zero;
 		tweenScale.ResetToBeginning();

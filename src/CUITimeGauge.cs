@@ -9,8 +9,9 @@ public class CUITimeGauge : MonoBehaviour {
 	float Count;
 	Vector3 Local;
 
-	void Awke () {
-	
+	void Awake () {
+		Gauge = GetComponentInChildren<tk2dClippedSprite>();
+		Skel = GetComponentInChildren<tk2dSprite>();
 	}
 	
 	void Start () {
@@ -18,8 +19,8 @@ public class CUITimeGauge : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Widens the clip rect and moves Skel by Local on each call; nothing shown assigns Gauge,
-	/// Skel, Count or Local.
+	/// Widens the clip rect and moves Skel by Local on each call; Gauge and Skel are the children's
+	/// sprites found in Awake, while nothing shown assigns RectGauge, Count or Local.
 	/// </summary>
 	public void DoGauge()
 	{
