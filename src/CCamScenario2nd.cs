@@ -18,8 +18,8 @@ public class CCamScenario2nd : CCamScenarioBase
 
         Vector3 pos = PointBase.GetChild(0).GetChild(a).GetChild(0).position;
         MyTransform.position = new Vector3(pos.x, 0.37f, pos.z);
-        // Start facing is always taken from the first route's first point.
-        MyTransform.rotation = PointBase.GetChild(0).GetChild(0).GetChild(0).rotation;
+        // Start facing is taken from the route's first point.
+        MyTransform.rotation = PointBase.GetChild(0).GetChild(a).GetChild(0).rotation;
 
         StartCoroutine("DoRotOpen");
     }

@@ -24,11 +24,15 @@ public class DamageDirectional : MonoBehaviour {
   }
 
   protected List<Sender> m_Sender = new List<Sender>();
+  protected int m_Frame = -1;
 
   public void OnGUI() {
     if (damageIndicatorTexture == null) {
       return;
     }
+    // OnGUI runs for every layout and repaint event; lifetimes drop once per frame.
+    bool newFrame = m_Frame != Time.frameCount;
+    m_Frame = Time.frameCount;
 
     // Walks backwards so removing an entry doesn't skip the one after it.
     for (int i = m_Sender.Count - 1; i > -1; i--) {
@@ -38,7 +42,7 @@ public class DamageDirectional : MonoBehaviour {
         // alpha is both the remaining lifetime and the draw opacity. Each sender starts at
         // m_Time_Show and is dropped once it reaches zero.
         if (m_Sender[i].alpha > 0.0f) {
-          m_Sender[i].alpha -= Time.deltaTime;
+          if (newFrame) m_Sender[i].alpha -= Time.deltaTime;
           // m_Direction holds the attacker's world position, not a direction, so it is measured
           // against the target.
           Vector3 delta = m_Sender[i].m_Direction - m_target.position;
