@@ -162,6 +162,7 @@ public partial class Server : MonoBehaviour
 
     public IEnumerator iCall()
     {
+        ServerConnect contact = Contact;    // a call made while this one waits takes Contact over
         // 서버통신 헤더 붙이기
         Dictionary<string, string> headers = Contact.form.headers;
 
@@ -179,6 +180,7 @@ public partial class Server : MonoBehaviour
         }
 
         isCall = false;
+        Contact = contact;
 
         if (www.isDone) // 응답있을때
         {
@@ -200,6 +202,7 @@ public partial class Server : MonoBehaviour
             {
                 Callback(www.text);
             }
+            www.Dispose();
         }
         else  // 응답이 없는 경우
         {
@@ -214,10 +217,15 @@ public partial class Server : MonoBehaviour
         // 압축된 응답 해석
 
         GZipInputStream gzi;
+        string json;
 
         try
         {
             gzi = new GZipInputStream(new MemoryStream(data));
+            using (StreamReader sr = new StreamReader(gzi, Encoding.UTF8))
+            {
+                json = sr.ReadToEnd();
+            }
         }
         catch (System.Exception)
         {
@@ -226,10 +234,7 @@ public partial class Server : MonoBehaviour
             return;
         }
 
-        using (StreamReader sr = new StreamReader(gzi, Encoding.UTF8))
-        {
-            Callback(sr.ReadToEnd());
-        }
+        Callback(json);
     }
 
     // 압축되지 않은 응답 해석 (isZip false)
@@ -326,6 +331,7 @@ public partial class Server : MonoBehaviour
         UserData.Currency = data.Currency;
         UserData.DayQuest = data.DayQuest;
         UserData.ItemList = data.ItemList;
+        UserData.AccumulateDay = data.AccumulateDay;
     }
     // 클리어
     public static void Set(ServerDataClear data)

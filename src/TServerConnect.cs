@@ -38,20 +38,23 @@ public class TServerConnect<T> : ServerConnect {
 	}
 
 	/// <summary>
-	/// Any exception from parsing, Setting or callback is caught and only the raw reply is logged,
-	/// so callback never fires for that reply. Setting must be assigned before a reply arrives.
+	/// Any exception from parsing, Setting or callback is caught, the raw reply is logged and the
+	/// error callback gets 1004, as for any other unreadable reply. Setting may be left unassigned.
 	/// </summary>
 	public override void SetJson(ref string json) {
 		try {
 			T result = JsonMapper.ToObject<ServerData<T>>(json).DATA;
 
-			Setting(result);
+			if (Setting != null) {
+				Setting(result);
+			}
 			if (callback != null) {
 				callback(seq);
 			}
 		}
 		catch(Exception) {
 			Debug.Log(json);
+			ServerExtern.ErrorCall(1004);
 		}
 	}
 }

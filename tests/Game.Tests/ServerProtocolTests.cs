@@ -52,6 +52,20 @@ public class ServerProtocolTests : EngineTest
 	}
 
 	[Fact]
+	public void UnreadableRepliesReachTheErrorCallback()
+	{
+		Server server = StartServer();
+		int error = 0;
+		ServerExtern.SetErrCallback(code => error = code);
+		ServerExtern.ServerUserLogin(1, "hunter1", "secret1");
+		server.Callback(Encoding.UTF8.GetBytes("<html>Bad Gateway</html>"));
+		Assert.Equal(1004, error);
+		error = 0;
+		server.Callback(Gzip("{\"CTR\":10001,\"CODE\":1000,\"DATA\":\"busy\"}"));
+		Assert.Equal(1004, error);
+	}
+
+	[Fact]
 	public void UnreachableServerReportsNetworkError()
 	{
 		StartServer();
@@ -64,5 +78,22 @@ public class ServerProtocolTests : EngineTest
 			System.Threading.Thread.Sleep(5);
 		}
 		Assert.Equal(1004, error);
+	}
+}
+
+public class ServerProtocolStandInTests : ServerStandInTest
+{
+	[Fact]
+	public void TwoCallsInFlightEachGetTheirOwnReply()
+	{
+		new GameObject("Server").AddComponent<Server>();
+		Engine.Frame();
+		int table = 0, created = 0;
+		ServerExtern.ServerDataTable(seq => table = seq);
+		ServerExtern.ServerUserCreate(1, "alice1", "secret1", seq => created = seq);
+		RunUntil(() => table != 0 && created != 0);
+		Assert.Equal(11000, table);
+		Assert.Equal(10000, created);
+		Assert.Equal("alice1", Server.UserData.User.NickName);
 	}
 }
