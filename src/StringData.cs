@@ -254,6 +254,7 @@ public class StringData : MonoBehaviour
 		public string Gold3Name = null;
 		public string Gold4Name = null;
 		public string Gold5Name = null;
+		public string Gold6Name = null;
 		
 		public string Grenade1Name = null;
 		public string Grenade2Name = null;
@@ -324,10 +325,8 @@ public class StringData : MonoBehaviour
 				case 500004:
 					Gold5Name = MasterData.GetStringTable(i);
 					break;
-				// Both 500004 and 500005 write Gold5Name; whichever row comes later in the table
-				// wins.
 				case 500005:
-					Gold5Name = MasterData.GetStringTable(i);
+					Gold6Name = MasterData.GetStringTable(i);
 					break;
 					
 				//수류탄
