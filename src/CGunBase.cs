@@ -126,8 +126,10 @@ public class CGunBase  : MonoBehaviour
 
     protected virtual void OnEventReLoadEnd()
     {
-        // A reload always refills to BulletLimit; the reserve BulletUse is left unchanged here.
-        BulletCount = BulletLimit;
+        // A reload moves rounds from the reserve BulletUse into the magazine, up to BulletLimit.
+        int reload = Mathf.Min(BulletLimit - BulletCount, BulletUse);
+        BulletCount += reload;
+        BulletUse -= reload;
 
         BulletCountSetting(ref BulletCount, ref BulletUse);
     }

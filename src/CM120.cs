@@ -7,4 +7,11 @@ using UnityEngine;
 /// </summary>
 public class CM120 : CWeapon_PistolType
 {
+    public override void DoCanReLoad()
+    {
+        // The mission lends this gun with no reserve and hides the bullet counter with its buy
+        // button, so each reload finds a full magazine in reserve.
+        BulletUse = BulletLimit;
+        base.DoCanReLoad();
+    }
 }

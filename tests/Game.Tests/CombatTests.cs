@@ -95,12 +95,15 @@ public class CombatTests : CombatTest
 	}
 
 	[Fact]
-	public void BoughtBulletsShowTheirMessageAndReachTheServerAsReserve()
+	public void BoughtBulletsShowTheirMessageAndReachTheServerAsReserveWhichAReloadDrawsFrom()
 	{
 		Play();
 		int reserve = Gun().GetBulletUse();
 		Tap(Anchor + "Up_R_Anchor/bullet");
 		Assert.True(Find(Anchor + "Up_R_Anchor/bullet/msg").GetComponent<Renderer>().enabled);
+		Fire();
+		Tap(Anchor + "Low_R_Anchor/reload");
+		GunEvent("OnEventReLoadEnd");
 		WaitForZombies(5);
 		ThrowGrenade();
 		WaitForZombies(5);
@@ -108,7 +111,7 @@ public class CombatTests : CombatTest
 		BackToLobby();
 		RunUntil(() => Label(TopBar + "Gold/Value") != "5,000");	// the mission-clear report answered
 		OpenReadyWindow(1);
-		Assert.Equal("15/" + (reserve + 15), Label("Lobby/MenuUIRoot/ReadyWindow/EquipWeapon_1/NumOfBullets"));
+		Assert.Equal("15/" + (reserve + 14), Label("Lobby/MenuUIRoot/ReadyWindow/EquipWeapon_1/NumOfBullets"));
 	}
 
 }
