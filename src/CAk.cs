@@ -39,9 +39,11 @@ public class CAk : CGunBase {
     }
 
     public override void DoStopFire() {
+        bFireKeyEnable = false;
     }
 
     public override void DoFire() {
+        bFireKeyEnable = true;
         // The trigger is ignored while the fire, reload or weapon-change states are playing, so a
         // press cannot restart them.
         if(GunAnim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Fire")

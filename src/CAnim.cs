@@ -9,6 +9,7 @@ public class CAnim : MonoBehaviour
 	
 	void Start () 
 	{
+		Anim = GetComponent<Animator>();
 		Anims = GetComponent<Animation>();
 	}
 	

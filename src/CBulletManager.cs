@@ -71,7 +71,7 @@ public class CBulletManager : MonoBehaviour
 		PlayerWeapon = GameMgr.AttachBase.PlayerWeapon.transform;
 		PlayerCamera = GameMgr.AttachBase.PlayerCamera.GetComponent<Camera>();
 
-		PlayerSavePos = PlayerWeapon.transform.position;
+		PlayerSavePos = PlayerWeapon.transform.localPosition;
 		// Every layer except "ZombieDeath", so rays pass through dead zombies.
 		Layermask = -1 - (1 << LayerMask.NameToLayer("ZombieDeath"));
 
@@ -215,8 +215,8 @@ public class CBulletManager : MonoBehaviour
 		triggerTime = Mathf.Lerp(triggerTime, 0.00125f, Time.deltaTime * 2.0f);
 		if (ShotEnable)
 		{
-			PlayerWeapon.position = Vector3.Slerp(PlayerWeapon.position, PlayerSavePos, Time.deltaTime * 10.0f);
-			float dist = Vector3.Magnitude(PlayerWeapon.position - PlayerSavePos);
+			PlayerWeapon.localPosition = Vector3.Slerp(PlayerWeapon.localPosition, PlayerSavePos, Time.deltaTime * 10.0f);
+			float dist = Vector3.Magnitude(PlayerWeapon.localPosition - PlayerSavePos);
 			// Return ends within 0.001 units of the rest position.
 			if (dist < 0.001f)
 			{

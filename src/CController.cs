@@ -81,6 +81,7 @@ public class CController : MonoBehaviour
 
 	private void Update()
 	{
+		GetHit();
 	}
 
 

@@ -14,7 +14,7 @@ public class CJoystick : MonoBehaviour
 	public event DraggingHandler onDraggingE;	
 
 	/// <summary>
-	/// Static so the joystick list is gathered once, by the first instance to update.
+	/// Static so the joystick list is gathered once, and again by an instance not in it (a new level's).
 	/// </summary>
 	static bool enumeratedJoysticks;
 
@@ -80,7 +80,7 @@ public class CJoystick : MonoBehaviour
 
 	void Update()
 	{
-		if (!enumeratedJoysticks)
+		if (!enumeratedJoysticks || System.Array.IndexOf(joysticks, this) < 0)
 		{
 			joysticks = FindObjectsOfType(typeof(CJoystick)) as CJoystick[];
 			enumeratedJoysticks = true;
