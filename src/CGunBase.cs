@@ -176,9 +176,10 @@ public class CGunBase  : MonoBehaviour
                 break;
         }
 
-        // Gun types other than 1 and 2 keep the previous reticle, and it has just been disabled;
-        // with no previous reticle this throws.
-        CurTartgetPointAnim.Range();
+        // Gun types other than 1 and 2 (the M110's 3) keep the previous reticle, and it has just
+        // been disabled; raised first, such a gun has none.
+        if (CurTartgetPointAnim != null)
+            CurTartgetPointAnim.Range();
     }
 
     protected virtual void OnEventChangeUpEnd()
