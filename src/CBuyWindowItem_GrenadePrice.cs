@@ -36,21 +36,19 @@ public class CBuyWindowItem_GrenadePrice : CLobbyBuyWindowBase {
             switch (i)
             {
                 case 0:
-                    // This looks up "type" under this object, not under child i, unlike the
-                    // booster price list.
-                    label.text = Is_Price(500100, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500100, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 1:
-                    label.text = Is_Price(500101, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500101, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 2:
-                    label.text = Is_Price(500102, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500102, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 3:
-                    label.text = Is_Price(500103, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500103, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 4:
-                    label.text = Is_Price(500104, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500104, Parent.GetChild(i).Find("type")).ToString();
                     break;
             }
 		}

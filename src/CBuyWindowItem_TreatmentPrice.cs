@@ -35,21 +35,19 @@ public class CBuyWindowItem_TreatmentPrice : CLobbyBuyWindowBase {
             switch (i)
             {
                 case 0:
-                    // As in the grenade list, "type" is looked up on this object rather than on
-                    // child i.
-                    label.text = Is_Price(500105, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500105, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 1:
-                    label.text = Is_Price(500106, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500106, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 2:
-                    label.text = Is_Price(500107, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500107, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 3:
-                    label.text = Is_Price(500108, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500108, Parent.GetChild(i).Find("type")).ToString();
                     break;
                 case 4:
-                    label.text = Is_Price(500109, transform.FindChild("type")).ToString();
+                    label.text = Is_Price(500109, Parent.GetChild(i).Find("type")).ToString();
                     break;
             }
 		}

@@ -98,10 +98,10 @@ public class CLobbyStringName : MonoBehaviour
 			case "Grenade5Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190118] + 5; break;
 			// The number is appended after the 190119 text.
 			case "Health1Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 1; break;
-			case "Health2Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 1; break;
-			case "Health3Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 1; break;
-			case "Health4Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 1; break;
-			case "Health5Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 1; break;
+			case "Health2Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 2; break;
+			case "Health3Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 3; break;
+			case "Health4Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 4; break;
+			case "Health5Name" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190119] + 5; break;
 			case "GetRewardButton" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190102]; break;
 			case "BuyName" : gameObject.GetComponent<UILabel>().text = StringTable.StringID[190122]; break;
 			

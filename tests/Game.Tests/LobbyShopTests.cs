@@ -38,12 +38,13 @@ public abstract class LobbyShopTest : LobbyTest
 		return item.Count;
 	}
 
-	// A store slot's buy popup: count packs (the popup starts at one), then yes, and the reply.
-	protected static void Buy(string slot, int count)
+	// A store slot's buy popup: count packs (the popup starts at one), the balance after if given, then yes, and the reply.
+	protected static void Buy(string slot, int count, string after = null)
 	{
 		Tap(slot + "/BuyBtn");
 		for (int i = 1; i < count; i++) Tap(Popup + "Plus");
 		Assert.Equal(count.ToString(), Label(Popup + "Count"));
+		if (after != null) Assert.Equal(after, Label(Popup + "After"));
 		int gold = Server.UserData.Currency.Gold, cash = Server.UserData.Currency.Cash;
 		Tap(Popup + "Yes");
 		RunUntil(() => Server.UserData.Currency.Gold != gold || Server.UserData.Currency.Cash != cash);
@@ -92,7 +93,8 @@ public class LobbyShopTests : LobbyShopTest
 		Assert.Equal(3 + 6, ItemCount(700003));
 		Press(Popup + "CancelBtn");
 
-		Buy(Store + "Health/500105", 1);
+		Assert.Equal(StringRow(190119) + 2, Label(Store + "Health/500106/Health2Name"));
+		Buy(Store + "Health/500105", 1, "3,000");
 		Assert.Equal(4, ItemCount(700004));
 		Buy(Store + "Booster/500113", 2);
 		Assert.Equal(40, Server.UserData.Currency.Cash);
