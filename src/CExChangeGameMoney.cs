@@ -59,9 +59,8 @@ public class CExChangeGameMoney : MonoBehaviour
 	
 	void OnPlusPress()
 	{		
-		// Plus is refused once the remaining cash is zero or less; a single step can still take it
-		// below zero.
-		if(AfterCash <= 0)
+		// Plus is refused once the remaining cash cannot pay one more pack.
+		if(AfterCash < Price)
 			return;
 
 		BeforeCash += Price;
@@ -102,8 +101,8 @@ public class CExChangeGameMoney : MonoBehaviour
 		// The balances before the exchange, which the top bar compares the reply's with (as CItemBuyPopup saves them).
 		MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
 		MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
-		// Sends BeforeCash, the total cash amount, rather than a pack count.
-		ServerExtern.ServerBuyItem(500010, BeforeCash, LobbyServer.ResultBuyItem);
+		// Sends the number of packs, as the stamina exchange does.
+		ServerExtern.ServerBuyItem(500010, BeforeCash / Price, LobbyServer.ResultBuyItem);
 		// 골드 교환 미션 카운팅
 		LobbyMissionManager.SetQuestCounting(350004, 0);
 	}

@@ -57,8 +57,8 @@ public class CExChangeGameStamina : MonoBehaviour
 	
 	void OnPlusPress()
 	{		
-		// Plus is refused once the remaining cash is zero or less.
-		if(AfterCash <= 0)
+		// Plus is refused once the remaining cash cannot pay one more pack.
+		if(AfterCash < Price)
 			return;
 
 		BuyCount ++;
@@ -101,8 +101,7 @@ public class CExChangeGameStamina : MonoBehaviour
 		// The balances before the exchange, which the top bar compares the reply's with (as CItemBuyPopup saves them).
 		MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
 		MasterData.FromToUserDataInfo.LobbyUserStamina = Server.UserData.Stamina.Stamina;
-		// Sends BuyCount, the number of packs, unlike the gold exchange, which sends the cash
-		// total.
+		// Sends BuyCount, the number of packs.
 		ServerExtern.ServerBuyItem(500011, BuyCount, LobbyServer.ResultBuyItem);
 	}
 	

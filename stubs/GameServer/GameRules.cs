@@ -54,7 +54,6 @@ public class NewAccountData
 public class ServerSettings
 {
 	public int HeadShotGold, BoughtWeaponMagazines;
-	public int[] CountIsPriceTotal;      // store rows whose Count is the total price (CExChangeGameMoney sends the cash sum)
 	public GiftDayCoinData[] GiftDayCoin; // in the order of Server.UserData.GiftDayCoinTime
 }
 
@@ -383,7 +382,7 @@ public class GameRules
 
 	// ---- store ----
 
-	// Count is the number of packs (StoreSaleValue of ItemID each) at Price each; rows in CountIsPriceTotal get the price total instead.
+	// Count is the number of packs (StoreSaleValue of ItemID each) at Price each.
 	ServerDataBuyItem BuyItem(Account a, int storeID, int count)
 	{
 		ServerTableStore s;
@@ -391,8 +390,6 @@ public class GameRules
 		if (s.PriceType == 1) throw new GameError(ErrorCode.BillingOnly, "store row " + storeID + " is sold through billing only");
 		if (s.PriceType != 2 && s.PriceType != 3) throw new GameError(ErrorCode.NotOnSale, "store row " + storeID + " has no price type");
 		int packs = count;
-		if (Data.Server.CountIsPriceTotal != null && Array.IndexOf(Data.Server.CountIsPriceTotal, storeID) >= 0)
-			packs = s.Price > 0 ? count / s.Price : count;
 		Pay(a, s.PriceType == 3, checked(s.Price * packs));
 		Give(a, s.ItemID, s.StoreSaleValue * packs);
 		Give(a, s.BunusItemID, s.BunusValue * packs);

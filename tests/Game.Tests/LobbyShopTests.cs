@@ -178,27 +178,29 @@ public class LobbyShopTests : LobbyShopTest
 	[Fact]
 	public void CashIsExchangedForGoldAndForStaminaWithTheBalancesAfterShown()
 	{
+		// A gift coin makes the cash 55: five packs of 10 at most.
 		const string Gold = Root + "MoneyExChangeWindow/", Stamina = Root + "StaminaBuyWindow/";
+		Tap("Lobby/MapUIRoot/main/GameMoney/710004");
+		RunUntil(() => Label(TopBar + "Cash/Value") == "55");
 		Press(TopBar + "Gold/MoneyBuyWindow");
 		Press(Root + "MoneyBuyWindow/MoneyExChangeWindow");
-		Tap(Gold + "Plus");
-		Tap(Gold + "Plus");
-		Tap(Gold + "Minus");
-		Assert.Equal(new[] { "20", "2,000", "30", "7,000" },
+		for (int i = 0; i < 5; i++) Tap(Gold + "Plus");
+		for (int i = 0; i < 3; i++) Tap(Gold + "Minus");
+		Assert.Equal(new[] { "20", "2,000", "35", "7,000" },
 			new[] { Label(Gold + "Before/Cash"), Label(Gold + "Before/Gold"), Label(Gold + "After/Cash"), Label(Gold + "After/Gold") });
 		Tap(Gold + "Yes");
 		RunUntil(() => Label(TopBar + "Gold/Value") == "7,000");
-		Assert.Equal("30", Label(TopBar + "Cash/Value"));
+		Assert.Equal("35", Label(TopBar + "Cash/Value"));
 		Press(Gold + "CloseBtn");
 		Press(TopBar + "BackBtn");
 
 		Press(TopBar + "Stamina/StaminaStore");
 		for (int i = 0; i < 3; i++) Tap(Stamina + "Plus");
-		Assert.Equal(new[] { "30", "30", "0", "60" },
+		Assert.Equal(new[] { "30", "30", "5", "60" },
 			new[] { Label(Stamina + "Before/Cash"), Label(Stamina + "Before/Stamina"), Label(Stamina + "After/Cash"), Label(Stamina + "After/Stamina") });
 		Tap(Stamina + "Yes");
 		RunUntil(() => Label(TopBar + "Stamina/Value") == "60");
-		RunUntil(() => Label(TopBar + "Cash/Value") == "0");
+		RunUntil(() => Label(TopBar + "Cash/Value") == "5");
 	}
 
 	[Fact]
