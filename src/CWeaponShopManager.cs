@@ -99,7 +99,7 @@ public class CWeaponShopManager : MonoBehaviour {
                 }
                 else {
                     SetTweenReset(ref WeaponUprade);
-                    UpradeChecked(ref WeaponUprade, weaponID, "UpradeBtn");
+                    UpradeChecked(ref WeaponUprade, weaponID + _level, "UpradeBtn");
                 }
                 break;
             }
@@ -108,6 +108,7 @@ public class CWeaponShopManager : MonoBehaviour {
 
     public void ItemBuyChecked() {
         WeaponPartsList.ItemParts(CurrentWeaponID);
+        UpradeChecked(ref WeaponUprade, CurrentWeaponLevelID, "UpradeBtn");
     }
 
     void SetTweenReset(ref GameObject window) {
@@ -164,7 +165,6 @@ public class CWeaponShopManager : MonoBehaviour {
 
         Selection(obj);
         WeaponList.SetCurrentWeaponID(int.Parse(obj.name));
-        SoundManager.instace.InLobbySound(66, true, false);
     }
 
     void OnArrowBtn(GameObject obj) {
@@ -178,7 +178,8 @@ public class CWeaponShopManager : MonoBehaviour {
         }
 
         // The scroll value is 1.25/Count per step, e.g. 8 slots and index 4 gives 0.625. The index
-        // is not clamped here, so repeated presses can push it past either end.
+        // stays between 0 and the first step that reaches the end (value 1).
+        CurrentSelectedWeaponIndex = Mathf.Clamp(CurrentSelectedWeaponIndex, 0, (int)Mathf.Ceil(WeaponList.PropertiesData.Count / 1.25f));
         WeaponList.GetScroll().value = 1.25f / WeaponList.PropertiesData.Count * CurrentSelectedWeaponIndex;
     }
 

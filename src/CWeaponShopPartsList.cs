@@ -148,7 +148,6 @@ public class CWeaponShopPartsList : MonoBehaviour
     public bool IsUpradeCheck(int weaponID)
     {
         int Length1 = Server.DataTable.Weapon.Length;
-        int Length2 = Server.UserData.ItemList.Length;
 
         // If no table row matches, partsData keeps whatever the previous call left, or stays null
         // on the first call.
@@ -160,35 +159,18 @@ public class CWeaponShopPartsList : MonoBehaviour
                 break;
             }
         }
-        bool outLoop = false;
         bool checkValue = true;
-        // Only parts the user already holds are compared; a required part missing from the
-        // inventory does not make the check fail.
-        for (int j = 0; j < Length2; j++)
+        // Every required part is compared with the count held, 0 for a part never owned.
+        for (int i = 0; i < partsData.Length; i++)
         {
-            for (int i = 0; i < partsData.Length; i++)
-            {
-                // A 0 ID ends the part list, and reaching it stops the whole search with the
-                // result still true.
-                if (partsData[i].UpgradeItemID == 0)
-                {
-                    checkValue = true;
-                    outLoop = true;
-                    break;
-                }
-                if (Server.UserData.ItemList[j].ItemID == partsData[i].UpgradeItemID)
-                {
-                    if (Server.UserData.ItemList[j].Count < partsData[i].UpgradeItemCount)
-                    {
-                        checkValue = false;
-                        outLoop = true;
-                        break;
-                    }
-
-                }
-            }
-            if (outLoop)
+            // A 0 ID ends the part list.
+            if (partsData[i].UpgradeItemID == 0)
                 break;
+            if (PartsCount(partsData[i].UpgradeItemID) < partsData[i].UpgradeItemCount)
+            {
+                checkValue = false;
+                break;
+            }
         }
         return checkValue;
     }

@@ -132,6 +132,17 @@ public class LobbyShopTests : LobbyShopTest
 		Press(TopBar + "BackBtn");
 		Tap(Shop + "WeaponUprade/UpradeBtn");
 		Assert.False(Shown(Message));
+
+		// Both parts of the level-2 row: the button takes the tap, also after another weapon was looked at.
+		Tap(Shop + "ItemList/1/PartsItemStore");
+		Engine.Frame();
+		Buy(Store + "Parts/500901", 1);
+		Buy(Store + "Parts/500906", 2);
+		Press(TopBar + "BackBtn");
+		Tap(Slots + "100300");
+		Tap(Slots + "100100");
+		Tap(Shop + "WeaponUprade/UpradeBtn");
+		RunUntil(() => System.Array.Find(Server.UserData.WeaponList, w => w.ID == 100100).LV == 3);
 	}
 
 	[Fact]
@@ -168,11 +179,12 @@ public class LobbyShopTests : LobbyShopTest
 		Tap(Store + "Booster/500113/BuyBtn");
 		Assert.Equal("금액이 부족합니다", Label(Message));
 
+		// None of the parts an upgrade needs: the upgrade button's collider is off and a tap sends nothing.
 		Press(TopBar + "BackBtn");
 		Press(Bottom + "WeaponShop");
+		RunUntil(() => !Shown(Message));
 		Tap(Shop + "WeaponUprade/UpradeBtn");
-		RunUntil(() => Label(Message) == StringRow(190177));
-		Assert.Equal(1, System.Array.Find(Server.UserData.WeaponList, w => w.ID == 100100).LV);
+		Assert.False(Shown(Message));
 	}
 
 	[Fact]
