@@ -64,9 +64,10 @@ public class CItemBuyPopup : MonoBehaviour
 
 	void OnPlusPress()
 	{		
+		// At the 1000000 cap nothing changes.
+		if(Count >= 1000000)
+			return;
 		Count ++;
-		// At the 1000000 cap the clamp keeps Count the same but CurMoney is still reduced by
-		// Price.
 		Count = Mathf.Clamp(Count, 1, 1000000);
 
 		// Example: Gold 500, Price 100 and Count 3 give CurMoney 200.
