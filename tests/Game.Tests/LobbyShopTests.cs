@@ -38,12 +38,13 @@ public abstract class LobbyShopTest : LobbyTest
 		return item.Count;
 	}
 
-	// A store slot's buy popup: count packs (the popup starts at one), then yes, and the reply.
-	protected static void Buy(string slot, int count)
+	// A store slot's buy popup: count packs (the popup starts at one), the balance after if given, then yes, and the reply.
+	protected static void Buy(string slot, int count, string after = null)
 	{
 		Tap(slot + "/BuyBtn");
 		for (int i = 1; i < count; i++) Tap(Popup + "Plus");
 		Assert.Equal(count.ToString(), Label(Popup + "Count"));
+		if (after != null) Assert.Equal(after, Label(Popup + "After"));
 		int gold = Server.UserData.Currency.Gold, cash = Server.UserData.Currency.Cash;
 		Tap(Popup + "Yes");
 		RunUntil(() => Server.UserData.Currency.Gold != gold || Server.UserData.Currency.Cash != cash);
@@ -92,7 +93,8 @@ public class LobbyShopTests : LobbyShopTest
 		Assert.Equal(3 + 6, ItemCount(700003));
 		Press(Popup + "CancelBtn");
 
-		Buy(Store + "Health/500105", 1);
+		Assert.Equal(StringRow(190119) + 2, Label(Store + "Health/500106/Health2Name"));
+		Buy(Store + "Health/500105", 1, "3,000");
 		Assert.Equal(4, ItemCount(700004));
 		Buy(Store + "Booster/500113", 2);
 		Assert.Equal(40, Server.UserData.Currency.Cash);
@@ -130,6 +132,17 @@ public class LobbyShopTests : LobbyShopTest
 		Press(TopBar + "BackBtn");
 		Tap(Shop + "WeaponUprade/UpradeBtn");
 		Assert.False(Shown(Message));
+
+		// Both parts of the level-2 row: the button takes the tap, also after another weapon was looked at.
+		Tap(Shop + "ItemList/1/PartsItemStore");
+		Engine.Frame();
+		Buy(Store + "Parts/500901", 1);
+		Buy(Store + "Parts/500906", 2);
+		Press(TopBar + "BackBtn");
+		Tap(Slots + "100300");
+		Tap(Slots + "100100");
+		Tap(Shop + "WeaponUprade/UpradeBtn");
+		RunUntil(() => System.Array.Find(Server.UserData.WeaponList, w => w.ID == 100100).LV == 3);
 	}
 
 	[Fact]
@@ -166,37 +179,40 @@ public class LobbyShopTests : LobbyShopTest
 		Tap(Store + "Booster/500113/BuyBtn");
 		Assert.Equal("금액이 부족합니다", Label(Message));
 
+		// None of the parts an upgrade needs: the upgrade button's collider is off and a tap sends nothing.
 		Press(TopBar + "BackBtn");
 		Press(Bottom + "WeaponShop");
+		RunUntil(() => !Shown(Message));
 		Tap(Shop + "WeaponUprade/UpradeBtn");
-		RunUntil(() => Label(Message) == StringRow(190177));
-		Assert.Equal(1, System.Array.Find(Server.UserData.WeaponList, w => w.ID == 100100).LV);
+		Assert.False(Shown(Message));
 	}
 
 	[Fact]
 	public void CashIsExchangedForGoldAndForStaminaWithTheBalancesAfterShown()
 	{
+		// A gift coin makes the cash 55: five packs of 10 at most.
 		const string Gold = Root + "MoneyExChangeWindow/", Stamina = Root + "StaminaBuyWindow/";
+		Tap("Lobby/MapUIRoot/main/GameMoney/710004");
+		RunUntil(() => Label(TopBar + "Cash/Value") == "55");
 		Press(TopBar + "Gold/MoneyBuyWindow");
 		Press(Root + "MoneyBuyWindow/MoneyExChangeWindow");
-		Tap(Gold + "Plus");
-		Tap(Gold + "Plus");
-		Tap(Gold + "Minus");
-		Assert.Equal(new[] { "20", "2,000", "30", "7,000" },
+		for (int i = 0; i < 5; i++) Tap(Gold + "Plus");
+		for (int i = 0; i < 3; i++) Tap(Gold + "Minus");
+		Assert.Equal(new[] { "20", "2,000", "35", "7,000" },
 			new[] { Label(Gold + "Before/Cash"), Label(Gold + "Before/Gold"), Label(Gold + "After/Cash"), Label(Gold + "After/Gold") });
 		Tap(Gold + "Yes");
 		RunUntil(() => Label(TopBar + "Gold/Value") == "7,000");
-		Assert.Equal("30", Label(TopBar + "Cash/Value"));
+		Assert.Equal("35", Label(TopBar + "Cash/Value"));
 		Press(Gold + "CloseBtn");
 		Press(TopBar + "BackBtn");
 
 		Press(TopBar + "Stamina/StaminaStore");
 		for (int i = 0; i < 3; i++) Tap(Stamina + "Plus");
-		Assert.Equal(new[] { "30", "30", "0", "60" },
+		Assert.Equal(new[] { "30", "30", "5", "60" },
 			new[] { Label(Stamina + "Before/Cash"), Label(Stamina + "Before/Stamina"), Label(Stamina + "After/Cash"), Label(Stamina + "After/Stamina") });
 		Tap(Stamina + "Yes");
 		RunUntil(() => Label(TopBar + "Stamina/Value") == "60");
-		RunUntil(() => Label(TopBar + "Cash/Value") == "0");
+		RunUntil(() => Label(TopBar + "Cash/Value") == "5");
 	}
 
 	[Fact]
