@@ -40,13 +40,13 @@ public class ServerExtern
     // 유저 생성
     public static void ServerUserCreate(int Channel, string ID, string Pass, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerUserData> aa = ServerObject.UserCreate;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("Channel", Channel);
-        aa.form.AddField("ChannelID", ID);
-        aa.form.AddField("Password", Pass);
+        TServerConnect<ServerUserData> request = ServerObject.UserCreate;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("Channel", Channel);
+        request.form.AddField("ChannelID", ID);
+        request.form.AddField("Password", Pass);
 
 
         ServerExtern.Channel = Channel;
@@ -56,13 +56,13 @@ public class ServerExtern
     // 로그인
     public static void ServerUserLogin(int Channel, string ID, string Pass, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerUserData> aa = ServerObject.UserLogin;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("Channel", Channel);
-        aa.form.AddField("ChannelID", ID);
-        aa.form.AddField("Password", Pass);
+        TServerConnect<ServerUserData> request = ServerObject.UserLogin;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("Channel", Channel);
+        request.form.AddField("ChannelID", ID);
+        request.form.AddField("Password", Pass);
 
 
         ServerExtern.Channel = Channel;
@@ -74,165 +74,165 @@ public class ServerExtern
     // 버전 정보 요청
     public static void ServerVersion(TServerConnect<ServerDataVersion>.dgSetting callback = null)
     {
-        TServerConnect<ServerDataVersion> aa = ServerObject.Version;
-        aa.Setting = callback;
+        TServerConnect<ServerDataVersion> request = ServerObject.Version;
+        request.Setting = callback;
         Server._Call(ServerObject.Version);
     }
 
     // 체류유저 등록
     public static void ServerStayUser()
     {
-        TServerConnect<ServerDataNull> aa = ServerObject.StayUser;
-        aa.callback = null;
-        aa.ReSetForm();
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataNull> request = ServerObject.StayUser;
+        request.callback = null;
+        request.ReSetForm();
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 무기 구매
     public static void ServerBuyWeapon(int WeaponID, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataBuyWeapon> aa = ServerObject.BuyWeapon;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("WeaponID", WeaponID);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataBuyWeapon> request = ServerObject.BuyWeapon;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("WeaponID", WeaponID);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 잡지 구매
     public static void ServerBuyMagazine(int WeaponID, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataBuyWeapon> aa = ServerObject.BuyMagazine;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("WeaponID", WeaponID);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataBuyWeapon> request = ServerObject.BuyMagazine;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("WeaponID", WeaponID);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 장착
     public static void ServerEquip(int WeaponL, int WeaponR, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataUser> aa = ServerObject.Equip;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("EquipL", WeaponL);
-        aa.form.AddField("EquipR", WeaponR);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataUser> request = ServerObject.Equip;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("EquipL", WeaponL);
+        request.form.AddField("EquipR", WeaponR);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 스테이지 출정
     public static void ServerInStage(int StageID, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataStamina> aa = ServerObject.InStage;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("StageID", StageID);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataStamina> request = ServerObject.InStage;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("StageID", StageID);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 미션 클리어
     public static void ServerMissionClear(ServerCallMissionClear MissionData, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataClear> aa = ServerObject.MissionClear;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("MissionData", JsonMapper.ToJson(MissionData));
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataClear> request = ServerObject.MissionClear;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("MissionData", JsonMapper.ToJson(MissionData));
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 강화 방어구
     public static void ServerArmorUP(ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataArmorUP> aa = ServerObject.ArmorUP;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataArmorUP> request = ServerObject.ArmorUP;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 강화 무기
     public static void ServerWeaponUP(int WeaponID, int CostType, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataWeaponUP> aa = ServerObject.WeaponUP;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("WeaponID", WeaponID);
-        aa.form.AddField("CostType", CostType);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataWeaponUP> request = ServerObject.WeaponUP;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("WeaponID", WeaponID);
+        request.form.AddField("CostType", CostType);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 아이템이나 재화를 구매
     public static void ServerBuyItem(int StoreID, int Count, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataBuyItem> aa = ServerObject.BuyItem;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("StoreID", StoreID);
-        aa.form.AddField("Count", Count);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataBuyItem> request = ServerObject.BuyItem;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("StoreID", StoreID);
+        request.form.AddField("Count", Count);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 업적 달성
     public static void ServerAchievementClear(int AchievementID, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataAchievement> aa = ServerObject.AchievementClear;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("AchievementID", AchievementID);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataAchievement> request = ServerObject.AchievementClear;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("AchievementID", AchievementID);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 일일 퀘스트 클리어
     public static void ServerDayQuestClear(int DayQuestID, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataDayQuest> aa = ServerObject.DayQuestClear;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("DayQuestID", DayQuestID);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataDayQuest> request = ServerObject.DayQuestClear;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("DayQuestID", DayQuestID);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 코인 하루에 한번 일정량 주는놈
     public static void ServerGiftDayCoin(int DayCoinID, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataGiftDayCoin> aa = ServerObject.GiftDayCoin;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("GiftDayCoinID", DayCoinID);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataGiftDayCoin> request = ServerObject.GiftDayCoin;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("GiftDayCoinID", DayCoinID);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     ///////////////////////////////////////////////////////////////////////
@@ -265,25 +265,25 @@ public class ServerExtern
     // 랭킹 요청
     public static void ServerGetRank(ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataRankData> aa = ServerObject.GetRank;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataRankData> request = ServerObject.GetRank;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 
     // 일반 랭킹 갱신
     public static void ServerRankRenew(int Score, ServerConnect.dgCallback callback = null)
     {
-        TServerConnect<ServerDataRankData> aa = ServerObject.RankRenew;
-        aa.callback = callback;
-        aa.Setting = Server.Set;
-        aa.ReSetForm();
-        aa.form.AddField("Score", Score);
-        aa.form.AddField("ChannelID", ServerExtern.ChannelID);
-        aa.form.AddField("Channel", ServerExtern.Channel);
-        Server._Call(aa);
+        TServerConnect<ServerDataRankData> request = ServerObject.RankRenew;
+        request.callback = callback;
+        request.Setting = Server.Set;
+        request.ReSetForm();
+        request.form.AddField("Score", Score);
+        request.form.AddField("ChannelID", ServerExtern.ChannelID);
+        request.form.AddField("Channel", ServerExtern.Channel);
+        Server._Call(request);
     }
 }
