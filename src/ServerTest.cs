@@ -9,21 +9,21 @@ public class ServerTest : MonoBehaviour {
 		label = this.GetComponent<UILabel>();
 	}
 
-	private int cont = 0;
-	private bool istrue = true;
+	private int updateCount = 0;
+	private bool requestPending = true;
 	/// <summary>
 	/// Counts 200 Update calls, then requests the data table once. The delay depends on frame rate,
-	/// and istrue stops the request from repeating.
+	/// and requestPending stops the request from repeating.
 	/// </summary>
 	void Update() {
-		if (cont >= 200) {
-			if (istrue) {
-				istrue = false;
+		if (updateCount >= 200) {
+			if (requestPending) {
+				requestPending = false;
 				ServerExtern.ServerDataTable(Callback);
 			}
 		}
 		else {
-			cont += 1;
+			updateCount += 1;
 		}
 	}
 
