@@ -151,7 +151,7 @@ public class GooglePlus : MonoBehaviour
     /// <summary>
     /// 업적 스택 쌓일때 호출
     /// </summary>
-    private void Authenticate()
+    private void FlushPendingIncrements()
     {
         foreach (string id in this.mPendingIncrements.Keys)
         {
