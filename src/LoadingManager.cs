@@ -27,15 +27,15 @@ public class LoadingManager : MonoBehaviour {
 	public void OnStart()
 	{
 		LoadPrefab();
-		SoundManager.instace.InLobbySound( 63, true, true);
-		SoundManager.instace.InLobbySound( 64, false, false );
+		SoundManager.instace.InLobbySound( CDefineManager.SD_Lobby_Bgm, true, true);
+		SoundManager.instace.InLobbySound( CDefineManager.SD_Lobby_Ready, false, false );
 		LobbyFunctions.SetActiveChildObject( gameObject, "opening", false ); 
 		LobbyManager.Instance.SetLobby();
 	}
 	
 	public void OnClickStartBtn()
 	{
-		SoundManager.instace.InLobbySound( 67, true, false);
+		SoundManager.instace.InLobbySound( CDefineManager.SD_LobbyButton1, true, false);
 		LoadPrefab();
 		StartCoroutine("CheckLoading");
 	}
@@ -46,8 +46,8 @@ public class LoadingManager : MonoBehaviour {
 		{
 			if	(isFinishedLoading)
 			{
-				SoundManager.instace.InLobbySound( 63, true, true);
-				SoundManager.instace.InLobbySound( 64, false, false );
+				SoundManager.instace.InLobbySound( CDefineManager.SD_Lobby_Bgm, true, true);
+				SoundManager.instace.InLobbySound( CDefineManager.SD_Lobby_Ready, false, false );
 				LobbyFunctions.SetActiveChildObject( gameObject, "opening", false ); 
 				LobbyManager.Instance.SetLobby();
 				break;

@@ -24,7 +24,7 @@ public class LobbyServer
         // activated.
         LoadingManager.Instance.OnStart();
 
-        SoundManager.instace.InLobbySound(64, true, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, true, true);
         
         // Object Deactivate
         Object.Destroy(GameObject.Find("Opening"));
