@@ -79,7 +79,7 @@ public class LobbyCreateID : MonoBehaviour
         CreateBase.FindChild("CenterAnchor/pwBase").gameObject.SetActive(true);
         CreateBase.FindChild("CenterAnchor/rpwBase").gameObject.SetActive(true);
         CreateBase.FindChild("CenterAnchor/newIDCreateBtn").gameObject.SetActive(true);
-        MasterData.LobbyStats = 2;
+        MasterData.LobbyStats = CDefineManager.Lobby_NickNameCreate;
 
 		// 버튼 사운드
 		SoundManager.instace.InLobbySound(SoundManager.E_SOUND_INLOBBY.SOUND_BTN_PRESS,true);				
@@ -141,7 +141,7 @@ public class LobbyCreateID : MonoBehaviour
         }
         else
         {
-            MasterData.LobbyStats = 0;
+            MasterData.LobbyStats = CDefineManager.Lobby_CreateID;
             LobbyManager.Instance.WaitFor(StringData.instace.GetCStringTableList().StringID[190151]);
             ServerExtern.ServerUserCreate (1, OtherIDlabel.text, PWlabel.text, new ServerConnect.dgCallback(CreateCallback)); 
         }
@@ -173,7 +173,7 @@ public class LobbyCreateID : MonoBehaviour
 		SoundManager.instace.InLobbySound(SoundManager.E_SOUND_INLOBBY.SOUND_BTN_PRESS,true);				
 
         //로그인버튼(Login)
-        MasterData.LobbyStats = 1;
+        MasterData.LobbyStats = CDefineManager.Lobby_Login;
         LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190152],false);
         ServerExtern.ServerUserLogin (1, UserID, UserPassword, new ServerConnect.dgCallback(CreateCallback));
 

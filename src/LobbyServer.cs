@@ -34,8 +34,8 @@ public class LobbyServer
         GameObject.Find("Lobby/MenuUIRoot").transform.FindChild("MainMenu").gameObject.SetActive(true);
         GameObject.Find("Lobby").transform.FindChild("MapUIRoot").gameObject.SetActive(true);
         
-        // Sets the lobby state value to 3 before the wait overlay is closed.
-        MasterData.LobbyStats = 3;
+        // Sets the lobby state to in-lobby before the wait overlay is closed.
+        MasterData.LobbyStats = CDefineManager.Lobby_InLobby;
         
         LobbyManager.Instance.WaitForDisable();
     }
