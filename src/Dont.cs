@@ -42,8 +42,7 @@ public class Dont : MonoBehaviour {
 	
 	public int  GetPlayerExp()
 	{
-		int value = PlayerPrefs.GetInt( "UserExp" );
-		return value;
+		return PlayerPrefs.GetInt( "UserExp" );
 	}
 
 }
