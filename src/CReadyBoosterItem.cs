@@ -60,7 +60,7 @@ public class CReadyBoosterItem : CReadyWindowBase
 			LobbyManager.Instance.GotoShop("Shop", target.name);
 			return;
 		}
-		SoundManager.instace.InLobbySound(67,true,false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyButton1,true,false);
 		this.UseItemEnable = !this.UseItemEnable;
 		UseSprite.enabled = this.UseItemEnable;
 

@@ -142,12 +142,12 @@ public class CWeaponShopManager : MonoBehaviour {
         MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
         MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
         ServerExtern.ServerWeaponUP(CurrentWeaponID, 1, LobbyServer.ResultWeaponUprade);
-        SoundManager.instace.InLobbySound(66, true, false);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true, false);
         LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190070], false);
     }
 
     void OnClickBuyBtn(GameObject obj) {
-        SoundManager.instace.InLobbySound(66, true, false);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true, false);
         LobbyManager.Instance.WaitFor(true, StringData.instace.GetCStringTableList().StringID[190159], false);
         MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
         MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
@@ -160,7 +160,7 @@ public class CWeaponShopManager : MonoBehaviour {
         if (CurSelect.transform.parent.name == obj.name) {
             return;
         }
-        SoundManager.instace.InLobbySound(66, true, false);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true, false);
         CurSelect.SetActive(false);
 
         Selection(obj);
@@ -168,7 +168,7 @@ public class CWeaponShopManager : MonoBehaviour {
     }
 
     void OnArrowBtn(GameObject obj) {
-        SoundManager.instace.InLobbySound(66, true, false);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true, false);
 
         if (obj.name == "Arrow_Left") {
             CurrentSelectedWeaponIndex--;

@@ -48,7 +48,7 @@ public class CWorldMapIsMoney : MonoBehaviour {
 			
 			if(dist < 0.001f){
 				
-				SoundManager.instace.InLobbySoundOnce(68);
+				SoundManager.instace.InLobbySoundOnce(CDefineManager.SD_LobbyGetCoin1);
 				
 				// The wallet tween is reset and replayed so every arriving coin pulses it, even if
 				// a pulse is already running.

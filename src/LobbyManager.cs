@@ -367,8 +367,8 @@ public class LobbyManager : MonoBehaviour
 		if (targetWin == "Stage")
 		{
 			this.GameModeName = targetWin;
-			SoundManager.instace.InLobbySound(63, false, false);
-			SoundManager.instace.InLobbySound(64, true, true);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, false, false);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, true, true);
 			// Stage numbers start at 1 while table indices start at 0. Target 9 gives index 8, and
 			// 9 % 8 gives small icon 1.
 			this.selectedStage = targetNumber - 1;
@@ -382,8 +382,8 @@ public class LobbyManager : MonoBehaviour
 		{
 			this.GameModeName = targetWin;
 			StartCoroutine(GotoMissionWindow(this.GameModeName));
-			SoundManager.instace.InLobbySound(63, false, false);
-			SoundManager.instace.InLobbySound(64, true, true);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, false, false);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, true, true);
 		}
 	}
 
@@ -405,8 +405,8 @@ public class LobbyManager : MonoBehaviour
 	{
 		GameLoading.Instance.OnPlay();
 		yield return new WaitForSeconds(3.0f);
-		SoundManager.instace.InLobbySound(63, false, false);
-		SoundManager.instace.InLobbySound(64, false, false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, false, false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, false, false);
 		int MapId = 0;
 
 		for(int i = 0; i < Server.UserData.ItemList.Length; i++)
@@ -693,8 +693,8 @@ public class LobbyManager : MonoBehaviour
 		switch(name)
 		{
 		case "MissionWindow":
-			SoundManager.instace.InLobbySound(63, true, true);
-			SoundManager.instace.InLobbySound(64, false, false);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, true, true);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, false, false);
 			break;
 		case "MoneyBuyWindow":
 			CLobbyTopDisable.instace.SetCashAndMoneyCancelBtn("Money");
@@ -1001,7 +1001,7 @@ public class LobbyManager : MonoBehaviour
 		tween.from = new Vector3(2, 2, 2);
 		tween.to = new Vector3(1, 1, 1);
 		tween.method = UITweener.Method.BounceIn;
-		SoundManager.instace.InLobbySound(0, true, false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_GetMoney, true, false);
 	}
 
 	public void SetBulletData(int bullet, int bulletmax)

@@ -147,7 +147,7 @@ public class LobbyOptionWindow : MonoBehaviour
     /// </summary>
     public void OnClickOnOff(GameObject obj)
     {
-        SoundManager.instace.InLobbySound(66, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
 
         string state = (LobbyFunctions.GetSoundOptionData(obj.name) == "ON") ? "OFF" : "ON";
 

@@ -209,7 +209,7 @@ public class LobbyReadyWindow : MonoBehaviour
 
     public void OnClickChangeWeaponOrder()
     {
-        SoundManager.instace.InLobbySound(66, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
 
         // Swaps the slots locally and redraws them before the server reply arrives.
         int temp = MasterData.FromToUserDataInfo.EquippedWeapon[0];
@@ -265,7 +265,7 @@ public class LobbyReadyWindow : MonoBehaviour
 
     public void OnClickChangeWeapon(GameObject obj)
     {
-        SoundManager.instace.InLobbySound(65, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn1, true);
 
         int order = 0;
 
@@ -304,7 +304,7 @@ public class LobbyReadyWindow : MonoBehaviour
 
     public void OnClickBoosterItem(GameObject target)
     {
-        SoundManager.instace.InLobbySound(66, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
 
         UILabel labelQuantity = LobbyFunctions.FindChildObject(target, "Quantity").GetComponent<UILabel>();
         UISprite spriteStore = LobbyFunctions.FindChildObject(target, "BoosterStore").GetComponent<UISprite>();
@@ -386,7 +386,7 @@ public class LobbyReadyWindow : MonoBehaviour
         MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
         MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
         ServerExtern.ServerArmorUP(LobbyServer.ResultArmorUpgrade);
-        SoundManager.instace.InLobbySound(66, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
     }
 
     public void OnClickDoStore(GameObject target)

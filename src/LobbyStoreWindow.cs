@@ -75,7 +75,7 @@ public partial class LobbyStoreWindow : MonoBehaviour
 
     public void DoClickSound()
     {
-        SoundManager.instace.InLobbySound(67, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyButton1, true);
     }
 
     public void OnClickTabBtn(GameObject obj)
