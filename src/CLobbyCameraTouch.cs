@@ -73,8 +73,8 @@ public class CLobbyCameraTouch : MonoBehaviour
 		MainCam = GetComponent<Camera>();
 		// Starts fully zoomed out. The pan limits start at their minimums to match.
 		ZoomInOutFactor = FactorZoomInMax;
-		ZoomInOutFactorValueX = 5f;
-		ZoomInOutFactorValueY = 1.5f;
+		ZoomInOutFactorValueX = FactorXInMin;
+		ZoomInOutFactorValueY = FactorYInMin;
 	}
 	
 	void Update()
