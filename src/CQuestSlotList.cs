@@ -37,7 +37,7 @@ public class CQuestSlotList : MonoBehaviour
 		{
 			if( MasterData.UILobbyList[i].name == "prefQuestSlot" ) 
 			{
-				QuestSlotObj = MasterData.UILobbyList[i] as GameObject;
+				QuestSlotObj = MasterData.UILobbyList[i];
 				break;
 			}
 		}
@@ -57,7 +57,7 @@ public class CQuestSlotList : MonoBehaviour
 				itemid = Server.DataTable.DayQuest[i].QuestID;
 				
 				// 슬롯 생성: 슬롯 오브젝트에 부여되는 이름은 QuestID
-				SlotBase = Instantiate( QuestSlotObj ) as GameObject;
+				SlotBase = Instantiate( QuestSlotObj );
 				SlotBase.transform.parent = transform;
 				// Slots stack downward 50 units apart from y=115: slot 0 at 115, slot 1 at 65,
 				// slot 4 at -85.

@@ -83,7 +83,7 @@ public class CWeaponShopInfo : CWeaponShopBase
                 // 무기 정보 갱신
                 StartCoroutine(IProgressAnim(EProperties.eDamage, 0.1f, (float)(CurrentWeapon.Power / 3.0f)));
                 StartCoroutine(IProgressAnim(EProperties.eVelocity, 0.2f, (float)((0.5f) - CurrentWeapon.Velocity)));
-                StartCoroutine(IProgressAnim(EProperties.eMagazine, 0.3f, (float)(CurrentWeapon.Magazine / 200.0f)));
+                StartCoroutine(IProgressAnim(EProperties.eMagazine, 0.3f, CurrentWeapon.Magazine / 200.0f));
                 StartCoroutine(IProgressAnim(EProperties.eWeight, 0.4f, (float)(CurrentWeapon.Weight / 24.0f)));
                 StartCoroutine(IProgressAnim(EProperties.eRange, 0.5f, (float)(CurrentWeapon.Range / 70.0f)));
 

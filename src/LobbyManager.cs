@@ -586,7 +586,7 @@ public class LobbyManager : MonoBehaviour
 		{
 			if (MasterData.UILobbyList[i].name == windowName)
 			{
-				_win = (GameObject)UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
+				_win = UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
 				break;
 			}
 		}
@@ -619,7 +619,7 @@ public class LobbyManager : MonoBehaviour
 			{
 				if (MasterData.UILobbyList[i].name == windowName)
 				{
-					_win = (GameObject)UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
+					_win = UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
 
 					break;
 				}
