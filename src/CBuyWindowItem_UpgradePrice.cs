@@ -45,9 +45,9 @@ public class CBuyWindowItem_UpgradePrice : CLobbyBuyWindowBase
 	/// <summary>
 	/// Base and index are passed by ref but neither is reassigned here.
 	/// </summary>
-	void SetSprite(ref Transform Base, ref int index, int itemID, int imageID)
+	void SetSprite(ref Transform Base, ref int index, int storeID, int imageID)
 	{
-		Base.GetChild(index).name = itemID.ToString();
+		Base.GetChild(index).name = storeID.ToString();
 		Base.GetChild(index).Find("Icon").GetComponent<UISprite>().spriteName = imageID.ToString();
 	}
 }

@@ -18,15 +18,15 @@ public class CLobbyBuyWindowBase : MonoBehaviour
 	/// <param name="id">Identifier.</param>
 	protected string Is_Price(int id, Transform tartget = null)
 	{
-		int index = 0;
+		int storeID = 0;
 		for (int i = 0; i<Server.DataTable.Store.Length; i++) 
 		{
 			// ItemID and StoreID are overwritten on every row scanned, so after a miss they hold
 			// the last row's values.
-			index =  Server.DataTable.Store[i].StoreID;
+			storeID =  Server.DataTable.Store[i].StoreID;
 			ItemID = Server.DataTable.Store[i].ItemID;
-			StoreID = index;
-			if (index == id)
+			StoreID = storeID;
+			if (storeID == id)
 			{
 				// PriceType, PriceValue and TreatmentValue are set only when a target sprite is
 				// passed.
@@ -60,11 +60,11 @@ public class CLobbyBuyWindowBase : MonoBehaviour
 	/// </summary>
 	protected string Is_Value(int id)
 	{
-		int index = 0;
+		int storeID = 0;
 		for (int i = 0; i<Server.DataTable.Store.Length; i++)  {
-			index =  Server.DataTable.Store[i].StoreID;
+			storeID =  Server.DataTable.Store[i].StoreID;
 			
-			if (index == id)			
+			if (storeID == id)			
 				return LobbyFunctions.GetNumberWithComma(Server.DataTable.Store[i].StoreSaleValue);
 		}	
 		return "null";
