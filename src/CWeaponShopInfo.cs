@@ -41,10 +41,10 @@ public class CWeaponShopInfo : CWeaponShopBase
         Init(EProperties.eRange, Form.FindChild("Range"));
     }
 
-    private void Init(EProperties proPertice, Transform form)
+    private void Init(EProperties properties, Transform form)
     {
-        ListInfo[(int)proPertice].Obj = form.gameObject;
-        ListInfo[(int)proPertice].ProgressBar = form.FindChild("Progress").GetComponent<UIProgressBar>();
+        ListInfo[(int)properties].Obj = form.gameObject;
+        ListInfo[(int)properties].ProgressBar = form.FindChild("Progress").GetComponent<UIProgressBar>();
     }
 
     // 정보 갱신

@@ -60,10 +60,10 @@ public class CWeaponShopList : MonoBehaviour {
     }
 
     void ListOrder() {
-        UIPanel listPlane = GridBase.GetComponent<UIPanel>();
-        UIPanel parentPlane = gameObject.GetComponent<UIPanel>();
+        UIPanel listPanel = GridBase.GetComponent<UIPanel>();
+        UIPanel parentPanel = gameObject.GetComponent<UIPanel>();
 
-        listPlane.depth = parentPlane.depth + 1;
+        listPanel.depth = parentPanel.depth + 1;
     }
 
     #region GetPublic
@@ -259,11 +259,11 @@ public class CWeaponShopList : MonoBehaviour {
     }
     void SetEquipCheck(int weaponID) {
         int _size = Server.UserData.WeaponList.Length;
-        bool _trueF = false;
+        bool _owned = false;
 
         for (int i = 0; i < _size; i++) {
             if (Server.UserData.WeaponList[i].ID == weaponID) {
-                _trueF = true;
+                _owned = true;
                 break;
             }
         }
@@ -282,7 +282,7 @@ public class CWeaponShopList : MonoBehaviour {
             WeaponEquipCheck(true, false);
             WeaponEquipDisable(false, true);
         }
-        else if (_trueF) {
+        else if (_owned) {
             WeaponEquipCheck(true, true);
             WeaponEquipDisable(false, false);
         }
@@ -293,11 +293,11 @@ public class CWeaponShopList : MonoBehaviour {
     #endregion
 
     #region Swap
-    void SwapAndChange(int m1, int m2) {
-        // Swaps the two slots only when slot m1 is filled and the current weapon's slot shows
+    void SwapAndChange(int targetSlot, int otherSlot) {
+        // Swaps the two slots only when targetSlot is filled and the current weapon's slot shows
         // "Equip", i.e. the weapon is moving from one slot to the other; the later assignment then
-        // puts it into m1.
-        if (MasterData.FromToUserDataInfo.EquippedWeapon[m1] != 0) {
+        // puts it into targetSlot.
+        if (MasterData.FromToUserDataInfo.EquippedWeapon[targetSlot] != 0) {
             bool bCheck = false;
 
             for (int i = 0; i < GridBase.transform.childCount; i++) {
@@ -308,9 +308,9 @@ public class CWeaponShopList : MonoBehaviour {
             }
 
             if (bCheck) {
-                int _tempWeaponID = MasterData.FromToUserDataInfo.EquippedWeapon[m1];
-                MasterData.FromToUserDataInfo.EquippedWeapon[m1] = MasterData.FromToUserDataInfo.EquippedWeapon[m2];
-                MasterData.FromToUserDataInfo.EquippedWeapon[m2] = _tempWeaponID;
+                int _tempWeaponID = MasterData.FromToUserDataInfo.EquippedWeapon[targetSlot];
+                MasterData.FromToUserDataInfo.EquippedWeapon[targetSlot] = MasterData.FromToUserDataInfo.EquippedWeapon[otherSlot];
+                MasterData.FromToUserDataInfo.EquippedWeapon[otherSlot] = _tempWeaponID;
             }
         }
     }
