@@ -47,14 +47,14 @@ public class CQuestSlotList : MonoBehaviour
 		{
 			// 일일 과제 갯수
 			Len = Server.DataTable.DayQuest.Length;
-			int itemid = 0;
+			int questID = 0;
 			
 			// Slots are keyed by QuestID, so two table rows with the same QuestID make
 			// SlotList.Add throw.
 			for( int i=0; i<Len; i++ ) 
 			{
 				// i번째 과제 ID 가져오기
-				itemid = Server.DataTable.DayQuest[i].QuestID;
+				questID = Server.DataTable.DayQuest[i].QuestID;
 				
 				// 슬롯 생성: 슬롯 오브젝트에 부여되는 이름은 QuestID
 				SlotBase = Instantiate( QuestSlotObj );
@@ -63,10 +63,10 @@ public class CQuestSlotList : MonoBehaviour
 				// slot 4 at -85.
 				SlotBase.transform.localPosition = new Vector3(0f,115-(i * 50),0f);
 				SlotBase.transform.localScale = new Vector3(1f, 1f, 1f);
-				SlotBase.name = itemid.ToString();
+				SlotBase.name = questID.ToString();
 				
 				// 슬롯 List에 추가, 슬롯 초기화
-				SlotList.Add( itemid, SlotBase );
+				SlotList.Add( questID, SlotBase );
 				// SetValue looks the slot up by QuestID, so it must run after the Add above.
 				SetValue( ref Server.DataTable.DayQuest[i] );
 				// 보상 버튼: claims this slot's quest.

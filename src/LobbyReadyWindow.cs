@@ -240,14 +240,14 @@ public class LobbyReadyWindow : MonoBehaviour
     /// </summary>
     void WeaponLevelStar(ref GameObject obj, ref int order)
     {
-        GameObject preSelectedObjectA = LobbyFunctions.FindChildObject(obj, "Star");
+        GameObject starRoot = LobbyFunctions.FindChildObject(obj, "Star");
         ServerDataWeapon[] serverData = Server.UserData.WeaponList;
         
         int lv = -1;
         
-        LobbyFunctions.ChangeUISprite(preSelectedObjectA, "1", "Star-off");
-        LobbyFunctions.ChangeUISprite(preSelectedObjectA, "2", "Star-off");
-        LobbyFunctions.ChangeUISprite(preSelectedObjectA, "3", "Star-off");
+        LobbyFunctions.ChangeUISprite(starRoot, "1", "Star-off");
+        LobbyFunctions.ChangeUISprite(starRoot, "2", "Star-off");
+        LobbyFunctions.ChangeUISprite(starRoot, "3", "Star-off");
         
         for (int i =0; i < serverData.Length; i++)
         {
