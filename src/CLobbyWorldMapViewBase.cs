@@ -123,7 +123,7 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
 		// gives 16.
 		int MissionCount = int.Parse(((SmallTarget.transform.parent).name)) * 8;
 
-		int lastmission = MissionCount - LastMission;
+		int MissionsLeft = MissionCount - LastMission;
 
 		if (LastMission >= MissionCount)
 		{
@@ -136,9 +136,9 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
 		{
 			// Only acts when the cleared mission lies inside this group, i.e. at most 8 short of
 			// its end.
-			if (lastmission <= 8)
+			if (MissionsLeft <= 8)
 			{
-				int MissionCountValue = 8 - lastmission;
+				int MissionCountValue = 8 - MissionsLeft;
 
 				for (int n = 0; n < MissionCountValue; n++)
 				{
@@ -251,24 +251,24 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
 	//=========================================================
 	public void MainSmallLockOpen()
 	{
-            GameObject BigView = null;
+            GameObject SmallView = null;
             GameObject LocView = null;
 
-            BigView = LobbyFunctions.FindChildObject(this.gameObject, "Small");
-            BigView = LobbyFunctions.FindChildObject(BigView, "Actor");
+            SmallView = LobbyFunctions.FindChildObject(this.gameObject, "Small");
+            SmallView = LobbyFunctions.FindChildObject(SmallView, "Actor");
 
             // Unlocks the 8th small icon of every group up to and including LastBigIndex, skipping
             // indices past the child count.
             for (int n = 0; n < (LastBigIndex + 1); n++)
             {
-                if (n < BigView.transform.childCount)
+                if (n < SmallView.transform.childCount)
                 {
-                    LocView = LobbyFunctions.FindChildObject(BigView.transform.GetChild(n).gameObject, "prefSicon_8");
+                    LocView = LobbyFunctions.FindChildObject(SmallView.transform.GetChild(n).gameObject, "prefSicon_8");
                     LobbyFunctions.FindChildObject(LocView, "lock").SetActive(false);
                 }
 
             }
-            BigView = null;
+            SmallView = null;
             LocView = null;
 	}
     //=========================================================
@@ -302,7 +302,7 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
 
         int LastMission  = Server.UserData.User.MissionMain;
         int MissionCount = int.Parse(((target.transform.parent).name)) * 8;
-        int lastmission  = MissionCount - LastMission;
+        int MissionsLeft = MissionCount - LastMission;
         int MissionCountValue = 0;
 
         if ( LastMission >= MissionCount )
@@ -314,9 +314,9 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
         }
         else
         {
-            if ( lastmission <= 8 )
+            if ( MissionsLeft <= 8 )
             {
-                MissionCountValue = 8 - lastmission;
+                MissionCountValue = 8 - MissionsLeft;
 
                 for (int n = 0; n < MissionCountValue; n++)
                 {

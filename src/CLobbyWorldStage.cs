@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CLobbyWorldStage : MonoBehaviour {
     private GameObject prefStage;
-    private const int stageAngle = 8;
+    private const int stageCount = 8;
 
     void Awake () 
     {
@@ -20,7 +20,7 @@ public class CLobbyWorldStage : MonoBehaviour {
             }
         }
 
-        for (int n = 0; n < stageAngle; n++)
+        for (int n = 0; n < stageCount; n++)
         {
             prefStage = (GameObject)Instantiate(Obj);
             prefStage.transform.parent        = transform;

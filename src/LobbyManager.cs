@@ -394,8 +394,8 @@ public class LobbyManager : MonoBehaviour
 		if(Server.DataTable.Stage[selectedStage].MapID == 800110)
 			return ;
 
-		int LastWindIndex = Server.UserData.User.MissionMain;
-		CLobbyWorldView.Instance.StageLockOpen(LastWindIndex);
+		int LastMission = Server.UserData.User.MissionMain;
+		CLobbyWorldView.Instance.StageLockOpen(LastMission);
 	}
 
 	/// <summary>
