@@ -107,11 +107,11 @@ public class LobbyFunctions : MonoBehaviour
 
     public static GameObject LoadPrefab(string prefabName)
     {
-        string parnet = "Prefab/Object/";
-        GameObject obj = (GameObject)Resources.Load(parnet + prefabName);
+        string folder = "Prefab/Object/";
+        GameObject obj = (GameObject)Resources.Load(folder + prefabName);
         if (obj == null)
         {
-            Debug.LogWarning("can't load prefab. path : " + parnet + prefabName);
+            Debug.LogWarning("can't load prefab. path : " + folder + prefabName);
         }
 
         return obj;
