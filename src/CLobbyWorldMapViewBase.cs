@@ -154,8 +154,8 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
 				// a delay.
 				if (MissionCountValue == 8)
 				{
-					int ChallengeIndex = int.Parse(SmallTarget.transform.parent.name) + 1;
-					GameObject Target = CurrentWorld.transform.Find("Small/Actor").GetChild(ChallengeIndex).GetChild(0).gameObject;
+					int NextGroupIndex = int.Parse(SmallTarget.transform.parent.name) + 1;
+					GameObject Target = CurrentWorld.transform.Find("Small/Actor").GetChild(NextGroupIndex).GetChild(0).gameObject;
 					StartCoroutine(IOpenTime(Target,lastStage));
 				}
 			}
