@@ -41,10 +41,10 @@ public class CWeaponShopInfo : CWeaponShopBase
         Init(EProperties.eRange, Form.FindChild("Range"));
     }
 
-    private void Init(EProperties proPertice, Transform form)
+    private void Init(EProperties properties, Transform form)
     {
-        ListInfo[(int)proPertice].Obj = form.gameObject;
-        ListInfo[(int)proPertice].ProgressBar = form.FindChild("Progress").GetComponent<UIProgressBar>();
+        ListInfo[(int)properties].Obj = form.gameObject;
+        ListInfo[(int)properties].ProgressBar = form.FindChild("Progress").GetComponent<UIProgressBar>();
     }
 
     // 정보 갱신
@@ -83,7 +83,7 @@ public class CWeaponShopInfo : CWeaponShopBase
                 // 무기 정보 갱신
                 StartCoroutine(IProgressAnim(EProperties.eDamage, 0.1f, (float)(CurrentWeapon.Power / 3.0f)));
                 StartCoroutine(IProgressAnim(EProperties.eVelocity, 0.2f, (float)((0.5f) - CurrentWeapon.Velocity)));
-                StartCoroutine(IProgressAnim(EProperties.eMagazine, 0.3f, (float)(CurrentWeapon.Magazine / 200.0f)));
+                StartCoroutine(IProgressAnim(EProperties.eMagazine, 0.3f, CurrentWeapon.Magazine / 200.0f));
                 StartCoroutine(IProgressAnim(EProperties.eWeight, 0.4f, (float)(CurrentWeapon.Weight / 24.0f)));
                 StartCoroutine(IProgressAnim(EProperties.eRange, 0.5f, (float)(CurrentWeapon.Range / 70.0f)));
 

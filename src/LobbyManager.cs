@@ -367,8 +367,8 @@ public class LobbyManager : MonoBehaviour
 		if (targetWin == "Stage")
 		{
 			this.GameModeName = targetWin;
-			SoundManager.instace.InLobbySound(63, false, false);
-			SoundManager.instace.InLobbySound(64, true, true);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, false, false);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, true, true);
 			// Stage numbers start at 1 while table indices start at 0. Target 9 gives index 8, and
 			// 9 % 8 gives small icon 1.
 			this.selectedStage = targetNumber - 1;
@@ -382,8 +382,8 @@ public class LobbyManager : MonoBehaviour
 		{
 			this.GameModeName = targetWin;
 			StartCoroutine(GotoMissionWindow(this.GameModeName));
-			SoundManager.instace.InLobbySound(63, false, false);
-			SoundManager.instace.InLobbySound(64, true, true);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, false, false);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, true, true);
 		}
 	}
 
@@ -394,8 +394,8 @@ public class LobbyManager : MonoBehaviour
 		if(Server.DataTable.Stage[selectedStage].MapID == 800110)
 			return ;
 
-		int LastWindIndex = Server.UserData.User.MissionMain;
-		CLobbyWorldView.Instance.StageLockOpen(LastWindIndex);
+		int LastMission = Server.UserData.User.MissionMain;
+		CLobbyWorldView.Instance.StageLockOpen(LastMission);
 	}
 
 	/// <summary>
@@ -405,8 +405,8 @@ public class LobbyManager : MonoBehaviour
 	{
 		GameLoading.Instance.OnPlay();
 		yield return new WaitForSeconds(3.0f);
-		SoundManager.instace.InLobbySound(63, false, false);
-		SoundManager.instace.InLobbySound(64, false, false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, false, false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, false, false);
 		int MapId = 0;
 
 		for(int i = 0; i < Server.UserData.ItemList.Length; i++)
@@ -586,7 +586,7 @@ public class LobbyManager : MonoBehaviour
 		{
 			if (MasterData.UILobbyList[i].name == windowName)
 			{
-				_win = (GameObject)UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
+				_win = UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
 				break;
 			}
 		}
@@ -619,7 +619,7 @@ public class LobbyManager : MonoBehaviour
 			{
 				if (MasterData.UILobbyList[i].name == windowName)
 				{
-					_win = (GameObject)UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
+					_win = UnityEngine.Object.Instantiate(MasterData.UILobbyList[i]);
 
 					break;
 				}
@@ -693,8 +693,8 @@ public class LobbyManager : MonoBehaviour
 		switch(name)
 		{
 		case "MissionWindow":
-			SoundManager.instace.InLobbySound(63, true, true);
-			SoundManager.instace.InLobbySound(64, false, false);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Bgm, true, true);
+			SoundManager.instace.InLobbySound(CDefineManager.SD_Lobby_Ready, false, false);
 			break;
 		case "MoneyBuyWindow":
 			CLobbyTopDisable.instace.SetCashAndMoneyCancelBtn("Money");
@@ -1001,7 +1001,7 @@ public class LobbyManager : MonoBehaviour
 		tween.from = new Vector3(2, 2, 2);
 		tween.to = new Vector3(1, 1, 1);
 		tween.method = UITweener.Method.BounceIn;
-		SoundManager.instace.InLobbySound(0, true, false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_GetMoney, true, false);
 	}
 
 	public void SetBulletData(int bullet, int bulletmax)

@@ -209,7 +209,7 @@ public class LobbyReadyWindow : MonoBehaviour
 
     public void OnClickChangeWeaponOrder()
     {
-        SoundManager.instace.InLobbySound(66, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
 
         // Swaps the slots locally and redraws them before the server reply arrives.
         int temp = MasterData.FromToUserDataInfo.EquippedWeapon[0];
@@ -240,14 +240,14 @@ public class LobbyReadyWindow : MonoBehaviour
     /// </summary>
     void WeaponLevelStar(ref GameObject obj, ref int order)
     {
-        GameObject preSelectedObjectA = LobbyFunctions.FindChildObject(obj, "Star");
+        GameObject starRoot = LobbyFunctions.FindChildObject(obj, "Star");
         ServerDataWeapon[] serverData = Server.UserData.WeaponList;
         
         int lv = -1;
         
-        LobbyFunctions.ChangeUISprite(preSelectedObjectA, "1", "Star-off");
-        LobbyFunctions.ChangeUISprite(preSelectedObjectA, "2", "Star-off");
-        LobbyFunctions.ChangeUISprite(preSelectedObjectA, "3", "Star-off");
+        LobbyFunctions.ChangeUISprite(starRoot, "1", "Star-off");
+        LobbyFunctions.ChangeUISprite(starRoot, "2", "Star-off");
+        LobbyFunctions.ChangeUISprite(starRoot, "3", "Star-off");
         
         for (int i =0; i < serverData.Length; i++)
         {
@@ -265,7 +265,7 @@ public class LobbyReadyWindow : MonoBehaviour
 
     public void OnClickChangeWeapon(GameObject obj)
     {
-        SoundManager.instace.InLobbySound(65, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn1, true);
 
         int order = 0;
 
@@ -304,7 +304,7 @@ public class LobbyReadyWindow : MonoBehaviour
 
     public void OnClickBoosterItem(GameObject target)
     {
-        SoundManager.instace.InLobbySound(66, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
 
         UILabel labelQuantity = LobbyFunctions.FindChildObject(target, "Quantity").GetComponent<UILabel>();
         UISprite spriteStore = LobbyFunctions.FindChildObject(target, "BoosterStore").GetComponent<UISprite>();
@@ -386,7 +386,7 @@ public class LobbyReadyWindow : MonoBehaviour
         MasterData.FromToUserDataInfo.CashSave = Server.UserData.Currency.Cash;
         MasterData.FromToUserDataInfo.GoldSave = Server.UserData.Currency.Gold;
         ServerExtern.ServerArmorUP(LobbyServer.ResultArmorUpgrade);
-        SoundManager.instace.InLobbySound(66, true);
+        SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
     }
 
     public void OnClickDoStore(GameObject target)
