@@ -218,7 +218,7 @@ public class CGameManagerBase : MonoBehaviour
 	{
 		// Depth -1 keeps the weapon camera ordered relative to the other cameras by this fixed
 		// value.
-		AttachBase.WeaponCamera.GetComponent<Camera>().depth =  (float)(-1);	// -1로 지정
+		AttachBase.WeaponCamera.GetComponent<Camera>().depth =  -1;	// -1로 지정
 	}
 
 	public virtual void GunShotSound()

@@ -41,11 +41,11 @@ public class CHealthBase : MonoBehaviour
 		// Each lookup is by name and fails if the object or component is missing, so scene names
 		// must match these paths.
 		GameObject.Find("player/PlayerWeapon/PlayerCamera/Weapon").gameObject.SetActive(false);
-		((MonoBehaviour)GameObject.Find("World").GetComponent<CZombieManager>()).enabled = false;		
-		((MonoBehaviour)GameObject.Find("World").GetComponent<CScreenController>()).enabled = false;
-		((MonoBehaviour)GameObject.Find("World").GetComponent<CUIController>()).enabled = false;
-		((MonoBehaviour)GameObject.Find("World").GetComponent<CBulletManager>()).enabled = false;
-		((MonoBehaviour)GameObject.Find("sequence").GetComponent<CSequenceBase>()).enabled = false;
+		GameObject.Find("World").GetComponent<CZombieManager>().enabled = false;		
+		GameObject.Find("World").GetComponent<CScreenController>().enabled = false;
+		GameObject.Find("World").GetComponent<CUIController>().enabled = false;
+		GameObject.Find("World").GetComponent<CBulletManager>().enabled = false;
+		GameObject.Find("sequence").GetComponent<CSequenceBase>().enabled = false;
 	}
 
 	protected virtual void MissionFail()

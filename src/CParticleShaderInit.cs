@@ -12,7 +12,7 @@ public class CParticleShaderInit : MonoBehaviour
 		// materials.
 		for(int i=0; i < GetComponent<Renderer>().materials.Length; i++)
 		{
-			((Renderer)GetComponent<ParticleRenderer>()).materials[i].shader = Shader.Find(name);
+			GetComponent<ParticleRenderer>().materials[i].shader = Shader.Find(name);
 		}
 	}
 }

@@ -45,7 +45,7 @@ public class CRot : MonoBehaviour {
 		joystick.RectSize.xMin = 0;
 		// The drag area spans only the left half of the screen, e.g. x 0 to 540 on a 1080-wide
 		// screen.
-		joystick.RectSize.xMax = (int)(Screen.width /2);
+		joystick.RectSize.xMax = Screen.width /2;
 		Mgr = GameObject.Find("World").GetComponent<CGameManagerBase>();
 		Cam = Mgr.AttachBase.PlayerCamera.GetComponent<Camera>();
 		

@@ -171,16 +171,16 @@ public class CTargetAnim : MonoBehaviour {
     public void Range()
     {
         MyTransofrm.FindChild("T").localPosition = 
-            new Vector3(TrTopBase.x,  (float)GameMgr.GunData().Range, TrTopBase.z);
+            new Vector3(TrTopBase.x,  GameMgr.GunData().Range, TrTopBase.z);
 
         MyTransofrm.FindChild("B").localPosition = 
-            new Vector3(TrBottomBase.x, -(float)GameMgr.GunData().Range, TrBottomBase.z);
+            new Vector3(TrBottomBase.x, -GameMgr.GunData().Range, TrBottomBase.z);
         
         MyTransofrm.FindChild("L").localPosition =
-            new Vector3(-(float)GameMgr.GunData().Range, TrLeftBase.y, TrLeftBase.z);
+            new Vector3(-GameMgr.GunData().Range, TrLeftBase.y, TrLeftBase.z);
 
         MyTransofrm.FindChild("R").localPosition =
-            new Vector3((float)GameMgr.GunData().Range, TrRightBase.y, TrRightBase.z);
+            new Vector3(GameMgr.GunData().Range, TrRightBase.y, TrRightBase.z);
         
         TopTransform.localPosition = TrTop;
         BottomTransform.localPosition = TrBottom;
@@ -196,8 +196,8 @@ public class CTargetAnim : MonoBehaviour {
 	{
         if (GameMgr == null)
             return;
-        Weight = GameMgr.GunData().Weight * (float)GameMgr.GunData().Power * 100;
-        Length = (float)GameMgr.GunData().Range;
+        Weight = GameMgr.GunData().Weight * GameMgr.GunData().Power * 100;
+        Length = GameMgr.GunData().Range;
 
         TopTransform.localPosition += Vector3.up * Weight * Time.deltaTime;
         // The clamp resets x and z to 0, so this assumes the sprites start at zero on the other
