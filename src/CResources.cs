@@ -229,8 +229,7 @@ public class CResources : MonoBehaviour
 
     public GameObject GetGrenade()
     {
-        GameObject temp = (GameObject)Instantiate(RevWeaponList("Grenade_Model"));
-        return temp;
+        return (GameObject)Instantiate(RevWeaponList("Grenade_Model"));
     }
     /// <summary>
     /// Only types 1 to 3 map to a muzzle effect; any other value returns null.
@@ -240,14 +239,11 @@ public class CResources : MonoBehaviour
         switch (type)
         {
             case 1:
-                GameObject temp1 = (GameObject)Instantiate(RevEffectList("EF_Pistol"));
-                return temp1;
+                return (GameObject)Instantiate(RevEffectList("EF_Pistol"));
             case 2:
-                GameObject temp2 = (GameObject)Instantiate(RevEffectList("EF_AkFlash"));
-                return temp2;
+                return (GameObject)Instantiate(RevEffectList("EF_AkFlash"));
             case 3:
-                GameObject temp3 = (GameObject)Instantiate(RevEffectList("EF_Heavy"));
-                return temp3;
+                return (GameObject)Instantiate(RevEffectList("EF_Heavy"));
         }
         return null;
     }
@@ -437,20 +433,17 @@ public class CResources : MonoBehaviour
 
     public GameObject GetBG_SM_S6_HELICOPTER()
     {
-        GameObject helicopter = (GameObject)Instantiate(Resources.Load("Prefab/Heilcopter/BG_SM_S6-HELICOPTER"));
-        return helicopter;
+        return (GameObject)Instantiate(Resources.Load("Prefab/Heilcopter/BG_SM_S6-HELICOPTER"));
     }
 
     public GameObject GetHelModel()
     {
-        GameObject helicopter = (GameObject)Instantiate(Resources.Load("Prefab/Heilcopter/HelModel"));
-        return helicopter;
+        return (GameObject)Instantiate(Resources.Load("Prefab/Heilcopter/HelModel"));
     }
 
     public GameObject GetHummerModel()
     {
-        GameObject helicopter = (GameObject)Instantiate(Resources.Load("Prefab/Hummer/Hummer_Model"));
-        return helicopter;
+        return (GameObject)Instantiate(Resources.Load("Prefab/Hummer/Hummer_Model"));
     }
 
     /// <summary>
@@ -473,13 +466,11 @@ public class CResources : MonoBehaviour
     }
     public GameObject GetScenario_PointBase()
     {
-        GameObject temp1 = (GameObject)Instantiate(RevObjectsList("ScenarioPointBase"));
-        return temp1;
+        return (GameObject)Instantiate(RevObjectsList("ScenarioPointBase"));
     }
 
     public GameObject GetPlayerModel()
     {
-        GameObject temp1 = (GameObject)Instantiate(Resources.Load("Etc/Player_Model"));
-        return temp1;
+        return (GameObject)Instantiate(Resources.Load("Etc/Player_Model"));
     }
 }
