@@ -40,7 +40,7 @@ public class CAK200 : CGunBase
         // The animator is returned to idle only when a reload is allowed at this moment.
         if (ReLoadEnalbe())
         {
-            GunAnim.SetInteger("State", 1);
+            GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
             bFireStop = true;
         }
     }
@@ -57,7 +57,7 @@ public class CAK200 : CGunBase
                 DoCanReLoad();
                 return;
             }
-            GunAnim.SetInteger("State", 2);
+            GunAnim.SetInteger("State", (int)GUNSTATE.FIRE);
             DoShot();
             DoUseMagazine();
         }
@@ -83,7 +83,7 @@ public class CAK200 : CGunBase
         bReLoadStop = false;
         GunAnim.speed = 1;
         base.DoCanReLoad();
-        GunAnim.SetInteger("State", 6);
+        GunAnim.SetInteger("State", (int)GUNSTATE.RELOAD);
     }
 
     protected override void OnEventReLoadEnd()
@@ -92,13 +92,13 @@ public class CAK200 : CGunBase
         bReLoadStop = true;
         bFireStop = true;
         GunAnim.speed = 1;
-        GunAnim.SetInteger("State", 1);
+        GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
     }
     public override void DoCanChange()
     {
         GunAnim.speed = 1;
         base.DoCanChange();
-        GunAnim.SetInteger("State", 5);
+        GunAnim.SetInteger("State", (int)GUNSTATE.CHANGGUN_DOWN);
     }
 
 }

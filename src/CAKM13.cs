@@ -38,7 +38,7 @@ public class CAKM13 : CGunBase
         // The animator is returned to idle only when a reload is allowed at this moment.
         if (ReLoadEnalbe())
         {
-            GunAnim.SetInteger("State", 1);
+            GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
             bFireStop = true;
         }
     }
@@ -55,7 +55,7 @@ public class CAKM13 : CGunBase
                 DoCanReLoad();
                 return;
             }
-            GunAnim.SetInteger("State", 2);
+            GunAnim.SetInteger("State", (int)GUNSTATE.FIRE);
             DoShot();
             DoUseMagazine();
         }
@@ -81,7 +81,7 @@ public class CAKM13 : CGunBase
         bReLoadStop = false;
         GunAnim.speed = 1;
         base.DoCanReLoad();
-        GunAnim.SetInteger("State", 6);
+        GunAnim.SetInteger("State", (int)GUNSTATE.RELOAD);
     }
 
     protected override void OnEventReLoadEnd()
@@ -90,13 +90,13 @@ public class CAKM13 : CGunBase
         bReLoadStop = true;
         bFireStop = true;
         GunAnim.speed = 1;
-        GunAnim.SetInteger("State", 1);
+        GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
     }
     public override void DoCanChange()
     {
         GunAnim.speed = 1;
         base.DoCanChange();
-        GunAnim.SetInteger("State", 5);
+        GunAnim.SetInteger("State", (int)GUNSTATE.CHANGGUN_DOWN);
     }
 
 }

@@ -32,7 +32,7 @@ public class CAk : CGunBase {
         }
         // The rifle returns to idle only when the fire key is not held.
         if (!bFireKeyEnable) {
-            GunAnim.SetInteger("State", 1);
+            GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
             GunAnim.SetFloat("FireType", 0);
         }
         
@@ -51,7 +51,7 @@ public class CAk : CGunBase {
             || GunAnim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.ChangeUp_4")
             || GunAnim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.ChangeDown_5"))return;
         if (BulletCount < 1) { DoCanReLoad(); return; }        
-        GunAnim.SetInteger("State", 2);
+        GunAnim.SetInteger("State", (int)GUNSTATE.FIRE);
     }    
 
     protected override void OnEventChangeDownEnd() {        
@@ -66,7 +66,7 @@ public class CAk : CGunBase {
 
     public override void DoCanReLoad() {        
         base.DoCanReLoad();
-        GunAnim.SetInteger("State", 6);                
+        GunAnim.SetInteger("State", (int)GUNSTATE.RELOAD);                
     }
 
     protected override void OnEventReLoadEnd() {        
@@ -75,7 +75,7 @@ public class CAk : CGunBase {
 
     public override void DoCanChange() {
         base.DoCanChange();
-        GunAnim.SetInteger("State", 5);
+        GunAnim.SetInteger("State", (int)GUNSTATE.CHANGGUN_DOWN);
     }
 
 }

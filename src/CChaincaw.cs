@@ -46,7 +46,7 @@ public class CChaincaw : CGunBase
             return;
         }
 
-        GunAnim.SetInteger("State", 1);
+        GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
 
     }
 	#endregion
@@ -82,7 +82,7 @@ public class CChaincaw : CGunBase
             return;
         }
 
-        GunAnim.SetInteger("State", 2);   
+        GunAnim.SetInteger("State", (int)GUNSTATE.FIRE);   
     }
 
 
@@ -101,7 +101,7 @@ public class CChaincaw : CGunBase
     public override void DoCanReLoad()
     {
         base.DoCanReLoad();
-        GunAnim.SetInteger("State", 6);
+        GunAnim.SetInteger("State", (int)GUNSTATE.RELOAD);
     }
 
     protected override void OnEventReLoadEnd()
@@ -113,7 +113,7 @@ public class CChaincaw : CGunBase
     public override void DoCanChange()
     {
         base.DoCanChange();        
-        GunAnim.SetInteger("State", 5);
+        GunAnim.SetInteger("State", (int)GUNSTATE.CHANGGUN_DOWN);
     }
 
 

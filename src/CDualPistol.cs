@@ -64,7 +64,7 @@ public class CDualPistol : CGunBase
         // only after the key is released.
         if (bFireKeyEnable == false)
         {
-            GunAnim.SetInteger("State", 1);    
+            GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);    
             GunAnim.SetFloat("FireType", 0);
         }
               
@@ -104,7 +104,7 @@ public class CDualPistol : CGunBase
             
             return;
         }
-        GunAnim.SetInteger("State", 2);
+        GunAnim.SetInteger("State", (int)GUNSTATE.FIRE);
     }
 
 
@@ -124,7 +124,7 @@ public class CDualPistol : CGunBase
     public override void DoCanReLoad()
     {
         base.DoCanReLoad();        
-        GunAnim.SetInteger("State", 6);
+        GunAnim.SetInteger("State", (int)GUNSTATE.RELOAD);
     }
 
     protected override void OnEventReLoadEnd()
@@ -137,7 +137,7 @@ public class CDualPistol : CGunBase
     public override void DoCanChange()
     {
         base.DoCanChange();
-        GunAnim.SetInteger("State", 5);
+        GunAnim.SetInteger("State", (int)GUNSTATE.CHANGGUN_DOWN);
     }
 
 

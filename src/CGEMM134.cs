@@ -43,7 +43,7 @@ public class CGEMM134 : CGunBase
         base.OnEventStopShot();
         // Clearing the shot flag here lets the next DoFire pass the bFireStop check.
         bFireStop = true;
-        GunAnim.SetInteger("State", 1);
+        GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
     }
 	#endregion
 
@@ -121,7 +121,7 @@ public class CGEMM134 : CGunBase
         // Reloading drops the spin, so the gun must spin up again before it spends ammo.
         FireReadyTime = 0;
         DelayMagazine = 0;
-        GunAnim.SetInteger("State", 6);
+        GunAnim.SetInteger("State", (int)GUNSTATE.RELOAD);
     }
 
     protected override void OnEventReLoadEnd()
@@ -133,13 +133,13 @@ public class CGEMM134 : CGunBase
         Debug.Log("OnEventReLoadEnd");
 
         GunAnim.SetFloat("FireType", FireReadyTime);
-        GunAnim.SetInteger("State", 1);
+        GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
     }
 
     public override void DoCanChange()
     {
         base.DoCanChange();
-        GunAnim.SetInteger("State", 5);
+        GunAnim.SetInteger("State", (int)GUNSTATE.CHANGGUN_DOWN);
     }
 
 

@@ -185,7 +185,7 @@ public class CGunBase  : MonoBehaviour
     protected virtual void OnEventChangeUpEnd()
     {
         TargetRangeType();        
-        GunAnim.SetInteger("State", 1);
+        GunAnim.SetInteger("State", (int)GUNSTATE.IDLE);
         BulletCountSetting(ref BulletCount, ref BulletUse);
         
     }
