@@ -104,7 +104,7 @@ public class CBulletManager : MonoBehaviour
 
 			Debug.DrawLine(StartPos, HitPos, new Color(1, 0, 0));
 
-			if (Layer == 10)
+			if (Layer == (int)E_COMMONLAYER.MONSTER)
 			{
 				// Damage is Power times a part factor: head 30, forearm 25, arm 20, body 15, thigh
 				// and calf 5. Colliders with other names take no damage.
@@ -145,7 +145,7 @@ public class CBulletManager : MonoBehaviour
 			else if (Layer == 12 || Layer == 13 || Layer == 14)
 			{
 				// Only layer 14 also damages the destructible object.
-				if (Layer == 14)
+				if (Layer == CDefineManager.Layer_DestructionObjects)
 				{
 					GameMgr.GetDestruction().DoDamage();
 				}

@@ -422,8 +422,8 @@ public class CGameManagerBase : MonoBehaviour
 
 	public void DoGrenade()
 	{
-		// GamePlay 3 blocks grenades, health kits and the buy-bullet message.
-		if (GamePlay == 3)
+		// An ended round (GamePlay INGAME_END, 3) blocks grenades, health kits and the buy-bullet message.
+		if (GamePlay == (int)E_GAMESTATE.INGAME_END)
 			return;
 
 		if (MasterData.FromToUserDataInfo.Grenade <= 0)
@@ -452,7 +452,7 @@ public class CGameManagerBase : MonoBehaviour
 
 	public void DoHealth()
 	{
-		if (GamePlay == 3)
+		if (GamePlay == (int)E_GAMESTATE.INGAME_END)
 			return;
 
 		if (MasterData.FromToUserDataInfo.HealthBox <= 0)
@@ -472,7 +472,7 @@ public class CGameManagerBase : MonoBehaviour
 
 	public void DoBuyBulletMsg()
 	{
-		if (GamePlay == 3)
+		if (GamePlay == (int)E_GAMESTATE.INGAME_END)
 			return;
 		UiBuyBulletMsg.DoMsg();
 	}
