@@ -4,7 +4,7 @@ using UnityEngine;
 public class CHealthBase : MonoBehaviour
 {	
 	protected CGameManagerBase Mgr;
-	protected Rect ol;
+	protected Rect HealthRect;
 	protected float per;
 	protected float HealthMax;
 	protected float HealthPoint;

@@ -23,8 +23,8 @@ public class CHealthPlayer : CHealthBase//기존것
 
 		HealthPoint = HealthMax;
 
-		ol.width = 1;
-		ol.height = 1;
+		HealthRect.width = 1;
+		HealthRect.height = 1;
 		
 	}
 
@@ -50,13 +50,13 @@ public class CHealthPlayer : CHealthBase//기존것
 		HealthPoint -= damage;
 		// Same fill math as objects: width becomes HealthPoint/HealthMax, and HealthPoint is not
 		// floored, so the text can show negative values.
-		per = ol.width - (HealthPoint/HealthMax);
+		per = HealthRect.width - (HealthPoint/HealthMax);
 		
-		ol.width = ol.width - per;
-		HealthSprite.ClipRect = ol;
+		HealthRect.width = HealthRect.width - per;
+		HealthSprite.ClipRect = HealthRect;
 		HealthText.text = HealthPoint.ToString() +"/"+HealthMax.ToString();
 		
-		if(ol.width <= 0)
+		if(HealthRect.width <= 0)
 		{
 			SoundManager.instace.InGameSound(50,true,false);
 			DeathCamAnimation();
