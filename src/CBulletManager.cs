@@ -85,10 +85,10 @@ public class CBulletManager : MonoBehaviour
 	public bool GetHit(ref Transform startPos)
 	{
 		// Spread grows with gun range and with triggerTime, which each shot raises.
-		float CamYaw = GameMgr.GunData().Range * 0.01f * triggerTime;
+		float Spread = GameMgr.GunData().Range * 0.01f * triggerTime;
 		Vector3 TargetPos;
-		// Aim is camera forward plus a random x and y offset of up to plus or minus CamYaw.
-		TargetPos = PlayerCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-CamYaw, CamYaw), UnityEngine.Random.Range(-CamYaw, CamYaw), 1.0f));
+		// Aim is camera forward plus a random x and y offset of up to plus or minus Spread.
+		TargetPos = PlayerCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-Spread, Spread), UnityEngine.Random.Range(-Spread, Spread), 1.0f));
 
 		Vector3 StartPos = PlayerCamera.transform.position;
 		GunKick(ref GameMgr.GunData().Weight);

@@ -96,12 +96,12 @@ public class CInGameResult_Mission : CInGameResultBase
 		int max = TotalMoney;
 		// Step is an eighth of the total, at least 1, so a total of 0 or under 8 still finishes. A
 		// total of 100 goes up by 12 and clamps to 100 on the ninth step.
-		int min = Mathf.Max(1, TotalMoney / 8);
+		int step = Mathf.Max(1, TotalMoney / 8);
 		int CurMoney = 0;
 
 		for (; ; )
 		{
-			CurMoney += min;
+			CurMoney += step;
 			text.text = CurMoney.ToString();
 			SoundManager.instace.InGameSound(69, true, true);
 

@@ -145,86 +145,86 @@ public class CResources : MonoBehaviour
     /// </summary>
     public GameObject GetGun(int type)
     {
-        GameObject pistol = null;
+        GameObject gun = null;
 
         switch (type)
         {
             case 100100:
-                pistol = (GameObject)Instantiate(RevWeaponList("M92f_Model"));
+                gun = (GameObject)Instantiate(RevWeaponList("M92f_Model"));
                 // Resources.Load gives null when the path is missing, so the weapon keeps no
                 // controller. GetComponent throws if the model has no Animator.
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M92f") as RuntimeAnimatorController);
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M92f") as RuntimeAnimatorController);
                 break;
             case 101000:
-                pistol = (GameObject)Instantiate(RevWeaponList("SPAS12_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_SPAS12") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("SPAS12_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_SPAS12") as RuntimeAnimatorController);
                 break;
             case 100800:
-                pistol = (GameObject)Instantiate(RevWeaponList("AKM13_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Akm13") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("AKM13_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Akm13") as RuntimeAnimatorController);
                 break;
             case 101100:
-                pistol = (GameObject)Instantiate(RevWeaponList("AK200_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Ak200") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("AK200_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Ak200") as RuntimeAnimatorController);
                 break;
             case 101200:
-                pistol = (GameObject)Instantiate(RevWeaponList("MK18_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_MK18") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("MK18_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_MK18") as RuntimeAnimatorController);
                 break;
             case 100500:
-                pistol = (GameObject)Instantiate(RevWeaponList("AK47_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Ak47") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("AK47_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Ak47") as RuntimeAnimatorController);
                 break;
             case 100900:
-                pistol = (GameObject)Instantiate(RevWeaponList("AKS74_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Aks74") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("AKS74_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Aks74") as RuntimeAnimatorController);
                 break;
             case 101400:
-                pistol = (GameObject)Instantiate(RevWeaponList("HK416_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_HK416") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("HK416_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_HK416") as RuntimeAnimatorController);
                 break;
             case 101600:
-                pistol = (GameObject)Instantiate(RevWeaponList("GEMM134_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_GEMM134") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("GEMM134_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_GEMM134") as RuntimeAnimatorController);
                 break;
             case 101300:
-                pistol = (GameObject)Instantiate(RevWeaponList("M602_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M602") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("M602_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M602") as RuntimeAnimatorController);
                 break;
             case 101500:
-                pistol = (GameObject)Instantiate(RevWeaponList("M110_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M110") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("M110_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M110") as RuntimeAnimatorController);
                 break;
             case 100700:
-                pistol = (GameObject)Instantiate(RevWeaponList("MP5_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_MP5") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("MP5_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_MP5") as RuntimeAnimatorController);
                 break;
             case 100300:
-                pistol = (GameObject)Instantiate(RevWeaponList("M4A1_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M4A1") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("M4A1_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M4A1") as RuntimeAnimatorController);
                 break;
             case 100400:
-                pistol = (GameObject)Instantiate(RevWeaponList("UZ_SMG_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_UZSMG") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("UZ_SMG_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_UZSMG") as RuntimeAnimatorController);
                 break;
             case 100600:
-                pistol = (GameObject)Instantiate(RevWeaponList("M16A_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M16A") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("M16A_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M16A") as RuntimeAnimatorController);
                 break;
             case 100200:
-                pistol = (GameObject)Instantiate(RevWeaponList("Pistol_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Pistol") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("Pistol_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_Pistol") as RuntimeAnimatorController);
                 break;
             case 101700:
-                pistol = (GameObject)Instantiate(RevWeaponList("DualPistol_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_DualPistol") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("DualPistol_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_DualPistol") as RuntimeAnimatorController);
                 break;
             case 109000:
-                pistol = (GameObject)Instantiate(RevWeaponList("M120_Model"));
-                pistol.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M120") as RuntimeAnimatorController);
+                gun = (GameObject)Instantiate(RevWeaponList("M120_Model"));
+                gun.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("WeaponAnim/Weapon_M120") as RuntimeAnimatorController);
                 break;
         }
-        return pistol;
+        return gun;
     }
 
     public GameObject GetGrenade()

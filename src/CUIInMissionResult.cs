@@ -27,8 +27,8 @@ public class CUIInMissionResult : MonoBehaviour {
 	/// </summary>
 	public void SetMissionStats(ref string stats)
 	{
-		GameObject a = GameObject.Find("Inui/tk2dCamera");
-		if (a != null)
+		GameObject uiCamera = GameObject.Find("Inui/tk2dCamera");
+		if (uiCamera != null)
 			GameObject.Find("Inui/tk2dCamera").SetActive(false);
 
 		//성공 클리어

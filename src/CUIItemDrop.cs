@@ -74,13 +74,13 @@ public class CUIItemDrop : MonoBehaviour {
 		RandomValue[7] = 8;
 		RandomValue[8] = 9;
 		RandomValue[9] = 10;
-		int tempInt = Random.Range(0,10);
+		int index = Random.Range(0,10);
 
 		for(int i=0;i<MasterData.FromToUserDataInfo.DropItemID.Count;i++)
 		{
-			GetItemDropStartPoint.Add(RandomValue[tempInt]);
-			tempInt ++;
-			tempInt = tempInt % (RandomValue.Length);
+			GetItemDropStartPoint.Add(RandomValue[index]);
+			index ++;
+			index = index % (RandomValue.Length);
 		}
 		GetItemDropStartPoint.Sort();
 	}

@@ -217,21 +217,21 @@ public class CUIMissionResult : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(1);
 		ResultMoney.SetActive(true);
-		TextMesh form = ResultMoney.transform.Find ("text").GetComponent<TextMesh> ();
+		TextMesh moneyText = ResultMoney.transform.Find ("text").GetComponent<TextMesh> ();
 		int count = 0;
 		while (true) 
 		{
 			if(count >= 50)
 			{
 				SoundManager.instace.InGameSound(0,true,false);
-				form.text = TotalMoney.ToString();
+				moneyText.text = TotalMoney.ToString();
 				Continue.SetActive(true);
 				break;
 			}
 			// Steps of 1 to 9 every 0.01 s (Random.Range with ints excludes the max), so the run
 			// lasts about 6 to 50 frames whatever the total is.
 			count = count + UnityEngine.Random.Range(1, 10);
-			form.text = count.ToString();
+			moneyText.text = count.ToString();
 			yield return new WaitForSeconds(0.01f);
 		}
 	}

@@ -32,13 +32,13 @@ public class CUIMissionTextPosition : MonoBehaviour {
 		Star_LeftRedPosition_2.to = new Vector3 ( -64 + (SttPosition), 0, 0);
 
 
-		TweenPosition Star_LeftRedPosition_3 = Star_Right.transform.GetChild (0).GetComponent<TweenPosition>();
-		TweenPosition Star_LeftRedPosition_4 = Star_Right.transform.GetChild (1).GetComponent<TweenPosition>();
-		TweenPosition Star_LeftRedPosition_5 = Star_Right.transform.GetChild (2).GetComponent<TweenPosition>();
+		TweenPosition Star_RightRedPosition_0 = Star_Right.transform.GetChild (0).GetComponent<TweenPosition>();
+		TweenPosition Star_RightRedPosition_1 = Star_Right.transform.GetChild (1).GetComponent<TweenPosition>();
+		TweenPosition Star_RightRedPosition_2 = Star_Right.transform.GetChild (2).GetComponent<TweenPosition>();
 		// Mirrored so the right-side stars sit at the same distance on the other side.
 		SttPosition *= -1;
-		Star_LeftRedPosition_3.to = new Vector3 (0 + (SttPosition), 0, 0);
-		Star_LeftRedPosition_4.to = new Vector3 ( 32 + (SttPosition), 0, 0);
-		Star_LeftRedPosition_5.to = new Vector3 ( 64 + (SttPosition), 0, 0);
+		Star_RightRedPosition_0.to = new Vector3 (0 + (SttPosition), 0, 0);
+		Star_RightRedPosition_1.to = new Vector3 ( 32 + (SttPosition), 0, 0);
+		Star_RightRedPosition_2.to = new Vector3 ( 64 + (SttPosition), 0, 0);
 	}
 }
