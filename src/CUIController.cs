@@ -168,7 +168,7 @@ public class CUIController : MonoBehaviour
     {
         Time.timeScale = 1.0f;
         GameMgr.GetInGameUIBase().FindChild("tk2dCamera/Anchor").gameObject.SetActive(true);
-        Pause.gameObject.gameObject.SetActive(false);
+        Pause.gameObject.SetActive(false);
     }
 
     void Ui_Grenade()
