@@ -85,10 +85,10 @@ public class CBulletManager : MonoBehaviour
 	public bool GetHit(ref Transform startPos)
 	{
 		// Spread grows with gun range and with triggerTime, which each shot raises.
-		float CamYaw = GameMgr.GunData().Range * 0.01f * triggerTime;
+		float Spread = GameMgr.GunData().Range * 0.01f * triggerTime;
 		Vector3 TargetPos;
-		// Aim is camera forward plus a random x and y offset of up to plus or minus CamYaw.
-		TargetPos = PlayerCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-CamYaw, CamYaw), UnityEngine.Random.Range(-CamYaw, CamYaw), 1.0f));
+		// Aim is camera forward plus a random x and y offset of up to plus or minus Spread.
+		TargetPos = PlayerCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-Spread, Spread), UnityEngine.Random.Range(-Spread, Spread), 1.0f));
 
 		Vector3 StartPos = PlayerCamera.transform.position;
 		GunKick(ref GameMgr.GunData().Weight);
@@ -104,7 +104,7 @@ public class CBulletManager : MonoBehaviour
 
 			Debug.DrawLine(StartPos, HitPos, new Color(1, 0, 0));
 
-			if (Layer == 10)
+			if (Layer == (int)E_COMMONLAYER.MONSTER)
 			{
 				// Damage is Power times a part factor: head 30, forearm 25, arm 20, body 15, thigh
 				// and calf 5. Colliders with other names take no damage.
@@ -145,7 +145,7 @@ public class CBulletManager : MonoBehaviour
 			else if (Layer == 12 || Layer == 13 || Layer == 14)
 			{
 				// Only layer 14 also damages the destructible object.
-				if (Layer == 14)
+				if (Layer == CDefineManager.Layer_DestructionObjects)
 				{
 					GameMgr.GetDestruction().DoDamage();
 				}
