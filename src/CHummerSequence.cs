@@ -87,9 +87,9 @@ public class CHummerSequence : MonoBehaviour
 
 	protected float XZSqrMagnitude(Vector3 a, Vector3 b)
 	{
-		float num = b.x - a.x;
-		float num2 = b.z - a.z;
-		return num * num + num2 * num2;
+		float dx = b.x - a.x;
+		float dz = b.z - a.z;
+		return dx * dx + dz * dz;
 	}
 
 	//dir을바라보게 회전

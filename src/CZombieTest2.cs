@@ -45,10 +45,10 @@ public class CZombieTest2 : MonoBehaviour
 
     protected float XYZSqrMagnitude(Vector3 a, Vector3 b)
     {
-        float lyz = b.x - a.x;
-        float lxy = b.y - a.y;
-        float lxz = b.z - a.z;
-        return lyz * lyz + lxy * lxy + lxz * lxz;
+        float dx = b.x - a.x;
+        float dy = b.y - a.y;
+        float dz = b.z - a.z;
+        return dx * dx + dy * dy + dz * dz;
     }
 
 

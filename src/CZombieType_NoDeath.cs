@@ -211,11 +211,11 @@ public class CZombieType_NoDeath : CZombieBase
 		
 		if(bEnd || bDeath) return;
 			
-		float zb = XZSqrMagnitude(Target.position, MyTransform.position);		
+		float dist = XZSqrMagnitude(Target.position, MyTransform.position);		
 		
 		// Squared distance 500 is about 22.4 units; inside it the agent is turned off and the
 		// attack loop begins.
-		if(zb <= 500)
+		if(dist <= 500)
 		{			
 			NavMesh.enabled = false;
 			

@@ -48,11 +48,11 @@ public class CZombieType_Special : CZombieType_Normal
 			return; 
 		}
 			
-		float zb = XZSqrMagnitude(Target.position, MyTransform.position);        
+		float dist = XZSqrMagnitude(Target.position, MyTransform.position);        
 		
 		NavMesh.destination = Target.position;
 		// Squared 100 is 10 units; closer than that the agent is switched off and attacks begin.
-		if(zb <= 100)
+		if(dist <= 100)
 		{			
 			NavMesh.enabled = false;
 			
