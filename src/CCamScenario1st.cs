@@ -27,13 +27,13 @@ public class CCamScenario1st : CCamScenarioBase
     }
     public override void Init()
     {
-        int a = MasterData.StageStartPoint;
-        int b = MasterData.MapRegenID;
+        int startPoint = MasterData.StageStartPoint;
+        int regenID = MasterData.MapRegenID;
         // Start and end points are children of PlayerBase named after the start point and the
         // regen ID.
-        StartTransform = PointBase.FindChild("PlayerBase").FindChild(a.ToString());
+        StartTransform = PointBase.FindChild("PlayerBase").FindChild(startPoint.ToString());
         StartPosition = StartTransform.localPosition;
-        EndPosition = PointBase.FindChild("PlayerBase").FindChild(b.ToString()).localPosition;
+        EndPosition = PointBase.FindChild("PlayerBase").FindChild(regenID.ToString()).localPosition;
         // Height is fixed at 0.37 so only the XZ path matters.
         EndPosition = new Vector3(EndPosition.x, 0.37f, EndPosition.z);
 

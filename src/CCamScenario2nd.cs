@@ -11,15 +11,15 @@ public class CCamScenario2nd : CCamScenarioBase
         base.Start();
 
         // The route is picked by the MapRegenID of the stage chosen in the lobby.
-        int a = Server.DataTable.Stage[MasterData.LobbySelectStageNum].MapRegenID;
+        int regenID = Server.DataTable.Stage[MasterData.LobbySelectStageNum].MapRegenID;
 
-        CurrentTr = PointBase.GetChild(0).GetChild(a);
+        CurrentTr = PointBase.GetChild(0).GetChild(regenID);
         RootMax = CurrentTr.childCount;
 
-        Vector3 pos = PointBase.GetChild(0).GetChild(a).GetChild(0).position;
+        Vector3 pos = PointBase.GetChild(0).GetChild(regenID).GetChild(0).position;
         MyTransform.position = new Vector3(pos.x, 0.37f, pos.z);
         // Start facing is taken from the route's first point.
-        MyTransform.rotation = PointBase.GetChild(0).GetChild(a).GetChild(0).rotation;
+        MyTransform.rotation = PointBase.GetChild(0).GetChild(regenID).GetChild(0).rotation;
 
         StartCoroutine("DoRotOpen");
     }

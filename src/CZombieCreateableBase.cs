@@ -187,29 +187,29 @@ public class CZombieCreateableBase
             CZombieBase com = null;
             int tmpMotionType = 2;
 
-            int size1 = Server.DataTable.Monstar.Length;
-            int size2 = Server.DataTable.MonstarInfo.Length;
+            int monstarCount = Server.DataTable.Monstar.Length;
+            int monstarInfoCount = Server.DataTable.MonstarInfo.Length;
 
             int type_ = 0;
             int enchantHp = 0;
             int enchantPower = 0;
 
-            for (int i = 0; i < size1; ++i)
+            for (int i = 0; i < monstarCount; ++i)
             {
                 // Only the first Monstar row with this AbilityID is used.
                 if (Server.DataTable.Monstar[i].AbilityID == type)
                 {
                     // AbilityInfo entries are cycled by reCounting, so successive calls rotate
                     // through a row's variants.
-                    int rd = Server.DataTable.Monstar[i].AbilityInfo.Length;
+                    int abilityInfoCount = Server.DataTable.Monstar[i].AbilityInfo.Length;
 
-                    for (int j = 0; j < size2; ++j)
+                    for (int j = 0; j < monstarInfoCount; ++j)
                     {
 
                         // Wraps the caller's counter in place, e.g. reCounting 5 with 3 entries
                         // becomes 2 and stays 2 for the caller; an empty AbilityInfo makes this a
                         // divide by zero.
-                        reCounting = reCounting % rd;
+                        reCounting = reCounting % abilityInfoCount;
                         int infoID = Server.DataTable.Monstar[i].AbilityInfo[reCounting];
 
                         if (Server.DataTable.MonstarInfo[j].AbilityInfoID == infoID)

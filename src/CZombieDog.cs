@@ -175,14 +175,14 @@ public class CZombieDog : CZombieType_Normal
     /// </summary>
     protected void TargetWalkLocation()
     {
-        Transform basechildCount = CRootRespawnManager.Instance.GetPlayerTargetPoint();
-        int count = basechildCount.childCount;
+        Transform targetBase = CRootRespawnManager.Instance.GetPlayerTargetPoint();
+        int count = targetBase.childCount;
 
-        ObjData.target = basechildCount.gameObject;
+        ObjData.target = targetBase.gameObject;
 
         ++TargetPointCount;
-        TargetPointCount %= basechildCount.childCount;
-        Target = basechildCount.GetChild(TargetPointCount);
+        TargetPointCount %= targetBase.childCount;
+        Target = targetBase.GetChild(TargetPointCount);
     }
 
     /// <summary>

@@ -336,9 +336,9 @@ public class CZombieManager : MonoBehaviour
                 // and hides the original.
                 if (Mgr.GunData().Id == 101000)
                 {
-                    CZombieBroken tmp = Resource.GetZombieBroken().AddComponent<CZombieBroken>();
-                    tmp.transform.position = targetZombie.transform.position;
-                    tmp.transform.rotation = Quaternion.Euler(0, (float)Random.Range(0, 360), 0);
+                    CZombieBroken broken = Resource.GetZombieBroken().AddComponent<CZombieBroken>();
+                    broken.transform.position = targetZombie.transform.position;
+                    broken.transform.rotation = Quaternion.Euler(0, (float)Random.Range(0, 360), 0);
                     targetZombie.gameObject.SetActive(false);
                 }
 
@@ -431,7 +431,7 @@ public class CZombieManager : MonoBehaviour
     /// </summary>
     public IEnumerator ZombieSpawn(int limit, int spawnCount, int abilityID, int[] rePoint)
     {
-        int nCheck = spawnCount;
+        int remaining = spawnCount;
         int index = 0;
         int indexcounter = 0;
 
@@ -439,29 +439,29 @@ public class CZombieManager : MonoBehaviour
 
         while (true)
         {
-            int n = nCheck - limit;
+            int n = remaining - limit;
             if (n > 0)
             {
                 SpawnPool.Add(limit);
-                nCheck -= limit;
+                remaining -= limit;
             }
             else if (n == 0)
             {
                 SpawnPool.Add(limit);
-                nCheck -= limit;
+                remaining -= limit;
                 break;
             }
             else
             {
-                SpawnPool.Add(nCheck);
-                nCheck -= limit;
+                SpawnPool.Add(remaining);
+                remaining -= limit;
                 break;
             }
 
             yield return null;
         }
 
-        int numberCh = 0;
+        int respawnIndex = 0;
 
         while (SpawnPool.Count > index)
         {
@@ -470,12 +470,12 @@ public class CZombieManager : MonoBehaviour
                 // Spawn points rotate across calls because Countingloop is never reset; a zero
                 // entry is replaced with the first point.
                 reCounting = Countingloop % rePoint.Length;
-                numberCh = rePoint[reCounting];
+                respawnIndex = rePoint[reCounting];
 
                 if (rePoint[reCounting] == 0)
-                    numberCh = rePoint[0];
+                    respawnIndex = rePoint[0];
 
-                StartCoroutine(DoReSpawn(numberCh, abilityID));
+                StartCoroutine(DoReSpawn(respawnIndex, abilityID));
 
                 ++indexcounter;
                 ++Countingloop;
