@@ -270,7 +270,7 @@ public class CSequenceCounting : CSequenceBase
             {
                     SpawnData se = new SpawnData();
                     se.spawnType = 2; // count
-                    se.timer = (float)(1) + i;
+                    se.timer = 1f + i;
                     se.count = Regencount[i];
                     missionValue.allCounting += se.count;
                     SpawnEvent.Add(se);
@@ -423,7 +423,7 @@ public class CSequenceRaid : CSequenceCounting
         key = 0;
         SpawnData se = new SpawnData();
         se.spawnType = 2;
-        se.timer = (float)(0.5f) + index;
+        se.timer = 0.5f + index;
         se.count = Regencount[index];
         missionValue.allCounting += se.count;
         SpawnEvent.Add(se);

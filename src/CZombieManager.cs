@@ -338,7 +338,7 @@ public class CZombieManager : MonoBehaviour
                 {
                     CZombieBroken broken = Resource.GetZombieBroken().AddComponent<CZombieBroken>();
                     broken.transform.position = targetZombie.transform.position;
-                    broken.transform.rotation = Quaternion.Euler(0, (float)Random.Range(0, 360), 0);
+                    broken.transform.rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
                     targetZombie.gameObject.SetActive(false);
                 }
 
