@@ -64,13 +64,13 @@ public class CHelicopterManager : CGameManagerBase
 
 		// case 1uses Timer or some condition that progress time
 		// case 2uses count enemy number
-		if (MasterData.RegenType == 1)				// 타입 두개가 있음
+		if (MasterData.RegenType == CDefineManager.Spawn_Time)				// 타입 두개가 있음
 		{
 			// RegenType 1 runs waves on a timer, 2 on enemy count; any other value adds no
 			// sequence component.
 			AttachBase.sequence.AddComponent<CSequenceTimer>();
 		}
-		else if (MasterData.RegenType == 2)
+		else if (MasterData.RegenType == CDefineManager.Spawn_Count)
 		{
 			AttachBase.sequence.AddComponent<CSequenceCounting>();
 		}		

@@ -44,11 +44,11 @@ public class CHummerManager : CGameManagerBase
 	{
 		base.MapCreate();
 
-		if (MasterData.RegenType == 1)
+		if (MasterData.RegenType == CDefineManager.Spawn_Time)
 		{
 			AttachBase.sequence.AddComponent<CSequenceTimer>();
 		}
-		else if (MasterData.RegenType == 2)
+		else if (MasterData.RegenType == CDefineManager.Spawn_Count)
 		{
 			AttachBase.sequence.AddComponent<CSequenceCounting>();
 		}

@@ -52,10 +52,10 @@ public class CModeBase : MonoBehaviour
         {
             switch (MasterData.MissionTable.GameType)
             {
-                case 1:
+                case CDefineManager.InGameMode_Scenario:
                     gameObject.AddComponent<CScenarioMode>();
                     break;
-                case 2:
+                case CDefineManager.InGameMode_Sniper:
                     gameObject.AddComponent<CSniperMode>();
                     break;
             }
@@ -64,13 +64,13 @@ public class CModeBase : MonoBehaviour
         {
             switch (MasterData.GameModeType)
             {
-                case 3:
+                case CDefineManager.InGameMode_Helicopter:
                     gameObject.AddComponent<CHelicopterMode>();
                     break;
-                case 4:
+                case CDefineManager.InGameMode_Hummer:
                     gameObject.AddComponent<CHummerMode>();
                     break;
-                case 5:
+                case CDefineManager.InGameMode_Raid:
                     gameObject.AddComponent<CRaidMode>();
                     break;
             }

@@ -142,9 +142,9 @@ public class CSeqModeType : CSeqModeBase
 		{
 			switch( MasterData.GameModeType )
 			{
-			case 3:			break;
-			case 4:			break;
-			case 5:		RaidType();	break;
+			case CDefineManager.InGameMode_Helicopter:			break;
+			case CDefineManager.InGameMode_Hummer:			break;
+			case CDefineManager.InGameMode_Raid:		RaidType();	break;
 			}
 		}
 
@@ -241,8 +241,8 @@ public class CSeqModeType : CSeqModeBase
 	/// </summary>
 	void MissionResult(bool success)
 	{
-		if(GameMgr.GamePlay == 3) return;
-		GameMgr.GamePlay = 3;
+		if(GameMgr.GamePlay == CDefineManager.InGameEnd) return;
+		GameMgr.GamePlay = CDefineManager.InGameEnd;
 		
 		if( success )		GameMgr.StartCoroutine("MissionSuccess");
 		else 				GameMgr.StartCoroutine("MissionFail");

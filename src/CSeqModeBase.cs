@@ -117,7 +117,7 @@ public class CSequenceBase : MonoBehaviour
 	virtual protected IEnumerator EndGame()
 	{
 		SendServerResultData();
-		CMgr.GamePlay = 3;
+		CMgr.GamePlay = CDefineManager.InGameEnd;
 		CMgr.SoundMgr.InGameSoundAllStop();
 
 		MasterData.MissionStats = "Mission Clear";
@@ -266,10 +266,10 @@ public class CSequenceCounting : CSequenceBase
 	{
         for (int i = 0; i < Regencount.Count; i++ )
         {
-            if (Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenType == 2)
+            if (Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenType == CDefineManager.Spawn_Count)
             {
                     SpawnData se = new SpawnData();
-                    se.spawnType = 2; // count
+                    se.spawnType = CDefineManager.Spawn_Count; // count
                     se.timer = 1f + i;
                     se.count = Regencount[i];
                     missionValue.allCounting += se.count;
@@ -310,7 +310,7 @@ public class CSequenceCounting : CSequenceBase
 			return false;
 		}
 		
-		if(data[preIndex].spawnType == 2 )
+		if(data[preIndex].spawnType == CDefineManager.Spawn_Count )
 		{
 			if(ZombieMgr.GetKillCount() >= missionValue.counting)
 			{
@@ -318,7 +318,7 @@ public class CSequenceCounting : CSequenceBase
 			}
 			return true;
 		}
-		else if(data[preIndex].spawnType == 1)
+		else if(data[preIndex].spawnType == CDefineManager.Spawn_Time)
 		{
 			return false;
 		}
@@ -348,7 +348,7 @@ public class CSequenceCounting : CSequenceBase
 	{
 		while(true)			
 		{	
-			if(CMgr.GamePlay == 2)
+			if(CMgr.GamePlay == CDefineManager.InGameStart)
 			{		
 				if(IsSpawnChecked(ref SpawnEvent) == false)
 				{
@@ -422,7 +422,7 @@ public class CSequenceRaid : CSequenceCounting
         int key = 0;
         key = 0;
         SpawnData se = new SpawnData();
-        se.spawnType = 2;
+        se.spawnType = CDefineManager.Spawn_Count;
         se.timer = 0.5f + index;
         se.count = Regencount[index];
         missionValue.allCounting += se.count;
@@ -479,7 +479,7 @@ public class CSequenceRaid : CSequenceCounting
 
         while (true)
         {
-            if (CMgr.GamePlay == 2)
+            if (CMgr.GamePlay == CDefineManager.InGameStart)
             {
                 if (IsSpawnChecked(ref SpawnEvent) == true)
                 {
@@ -498,7 +498,7 @@ public class CSequenceRaid : CSequenceCounting
 
         while (true)
 		{
-            if (CMgr.GamePlay == 2)
+            if (CMgr.GamePlay == CDefineManager.InGameStart)
             {
                 if(IsSpawnChecked(ref SpawnEvent) == false)
                 {
@@ -651,7 +651,7 @@ public class CSequenceTimer : CSequenceBase
             se.count = Regencount[i];
             se.timer = Timer[i];
             missionValue.allCounting += se.count;
-            se.spawnType = 1;            
+            se.spawnType = CDefineManager.Spawn_Time;            
             SpawnEvent.Add(se);
 
         }
@@ -665,7 +665,7 @@ public class CSequenceTimer : CSequenceBase
 	{
         while (true)
         {
-            if (CMgr.GamePlay == 2)
+            if (CMgr.GamePlay == CDefineManager.InGameStart)
             {
                 if (PlayTime >= TotalTime)
                 {

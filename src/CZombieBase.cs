@@ -549,7 +549,7 @@ public class CZombieBase : MonoBehaviour {
 	protected virtual void OnEventAttackEnd()
 	{
 		// 이벤트 종료후 공격 혹은 대기 상태중 하나
-		if( 3 == CMgr.GamePlay  )
+		if( CDefineManager.InGameEnd == CMgr.GamePlay  )
 		{
 			return;
 		}
