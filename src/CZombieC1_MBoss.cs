@@ -119,7 +119,7 @@ public class CZombieC1_MBoss : CZombieBase
         // interrupted.
         if (!StateInfo.IsName("Base Layer.StandUp_9"))
         {
-            Anim.SetInteger("State", 5);
+            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Damage);
         }
     }
 
@@ -198,7 +198,7 @@ public class CZombieC1_MBoss : CZombieBase
                 if (!StateInfo.IsName("Base Layer.Damage_5"))
                 {
                     Anim.speed = 1;
-                    Anim.SetInteger("State", 4);
+                    Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Attack);
                 }
                 else
                 {
@@ -263,7 +263,7 @@ public class CZombieC1_MBoss : CZombieBase
                         MeshLinkEn = false;
                         if (!StateInfo.IsName("Base Layer.StandUp_9"))
                         {
-                            Anim.SetInteger("State", 9);
+                            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Standup);
                         }
                     }
                     else

@@ -161,7 +161,7 @@ public class CZombieC1_Normal : CZombieBase
         // Same rule as the boss: no damage state during stand-up.
         if (!StateInfo.IsName("Base Layer.StandUp_9"))
         {
-            Anim.SetInteger("State", 5);
+            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Damage);
         }
     }
 
@@ -244,7 +244,7 @@ public class CZombieC1_Normal : CZombieBase
                 if(!StateInfo.IsName("Base Layer.Damage_5"))
                 {
                     Anim.speed = 1;
-                    Anim.SetInteger("State", 4);
+                    Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Attack);
                 }
                 else
                 {
@@ -319,7 +319,7 @@ public class CZombieC1_Normal : CZombieBase
                         MeshLinkEn = false;
                         if (!StateInfo.IsName("Base Layer.StandUp_9"))
                         {
-                            Anim.SetInteger("State", 9);
+                            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Standup);
                         }
                     }
                     else

@@ -72,17 +72,17 @@ public class CZombieType01 : CZombieBase
 	void Update () 
 	{
 		// 애니메이션 현재 상태에 따른 값 초기화 
-		if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Walk_2")) CurAnim = 2;
-		else if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Wait_1")) CurAnim = 1;
+		if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Walk_2")) CurAnim = (int)CZombieManager.EZombieAnimationState.Walk;
+		else if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Wait_1")) CurAnim = (int)CZombieManager.EZombieAnimationState.Wait;
 	}
 
 	void Init()
 	{
 		switch (CurAnim) 
 		{
-			case 3: DoRun(); 	break;
-			case 2: DoWalk(); 	break;
-			case 1: DoWait(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Run: DoRun(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Walk: DoWalk(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Wait: DoWait(); 	break;
 		}
 	}
 }

@@ -104,9 +104,9 @@ public class CZombieType02 : CZombieBase
 	{
 		switch (CurAnim) 
 		{
-			case 3: DoRun(); 	break;
-			case 2: DoWalk(); 	break;
-			case 1: DoWait(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Run: DoRun(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Walk: DoWalk(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Wait: DoWait(); 	break;
 		}
 	}
 	

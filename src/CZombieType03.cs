@@ -52,9 +52,9 @@ public class CZombieType03 : CZombieBase
 		if(bDeath) return;
 		switch (CurAnim) 
 		{
-			case 3: DoRun(); 	break;
-			case 2: DoWalk(); 	break;
-			case 1: DoWait(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Run: DoRun(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Walk: DoWalk(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Wait: DoWait(); 	break;
 		}
 	}
 	/// <summary>
@@ -100,7 +100,7 @@ public class CZombieType03 : CZombieBase
 		else if(Rootdata.currentIndex == 2 && !StandUpOnce)
 		{
 			// State 9 is the stand-up; Init after 0.9 s then starts the motion chosen below.
-			Anim.SetInteger("State", 9);
+			Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Standup);
 			StandUpOnce = true;
 			
 			Invoke("Init", 0.9f);
@@ -108,11 +108,11 @@ public class CZombieType03 : CZombieBase
 			// Picks walk (2) with chance 2 in 5 or run (3) with 3 in 5.
 			switch (Random.Range(0, 5) ) 
 			{
-			case 0: CurAnim = 2; break;
-			case 1: CurAnim = 2; break;
-			case 2: CurAnim = 3; break;
-			case 3: CurAnim = 3; break;
-			case 4: CurAnim = 3; break;
+			case 0: CurAnim = (int)CZombieManager.EZombieAnimationState.Walk; break;
+			case 1: CurAnim = (int)CZombieManager.EZombieAnimationState.Walk; break;
+			case 2: CurAnim = (int)CZombieManager.EZombieAnimationState.Run; break;
+			case 3: CurAnim = (int)CZombieManager.EZombieAnimationState.Run; break;
+			case 4: CurAnim = (int)CZombieManager.EZombieAnimationState.Run; break;
 			}
 			
 		}

@@ -32,7 +32,7 @@ public class CZombieType_NoDeath : CZombieBase
 		
 		MyTransform.position = TrRespawnBase.position; // 스폰 위치로~	
 					
-		CurAnim = 2;
+		CurAnim = (int)CZombieManager.EZombieAnimationState.Walk;
 		HightState = CZombieRespawn.EZombieStartingPoint.Land;
 		
 		
@@ -46,14 +46,14 @@ public class CZombieType_NoDeath : CZombieBase
 	}
 	public override void DoWalk ()
 	{
-		CurAnim = 2;
-		Anim.SetInteger("State", 2);
+		CurAnim = (int)CZombieManager.EZombieAnimationState.Walk;
+		Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Walk);
 		
 	}
 	public override void DoWait()
 	{		
-		CurAnim = 1;
-		Anim.SetInteger("State", 1);
+		CurAnim = (int)CZombieManager.EZombieAnimationState.Wait;
+		Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Wait);
 	}
 	
 	/// <summary>
@@ -70,8 +70,8 @@ public class CZombieType_NoDeath : CZombieBase
 		bDeath = true;		
 		
 		ChangeLayersRecursively(MyTransform, "ZombieDeath");
-		Anim.SetInteger("State", 6);
-		CurAnim = 6;
+		Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Death);
+		CurAnim = (int)CZombieManager.EZombieAnimationState.Death;
 
 	}
 	/// <summary>
@@ -86,13 +86,13 @@ public class CZombieType_NoDeath : CZombieBase
 			return;
 		}
 		
-		if(CMgr.bPlayerDeath) Anim.SetInteger("State", 1);
+		if(CMgr.bPlayerDeath) Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Wait);
 		else
 		{
 			CMgr.GetPlayerDamage().Damage();	
 			CMgr.GetPlayerHealth().DoDamage(Power);
 			
-			Anim.SetInteger("State", 1);	
+			Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Wait);	
 			// Restarted, not added: DoAttack restarts itself, so one loop runs.
 			StopCoroutine("DoAttack");
 			StartCoroutine("DoAttack");	
@@ -121,7 +121,7 @@ public class CZombieType_NoDeath : CZombieBase
 	
 	void DoStandUp()
 	{		
-		Anim.SetInteger("State", 9);
+		Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Standup);
 	}
 	
 	// 애니메이션 재생 중 이벤트 발생 - 애니메이터에서 설정해줌 
@@ -151,7 +151,7 @@ public class CZombieType_NoDeath : CZombieBase
 		NavMesh.speed = 0;
 		Anim.Play("Base Layer.Damage_5");	
 		 
-		Anim.SetInteger("State", 5);		
+		Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Damage);		
 		
 	
 		
@@ -171,9 +171,9 @@ public class CZombieType_NoDeath : CZombieBase
 	{		
 		switch (CurAnim) 
 		{
-			case 3: DoRun(); 	break;
-			case 2: DoWalk(); 	break;
-			case 1: DoWait(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Run: DoRun(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Walk: DoWalk(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Wait: DoWait(); 	break;
 		}
 	}
 
@@ -269,7 +269,7 @@ public class CZombieType_NoDeath : CZombieBase
 		yield return new WaitForSeconds(2);
 		
 		
-		Anim.SetInteger("State", 4);
+		Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Attack);
 		
 		yield return new WaitForSeconds(2);
 		

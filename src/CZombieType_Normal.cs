@@ -49,9 +49,9 @@ public class CZombieType_Normal : CZombieBase
 		if(bDeath) return; 
 		switch (CurAnim) 
 		{
-			case 3: DoRun(); 	break;
-			case 2: DoWalk(); 	break;
-			case 1: DoWait(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Run: DoRun(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Walk: DoWalk(); 	break;
+			case (int)CZombieManager.EZombieAnimationState.Wait: DoWait(); 	break;
 		}
 	}
 	
@@ -110,12 +110,12 @@ public class CZombieType_Normal : CZombieBase
 			{			
 				if(Rootdata.currentIndex > 0 && !bDeath) // 죽은 상태에서는 무시하도록 
 				{
-					Anim.SetInteger("State", 9);
+					Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Standup);
 					StandUpOnce = true;
 					
 					Invoke("Init", 0.9f);
 					
-					CurAnim = 2;
+					CurAnim = (int)CZombieManager.EZombieAnimationState.Walk;
 					
 					return;
 				}
@@ -168,7 +168,7 @@ public class CZombieType_Normal : CZombieBase
 				tPos.y = 0;
 				transform.LookAt(tPos);
 				
-				Anim.SetInteger("State", 4);
+				Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Attack);
 				 
 				StartCoroutine("DoAttack");
 				
@@ -194,7 +194,7 @@ public class CZombieType_Normal : CZombieBase
 		yield return new WaitForSeconds(Random.Range(0f, 2f));
 		
 		
-		Anim.SetInteger("State", 4);
+		Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Attack);
 		
 		yield return new WaitForSeconds(Random.Range(0f, 2f));
 		
