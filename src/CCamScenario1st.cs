@@ -86,7 +86,7 @@ public class CCamScenario1st : CCamScenarioBase
     protected override IEnumerator CameraZoomin()
     {
         Transform cam = MyTransform.FindChild("Camera");
-        SoundManager.instace.InGameSound(48, false, false);
+        SoundManager.instace.InGameSound(CDefineManager.SD_inPlayer_Walk, false, false);
         while (true)
         {
             cam.localPosition += new Vector3(0f, 0f, 0.1f);
@@ -107,7 +107,7 @@ public class CCamScenario1st : CCamScenarioBase
         cam.GetComponent<Camera>().cullingMask = -1 - (1 << LayerMask.NameToLayer("UI")); ;
         CurAnim.enabled = true;
         CurAnim.Play("Base Layer.Player_Wait");
-        SoundManager.instace.InGameSound(48, false, false);
+        SoundManager.instace.InGameSound(CDefineManager.SD_inPlayer_Walk, false, false);
         CBlackScreen screen = MyTransform.FindChild("Camera/BlackScreen").gameObject.GetComponent<CBlackScreen>();
         screen.StartCoroutine("FadinSeq1", 0.02f);
         while (true)

@@ -15,7 +15,7 @@ public class CHelicopterManager : CGameManagerBase
 
 		// SoundMgr must be set before the intro sound plays and before GameStart uses it.
 		SoundCreate();
-		SoundMgr.InGameSound(34, true, false);
+		SoundMgr.InGameSound(CDefineManager.SD_inHelicopter, true, false);
 		// GameStart runs by name through Invoke, so renaming the method stops the stage from
 		// starting.
 		Invoke("GameStart", 9.5f);									// 9.5초 뒤에 GameStart
@@ -45,7 +45,7 @@ public class CHelicopterManager : CGameManagerBase
 		System.GC.Collect();
 
 		AttachBase.PlayerCamera.SetActive(true);						// 캐릭터 등장
-		SoundMgr.InGameSound(35, true, true);
+		SoundMgr.InGameSound(CDefineManager.SD_inHelicopterloop, true, true);
 		Transform trcamera = InGameUIBase.FindChild("tk2dCamera");		// search child
 		trcamera.GetComponent<Camera>().enabled = true;
 

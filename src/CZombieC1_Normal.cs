@@ -78,13 +78,13 @@ public class CZombieC1_Normal : CZombieBase
         switch (Random.Range(0, 8))
         {
             case 0:
-                SoundManager.instace.InGameSound(26, true, false);
+                SoundManager.instace.InGameSound(CDefineManager.SD_inGameZombie1, true, false);
                 break;
             case 1:
-                SoundManager.instace.InGameSound(27, true, false);
+                SoundManager.instace.InGameSound(CDefineManager.SD_inGameZombie2, true, false);
                 break;
             case 2:
-                SoundManager.instace.InGameSound(28, true, false);
+                SoundManager.instace.InGameSound(CDefineManager.SD_inGameZombie3, true, false);
                 break;
         }
 
