@@ -190,7 +190,7 @@ public class CZombieC1_MBoss : CZombieBase
         if (AgentDone())
         {
             MoveEnd = true;
-            Motion = 4;
+            Motion = (int)CZombieManager.EZombieAnimationState.Attack;
             StateInfo = Anim.GetCurrentAnimatorStateInfo(0);
 
             if (!StateInfo.IsName("Base Layer.Attack_4"))

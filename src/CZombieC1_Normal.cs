@@ -236,7 +236,7 @@ public class CZombieC1_Normal : CZombieBase
         if (AgentDone())
         {
             MoveEnd = true;
-            Motion = 4;
+            Motion = (int)CZombieManager.EZombieAnimationState.Attack;
             StateInfo = Anim.GetCurrentAnimatorStateInfo(0);
 
             if(!StateInfo.IsName("Base Layer.Attack_4"))
@@ -251,9 +251,9 @@ public class CZombieC1_Normal : CZombieBase
                     if (StateInfo.normalizedTime > 0.95f && StateInfo.IsName("Base Layer.Damage_5"))
                     {
 
-                        // Motion was set to 4 just above, so the speed-2 branch is never taken
+                        // Motion was set to Attack just above, so the speed-2 branch is never taken
                         // here.
-                        if(Motion == 3)
+                        if(Motion == (int)CZombieManager.EZombieAnimationState.Run)
                         {
                             Anim.speed = 2;
                         }

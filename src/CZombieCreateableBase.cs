@@ -185,7 +185,7 @@ public class CZombieCreateableBase
             // is not built.
             int motion = 0;
             CZombieBase com = null;
-            int tmpMotionType = 2;
+            int tmpMotionType = (int)CZombieManager.EZombieAnimationState.Walk;
 
             int monstarCount = Server.DataTable.Monstar.Length;
             int monstarInfoCount = Server.DataTable.MonstarInfo.Length;
@@ -214,8 +214,8 @@ public class CZombieCreateableBase
 
                         if (Server.DataTable.MonstarInfo[j].AbilityInfoID == infoID)
                         {
-                            // Motion defaults to 2; some info IDs below switch it to 3.
-                            tmpMotionType = 2;
+                            // Motion defaults to Walk; some info IDs below switch it to Run.
+                            tmpMotionType = (int)CZombieManager.EZombieAnimationState.Walk;
 
                             // Maps info IDs to a zombie type: 11 gives 2, 12 gives 3, 16 gives 4,
                             // all other listed IDs give 1; an unlisted ID keeps type 0.
@@ -232,26 +232,26 @@ public class CZombieCreateableBase
                                     break;
                                 case 4:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 5:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 6:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 7:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 8:
                                     type_ = 1;
                                     break;
                                 case 9:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 10:
                                     type_ = 1;
