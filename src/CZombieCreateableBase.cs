@@ -283,7 +283,7 @@ public class CZombieCreateableBase
                                 case 2:
                                     switch (MasterData.GameModeType)
                                     {
-                                        case 5:
+                                        case CDefineManager.InGameMode_Raid:
 
                                             // Raid enchant rows are indexed by the same wrapped
                                             // counter, so that table must have at least as many
@@ -317,7 +317,7 @@ public class CZombieCreateableBase
                     {
                         switch (MasterData.MissionTable.GameType)
                         {
-                            case 1:
+                            case CDefineManager.InGameMode_Scenario:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -334,7 +334,7 @@ public class CZombieCreateableBase
                                         break;
                                 }
                                 break;
-                            case 2:
+                            case CDefineManager.InGameMode_Sniper:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -359,7 +359,7 @@ public class CZombieCreateableBase
 
                         switch (MasterData.MissionTable.GameType)
                         {
-                            case 3:
+                            case CDefineManager.InGameMode_Helicopter:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -373,7 +373,7 @@ public class CZombieCreateableBase
                                         break;
                                 }
                                 break;
-                            case 4:
+                            case CDefineManager.InGameMode_Hummer:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -390,7 +390,7 @@ public class CZombieCreateableBase
                             default:
                                 switch (MasterData.GameModeType)
                                 {
-                                    case 5:
+                                    case CDefineManager.InGameMode_Raid:
                                         switch (classTable.Type)
                                         {
                                             case 1:
