@@ -51,9 +51,9 @@ public class CRootRespawnManager : MonoBehaviour
     /// Respawn points are children named by their decimal index, such as "0" and "1". An unknown
     /// index returns null.
     /// </summary>
-    public Transform GetRespawnBase(int repawnIndex)
+    public Transform GetRespawnBase(int respawnIndex)
     {
-        return TrRespawnBase.FindChild(repawnIndex.ToString());
+        return TrRespawnBase.FindChild(respawnIndex.ToString());
     }
 
     public Transform GetRootBuffer(int Rootindex)

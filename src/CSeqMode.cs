@@ -277,10 +277,10 @@ public class CSeqScenarioCount : CSequenceCounting
 			GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").localRotation = player.transform.localRotation;
 			player.SetActive( false );
 
-			CCamScenario1st camSeneraio = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
-			camSeneraio.gameObject.SetActive(true);
-			camSeneraio.GetComponent<Animator>().enabled = false;
-			camSeneraio.StartCoroutine("CameraZoomOut");
+			CCamScenario1st camScenario = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
+			camScenario.gameObject.SetActive(true);
+			camScenario.GetComponent<Animator>().enabled = false;
+			camScenario.StartCoroutine("CameraZoomOut");
 			
 			missionValue.bMissionEndOnceCheck = true;
 		}
@@ -306,10 +306,10 @@ public class CSeqScenarioTimer : CSequenceTimer
 			GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").localRotation = player.transform.localRotation;
 			player.SetActive( false );
 
-			CCamScenario1st camSeneraio = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
-			camSeneraio.gameObject.SetActive(true);
-			camSeneraio.GetComponent<Animator>().enabled = false;
-			camSeneraio.StartCoroutine("CameraZoomOut");
+			CCamScenario1st camScenario = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
+			camScenario.gameObject.SetActive(true);
+			camScenario.GetComponent<Animator>().enabled = false;
+			camScenario.StartCoroutine("CameraZoomOut");
 			
 			missionValue.bMissionEndOnceCheck = true;
 		}

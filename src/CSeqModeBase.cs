@@ -210,33 +210,33 @@ public class CSequenceCounting : CSequenceBase
 
         int MonstarRegenValue = Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenValue;
         int MonstarRegenCount = Server.DataTable.MonstarRegenCount.Length;
-        int AbilityArr = 0;
+        int abilityCount = 0;
 
         for (int i = 0; i < MonstarRegenCount; i++ )
         {
             if (Server.DataTable.MonstarRegenCount[i].MonstarRegenCountID == MonstarRegenValue)
             {
-                AbilityArr = Server.DataTable.MonstarRegenCount[i].Ability.Length;
-                for (int j = 0; j < AbilityArr; j++)
+                abilityCount = Server.DataTable.MonstarRegenCount[i].Ability.Length;
+                for (int j = 0; j < abilityCount; j++)
                 {
                     int count = Server.DataTable.MonstarRegenCount[i].Ability[j].RegenCount;
-                    int abilitId = Server.DataTable.MonstarRegenCount[i].Ability[j].AbilityID;
-                    int regeponint = Server.DataTable.MonstarRegenCount[i].Ability[j].REPoint.Length;
+                    int abilityId = Server.DataTable.MonstarRegenCount[i].Ability[j].AbilityID;
+                    int rePointCount = Server.DataTable.MonstarRegenCount[i].Ability[j].REPoint.Length;
 
                     if (count == 0)
                     {
                         break;
                     }
                     Regencount.Add(count);
-                    AbilityID.Add(abilitId);
+                    AbilityID.Add(abilityId);
 
                     REPointDataInfo rePoint = new REPointDataInfo();
                     rePoint.REPoint = Server.DataTable.MonstarRegenCount[i].Ability[j].REPoint;
                     RegenData.Add(rePoint);
 
-                    if (!BufferBase.transform.Find(abilitId.ToString()))
+                    if (!BufferBase.transform.Find(abilityId.ToString()))
                     {
-                        GameObject zAbilityID = new GameObject(abilitId.ToString());
+                        GameObject zAbilityID = new GameObject(abilityId.ToString());
                         zAbilityID.transform.parent = BufferBase.transform;
                     }
                 }
@@ -403,19 +403,19 @@ public class CSequenceRaid : CSequenceCounting
 
         count += Server.DataTable.MonstarRegenRaid[_index].RegenCount;
         int regenCount = Server.DataTable.MonstarRegenRaid[_index].RegenCount;
-        int abilitId = Server.DataTable.MonstarRegenRaid[_index].AbilityID;
-        int regeponint = Server.DataTable.MonstarRegenRaid[_index].REPoint.Length;
+        int abilityId = Server.DataTable.MonstarRegenRaid[_index].AbilityID;
+        int rePointCount = Server.DataTable.MonstarRegenRaid[_index].REPoint.Length;
 
         Regencount.Add(regenCount);
-        AbilityID.Add(abilitId);
+        AbilityID.Add(abilityId);
 
         REPointDataInfo rePoint = new REPointDataInfo();
         rePoint.REPoint = Server.DataTable.MonstarRegenRaid[_index].REPoint;
         RegenData.Add(rePoint);
 
-        if (!BufferBase.transform.Find(abilitId.ToString()))
+        if (!BufferBase.transform.Find(abilityId.ToString()))
         {
-            GameObject zAbilityID = new GameObject(abilitId.ToString());
+            GameObject zAbilityID = new GameObject(abilityId.ToString());
             zAbilityID.transform.parent = BufferBase.transform;
         }
 
@@ -589,24 +589,24 @@ public class CSequenceTimer : CSequenceBase
         CreateableBase.Make();
 
         int MonstarRegenValue = Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenValue;
-        int MonstarRegenTime = Server.DataTable.MonstarRegenTime.Length;
+        int monstarRegenTimeCount = Server.DataTable.MonstarRegenTime.Length;
 
         MasterData.MissionTable.ValueTime = MasterData.MissionTable.ValueTime;
 
-        int AbilityArr = 0;
+        int abilityCount = 0;
 
-        for (int i = 0; i < MonstarRegenTime; i++ )
+        for (int i = 0; i < monstarRegenTimeCount; i++ )
         {
             if (Server.DataTable.MonstarRegenTime[i].MonstarRegenTimeID == MonstarRegenValue)
             {
-                AbilityArr = Server.DataTable.MonstarRegenTime[i].Ability.Length;
+                abilityCount = Server.DataTable.MonstarRegenTime[i].Ability.Length;
                 TotalTime = Server.DataTable.MonstarRegenTime[i].TotalTime;
 
-                for (int j = 0; j < AbilityArr; j++)
+                for (int j = 0; j < abilityCount; j++)
                 {
                     int count = Server.DataTable.MonstarRegenTime[i].Ability[j].Count;
-                    int abilitId = Server.DataTable.MonstarRegenTime[i].Ability[j].AbilityID;
-                    int Time = Server.DataTable.MonstarRegenTime[i].Ability[j].Time;
+                    int abilityId = Server.DataTable.MonstarRegenTime[i].Ability[j].AbilityID;
+                    int spawnTime = Server.DataTable.MonstarRegenTime[i].Ability[j].Time;
 
                     if (count == 0)
                     {
@@ -614,16 +614,16 @@ public class CSequenceTimer : CSequenceBase
                     }
 
                     Regencount.Add(count);
-                    AbilityID.Add(abilitId);
-                    Timer.Add(Time);
+                    AbilityID.Add(abilityId);
+                    Timer.Add(spawnTime);
 
                     REPointDataInfo rePoint = new REPointDataInfo();
                     rePoint.REPoint = Server.DataTable.MonstarRegenTime[i].Ability[j].REPoint;
                     RegenData.Add(rePoint);
 
-                    if (!BufferBase.transform.Find(abilitId.ToString()))
+                    if (!BufferBase.transform.Find(abilityId.ToString()))
                     {
-                        GameObject zAbilityID = new GameObject(abilitId.ToString());
+                        GameObject zAbilityID = new GameObject(abilityId.ToString());
                         zAbilityID.transform.parent = BufferBase.transform;
                     }
                 }

@@ -151,12 +151,12 @@ public class CZombieC1_MBoss : CZombieBase
     protected void TargetWalkLocation()
     {
         Player = CRootRespawnManager.Instance.GetPlayerTargetPoint();
-        Transform Temp = Player;
-        int count = Temp.childCount;
-        ObjData.target = Temp.gameObject;
+        Transform playerTarget = Player;
+        int count = playerTarget.childCount;
+        ObjData.target = playerTarget.gameObject;
         TargetPointCount++;
-        TargetPointCount %= Temp.childCount;
-        Target = Temp.GetChild(TargetPointCount);
+        TargetPointCount %= playerTarget.childCount;
+        Target = playerTarget.GetChild(TargetPointCount);
     }
 
     private void DoAttackType()
@@ -210,7 +210,7 @@ public class CZombieC1_MBoss : CZombieBase
             }
         }
         
-        float calc = NavAgent.desiredVelocity.magnitude;
+        float speed = NavAgent.desiredVelocity.magnitude;
         IDamageAnim(DamageType);
 
         if (MoveEnd)

@@ -193,12 +193,12 @@ public class CZombieC1_Normal : CZombieBase
     protected void TargetWalkLocation()
     {
         Player = CRootRespawnManager.Instance.GetPlayerTargetPoint();
-        Transform Temp = Player;
-        int count = Temp.childCount;
-        ObjData.target = Temp.gameObject;
+        Transform playerTarget = Player;
+        int count = playerTarget.childCount;
+        ObjData.target = playerTarget.gameObject;
         TargetPointCount++;
-        TargetPointCount %= Temp.childCount;
-        Target = Temp.GetChild(TargetPointCount);
+        TargetPointCount %= playerTarget.childCount;
+        Target = playerTarget.GetChild(TargetPointCount);
     }
 
     private void DoAttackType()
@@ -268,7 +268,7 @@ public class CZombieC1_Normal : CZombieBase
             }
         }
         
-        float calc = NavAgent.desiredVelocity.magnitude;
+        float speed = NavAgent.desiredVelocity.magnitude;
         IDamageAnim(DamageType);
         
         // Once stopped, the zombie faces the target on the ground plane only and skips path

@@ -121,7 +121,7 @@ public class CZombieManager : MonoBehaviour
         Transform effectTarget = null;
         int newDamageProc = 0;
         // Values 0 to 5 count as critical, 6 of 100, about a 6 percent chance.
-        int isCritical = Random.Range(0, 100);
+        int criticalRoll = Random.Range(0, 100);
 
         if(Mgr.bBossterItem_50PerDamage == true)
         {
@@ -130,7 +130,7 @@ public class CZombieManager : MonoBehaviour
             damage = damage + (damage * 0.5f);
         }
 
-            if (isCritical <= 5)
+            if (criticalRoll <= 5)
             {
                 if(Mgr.bBossterItem_DoubleCritical == true)
                 {
@@ -412,9 +412,9 @@ public class CZombieManager : MonoBehaviour
                         Mgr.GetWarning().SetScore("Grenade");
 
                     zombie = targetTr.GetComponent<CZombieBase>();
-                    string colissionName = "Grenade";
+                    string collisionName = "Grenade";
                     zombie.SetHealth(ref GrenadeDamage);
-                    SetDeathTypeDamage(ref zombie, ref colissionName, ref targetTr);
+                    SetDeathTypeDamage(ref zombie, ref collisionName, ref targetTr);
                 }
             }
 
