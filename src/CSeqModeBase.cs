@@ -399,18 +399,16 @@ public class CSequenceRaid : CSequenceCounting
         CreateableBase.Make();
         int count = 0;
 
-        int _index = index;
-
-        count += Server.DataTable.MonstarRegenRaid[_index].RegenCount;
-        int regenCount = Server.DataTable.MonstarRegenRaid[_index].RegenCount;
-        int abilityId = Server.DataTable.MonstarRegenRaid[_index].AbilityID;
-        int rePointCount = Server.DataTable.MonstarRegenRaid[_index].REPoint.Length;
+        count += Server.DataTable.MonstarRegenRaid[index].RegenCount;
+        int regenCount = Server.DataTable.MonstarRegenRaid[index].RegenCount;
+        int abilityId = Server.DataTable.MonstarRegenRaid[index].AbilityID;
+        int rePointCount = Server.DataTable.MonstarRegenRaid[index].REPoint.Length;
 
         Regencount.Add(regenCount);
         AbilityID.Add(abilityId);
 
         REPointDataInfo rePoint = new REPointDataInfo();
-        rePoint.REPoint = Server.DataTable.MonstarRegenRaid[_index].REPoint;
+        rePoint.REPoint = Server.DataTable.MonstarRegenRaid[index].REPoint;
         RegenData.Add(rePoint);
 
         if (!BufferBase.transform.Find(abilityId.ToString()))
