@@ -181,7 +181,7 @@ public class CSeqModeType : CSeqModeBase
 		yield return new WaitForSeconds(1);
 		MissionTypeUIPosition();
 		// Yellow: (1, 1, 0).
-		MissionValue.color = new Color((float)255/(float)255, (float)255/(float)255, (float)0/(float)255);	
+		MissionValue.color = new Color(255f/255f, 255f/255f, 0f/255f);	
 		
 		while(true)
 		{		
@@ -205,7 +205,7 @@ public class CSeqModeType : CSeqModeBase
 	{
 		yield return new WaitForSeconds(1);
 		MissionTypeUIPosition();
-		MissionTime.color = new Color((float)255/(float)255, (float)255/(float)255, (float)0/(float)255);	
+		MissionTime.color = new Color(255f/255f, 255f/255f, 0f/255f);	
 
 		bool missionFail = false;
 
