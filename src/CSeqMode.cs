@@ -94,16 +94,16 @@ public class CSeqModeBase : MonoBehaviour
 	{
 		switch( MasterData.MissionTable.MissionType )
 		{	
-		case 1:			TimeorkillGuard(1);			break;
-		case 2:			ObjectTimeorKillGuard(1);	break;
-		case 3:			TimekillGuard();			break;
-		case 4:			TimeorkillGuard(2);			break;
-		case 5:			ObjectTimeorKillGuard(2);	break;
-		case 6:			ObjectTimeorKillGuard(1);	break;
-		case 7:			ObjectTimeorKillGuard(1);	break;
-		case 8:			ObjectTimeorKillGuard(2);	break;
-		case 9:			ObjectTimeorKillGuard(2);	break;
-		case 10:		ObjectTimekillGuard();		break;
+		case CDefineManager.Mission_Normal_Count_Kill:			TimeorkillGuard(1);			break;
+		case CDefineManager.Mission_Normal_Count_ObjectGuard:			ObjectTimeorKillGuard(1);	break;
+		case CDefineManager.Mission_Normal_Time_Kill:			TimekillGuard();			break;
+		case CDefineManager.Mission_Normal_Time_Guard:			TimeorkillGuard(2);			break;
+		case CDefineManager.Mission_Normal_Time_ObjectGuard:			ObjectTimeorKillGuard(2);	break;
+		case CDefineManager.Mission_Sniper_Count_ObjectGuard:			ObjectTimeorKillGuard(1);	break;
+		case CDefineManager.Mission_Sniper_Count_ObjectGuard_Kill:			ObjectTimeorKillGuard(1);	break;
+		case CDefineManager.Mission_Sniper_Time_ObjectGuard:			ObjectTimeorKillGuard(2);	break;
+		case CDefineManager.Mission_Sniper_Time_ObjectGuard_Time:			ObjectTimeorKillGuard(2);	break;
+		case CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill:		ObjectTimekillGuard();		break;
 		}
 	}
 }
@@ -125,17 +125,17 @@ public class CSeqModeType : CSeqModeBase
 		{
 			switch( MasterData.MissionTable.MissionType )
 			{
-			case 1:			KillType();				break;
-			case 2:			KillType();				break;
-			case 3:			TimeType();	KillType();	break;
-			case 4:			TimeType();				break;
-			case 5:			TimeType();				break;
-			case 6:			KillType();				break;
-			case 7:			KillType();				break;
-			case 8:			TimeType();				break;
-			case 9:			TimeType();				break;
-			case 10:		TimeType();	KillType();	break;
-			case 11:		RaidType();				break;
+			case CDefineManager.Mission_Normal_Count_Kill:			KillType();				break;
+			case CDefineManager.Mission_Normal_Count_ObjectGuard:			KillType();				break;
+			case CDefineManager.Mission_Normal_Time_Kill:			TimeType();	KillType();	break;
+			case CDefineManager.Mission_Normal_Time_Guard:			TimeType();				break;
+			case CDefineManager.Mission_Normal_Time_ObjectGuard:			TimeType();				break;
+			case CDefineManager.Mission_Sniper_Count_ObjectGuard:			KillType();				break;
+			case CDefineManager.Mission_Sniper_Count_ObjectGuard_Kill:			KillType();				break;
+			case CDefineManager.Mission_Sniper_Time_ObjectGuard:			TimeType();				break;
+			case CDefineManager.Mission_Sniper_Time_ObjectGuard_Time:			TimeType();				break;
+			case CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill:		TimeType();	KillType();	break;
+			case CDefineManager.Mission_Raid_Count:		RaidType();				break;
 			}
 		}
 		else if( MasterData.GameMode == 2) //EndLess///
@@ -217,7 +217,7 @@ public class CSeqModeType : CSeqModeBase
 			
 			if(TimeCount >= Timer)
 			{			
-				if(MasterData.MissionTable.MissionType == 3 || MasterData.MissionTable.MissionType == 10)
+				if(MasterData.MissionTable.MissionType == CDefineManager.Mission_Normal_Time_Kill || MasterData.MissionTable.MissionType == CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill)
 				{
 					missionFail = true;
 					MissionResult(false);
