@@ -24,11 +24,11 @@ public class CMap : MonoBehaviour
 			MasterData.ClassLevel = StageLevel;
 		}
 
-		GameObject Temp = (GameObject)Instantiate(Resources.Load("Prefab/AGame/InGame"));
+		GameObject inGame = (GameObject)Instantiate(Resources.Load("Prefab/AGame/InGame"));
 		// Requires an object named "Map" in the scene; the instance is renamed so others can find
 		// it as "InGame".
-		Temp.transform.parent = GameObject.Find("Map").transform;
-		Temp.name = "InGame";
-		Temp.transform.localPosition = Vector3.zero;			
+		inGame.transform.parent = GameObject.Find("Map").transform;
+		inGame.name = "InGame";
+		inGame.transform.localPosition = Vector3.zero;			
 	}
 }

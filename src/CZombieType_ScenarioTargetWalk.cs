@@ -38,14 +38,14 @@ public class CZombieType_ScenarioTargetWalk : CZombieType_TargetWalk
 	{
 		// The shared counter rotates zombies across the target points; zero children would divide
 		// by zero in the modulo.
-		Transform form = CRootRespawnManager.Instance.GetPlayerTargetPoint();
+		Transform playerTarget = CRootRespawnManager.Instance.GetPlayerTargetPoint();
 		
-		int max = form.childCount;
+		int max = playerTarget.childCount;
 		
 		CZombieType_TargetWalk.TargetPointIndexCount ++;
-		CZombieType_TargetWalk.TargetPointIndexCount %= form.childCount;
+		CZombieType_TargetWalk.TargetPointIndexCount %= playerTarget.childCount;
 		
-		Vector3 target = form.GetChild(CZombieType_TargetWalk.TargetPointIndexCount).position;
+		Vector3 target = playerTarget.GetChild(CZombieType_TargetWalk.TargetPointIndexCount).position;
 		
 		float dist = 0;
 		Vector3 dir = Vector3.zero;

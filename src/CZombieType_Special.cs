@@ -93,14 +93,14 @@ public class CZombieType_Special : CZombieType_Normal
 	
 	protected void TargetWalkLocation()
 	{
-		Transform form = CRootRespawnManager.Instance.GetPlayerTargetPoint();
+		Transform playerTarget = CRootRespawnManager.Instance.GetPlayerTargetPoint();
 		
-		int max = form.childCount;
+		int max = playerTarget.childCount;
 		TargetPointCount ++;
 		
-		TargetPointCount %= form.childCount;
+		TargetPointCount %= playerTarget.childCount;
 		
-		Target = form.GetChild(TargetPointCount);
+		Target = playerTarget.GetChild(TargetPointCount);
 	}
 	
 	public override void Checked ()
