@@ -27,13 +27,13 @@ public class CCamScenario1st : CCamScenarioBase
     }
     public override void Init()
     {
-        int a = MasterData.StageStartPoint;
-        int b = MasterData.MapRegenID;
+        int startPoint = MasterData.StageStartPoint;
+        int regenID = MasterData.MapRegenID;
         // Start and end points are children of PlayerBase named after the start point and the
         // regen ID.
-        StartTransform = PointBase.FindChild("PlayerBase").FindChild(a.ToString());
+        StartTransform = PointBase.FindChild("PlayerBase").FindChild(startPoint.ToString());
         StartPosition = StartTransform.localPosition;
-        EndPosition = PointBase.FindChild("PlayerBase").FindChild(b.ToString()).localPosition;
+        EndPosition = PointBase.FindChild("PlayerBase").FindChild(regenID.ToString()).localPosition;
         // Height is fixed at 0.37 so only the XZ path matters.
         EndPosition = new Vector3(EndPosition.x, 0.37f, EndPosition.z);
 
@@ -86,7 +86,7 @@ public class CCamScenario1st : CCamScenarioBase
     protected override IEnumerator CameraZoomin()
     {
         Transform cam = MyTransform.FindChild("Camera");
-        SoundManager.instace.InGameSound(48, false, false);
+        SoundManager.instace.InGameSound(CDefineManager.SD_inPlayer_Walk, false, false);
         while (true)
         {
             cam.localPosition += new Vector3(0f, 0f, 0.1f);
@@ -107,7 +107,7 @@ public class CCamScenario1st : CCamScenarioBase
         cam.GetComponent<Camera>().cullingMask = -1 - (1 << LayerMask.NameToLayer("UI")); ;
         CurAnim.enabled = true;
         CurAnim.Play("Base Layer.Player_Wait");
-        SoundManager.instace.InGameSound(48, false, false);
+        SoundManager.instace.InGameSound(CDefineManager.SD_inPlayer_Walk, false, false);
         CBlackScreen screen = MyTransform.FindChild("Camera/BlackScreen").gameObject.GetComponent<CBlackScreen>();
         screen.StartCoroutine("FadinSeq1", 0.02f);
         while (true)

@@ -94,16 +94,16 @@ public class CSeqModeBase : MonoBehaviour
 	{
 		switch( MasterData.MissionTable.MissionType )
 		{	
-		case 1:			TimeorkillGuard(1);			break;
-		case 2:			ObjectTimeorKillGuard(1);	break;
-		case 3:			TimekillGuard();			break;
-		case 4:			TimeorkillGuard(2);			break;
-		case 5:			ObjectTimeorKillGuard(2);	break;
-		case 6:			ObjectTimeorKillGuard(1);	break;
-		case 7:			ObjectTimeorKillGuard(1);	break;
-		case 8:			ObjectTimeorKillGuard(2);	break;
-		case 9:			ObjectTimeorKillGuard(2);	break;
-		case 10:		ObjectTimekillGuard();		break;
+		case CDefineManager.Mission_Normal_Count_Kill:			TimeorkillGuard(1);			break;
+		case CDefineManager.Mission_Normal_Count_ObjectGuard:			ObjectTimeorKillGuard(1);	break;
+		case CDefineManager.Mission_Normal_Time_Kill:			TimekillGuard();			break;
+		case CDefineManager.Mission_Normal_Time_Guard:			TimeorkillGuard(2);			break;
+		case CDefineManager.Mission_Normal_Time_ObjectGuard:			ObjectTimeorKillGuard(2);	break;
+		case CDefineManager.Mission_Sniper_Count_ObjectGuard:			ObjectTimeorKillGuard(1);	break;
+		case CDefineManager.Mission_Sniper_Count_ObjectGuard_Kill:			ObjectTimeorKillGuard(1);	break;
+		case CDefineManager.Mission_Sniper_Time_ObjectGuard:			ObjectTimeorKillGuard(2);	break;
+		case CDefineManager.Mission_Sniper_Time_ObjectGuard_Time:			ObjectTimeorKillGuard(2);	break;
+		case CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill:		ObjectTimekillGuard();		break;
 		}
 	}
 }
@@ -125,26 +125,26 @@ public class CSeqModeType : CSeqModeBase
 		{
 			switch( MasterData.MissionTable.MissionType )
 			{
-			case 1:			KillType();				break;
-			case 2:			KillType();				break;
-			case 3:			TimeType();	KillType();	break;
-			case 4:			TimeType();				break;
-			case 5:			TimeType();				break;
-			case 6:			KillType();				break;
-			case 7:			KillType();				break;
-			case 8:			TimeType();				break;
-			case 9:			TimeType();				break;
-			case 10:		TimeType();	KillType();	break;
-			case 11:		RaidType();				break;
+			case CDefineManager.Mission_Normal_Count_Kill:			KillType();				break;
+			case CDefineManager.Mission_Normal_Count_ObjectGuard:			KillType();				break;
+			case CDefineManager.Mission_Normal_Time_Kill:			TimeType();	KillType();	break;
+			case CDefineManager.Mission_Normal_Time_Guard:			TimeType();				break;
+			case CDefineManager.Mission_Normal_Time_ObjectGuard:			TimeType();				break;
+			case CDefineManager.Mission_Sniper_Count_ObjectGuard:			KillType();				break;
+			case CDefineManager.Mission_Sniper_Count_ObjectGuard_Kill:			KillType();				break;
+			case CDefineManager.Mission_Sniper_Time_ObjectGuard:			TimeType();				break;
+			case CDefineManager.Mission_Sniper_Time_ObjectGuard_Time:			TimeType();				break;
+			case CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill:		TimeType();	KillType();	break;
+			case CDefineManager.Mission_Raid_Count:		RaidType();				break;
 			}
 		}
 		else if( MasterData.GameMode == 2) //EndLess///
 		{
 			switch( MasterData.GameModeType )
 			{
-			case 3:			break;
-			case 4:			break;
-			case 5:		RaidType();	break;
+			case CDefineManager.InGameMode_Helicopter:			break;
+			case CDefineManager.InGameMode_Hummer:			break;
+			case CDefineManager.InGameMode_Raid:		RaidType();	break;
 			}
 		}
 
@@ -181,7 +181,7 @@ public class CSeqModeType : CSeqModeBase
 		yield return new WaitForSeconds(1);
 		MissionTypeUIPosition();
 		// Yellow: (1, 1, 0).
-		MissionValue.color = new Color((float)255/(float)255, (float)255/(float)255, (float)0/(float)255);	
+		MissionValue.color = new Color(255f/255f, 255f/255f, 0f/255f);	
 		
 		while(true)
 		{		
@@ -205,7 +205,7 @@ public class CSeqModeType : CSeqModeBase
 	{
 		yield return new WaitForSeconds(1);
 		MissionTypeUIPosition();
-		MissionTime.color = new Color((float)255/(float)255, (float)255/(float)255, (float)0/(float)255);	
+		MissionTime.color = new Color(255f/255f, 255f/255f, 0f/255f);	
 
 		bool missionFail = false;
 
@@ -217,7 +217,7 @@ public class CSeqModeType : CSeqModeBase
 			
 			if(TimeCount >= Timer)
 			{			
-				if(MasterData.MissionTable.MissionType == 3 || MasterData.MissionTable.MissionType == 10)
+				if(MasterData.MissionTable.MissionType == CDefineManager.Mission_Normal_Time_Kill || MasterData.MissionTable.MissionType == CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill)
 				{
 					missionFail = true;
 					MissionResult(false);
@@ -241,8 +241,8 @@ public class CSeqModeType : CSeqModeBase
 	/// </summary>
 	void MissionResult(bool success)
 	{
-		if(GameMgr.GamePlay == 3) return;
-		GameMgr.GamePlay = 3;
+		if(GameMgr.GamePlay == CDefineManager.InGameEnd) return;
+		GameMgr.GamePlay = CDefineManager.InGameEnd;
 		
 		if( success )		GameMgr.StartCoroutine("MissionSuccess");
 		else 				GameMgr.StartCoroutine("MissionFail");
@@ -277,10 +277,10 @@ public class CSeqScenarioCount : CSequenceCounting
 			GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").localRotation = player.transform.localRotation;
 			player.SetActive( false );
 
-			CCamScenario1st camSeneraio = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
-			camSeneraio.gameObject.SetActive(true);
-			camSeneraio.GetComponent<Animator>().enabled = false;
-			camSeneraio.StartCoroutine("CameraZoomOut");
+			CCamScenario1st camScenario = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
+			camScenario.gameObject.SetActive(true);
+			camScenario.GetComponent<Animator>().enabled = false;
+			camScenario.StartCoroutine("CameraZoomOut");
 			
 			missionValue.bMissionEndOnceCheck = true;
 		}
@@ -306,10 +306,10 @@ public class CSeqScenarioTimer : CSequenceTimer
 			GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").localRotation = player.transform.localRotation;
 			player.SetActive( false );
 
-			CCamScenario1st camSeneraio = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
-			camSeneraio.gameObject.SetActive(true);
-			camSeneraio.GetComponent<Animator>().enabled = false;
-			camSeneraio.StartCoroutine("CameraZoomOut");
+			CCamScenario1st camScenario = GameObject.Find("preLoad").transform.FindChild("ScenarioPlayerView").GetComponent<CCamScenario1st>();
+			camScenario.gameObject.SetActive(true);
+			camScenario.GetComponent<Animator>().enabled = false;
+			camScenario.StartCoroutine("CameraZoomOut");
 			
 			missionValue.bMissionEndOnceCheck = true;
 		}

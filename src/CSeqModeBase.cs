@@ -117,7 +117,7 @@ public class CSequenceBase : MonoBehaviour
 	virtual protected IEnumerator EndGame()
 	{
 		SendServerResultData();
-		CMgr.GamePlay = 3;
+		CMgr.GamePlay = CDefineManager.InGameEnd;
 		CMgr.SoundMgr.InGameSoundAllStop();
 
 		MasterData.MissionStats = "Mission Clear";
@@ -210,33 +210,33 @@ public class CSequenceCounting : CSequenceBase
 
         int MonstarRegenValue = Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenValue;
         int MonstarRegenCount = Server.DataTable.MonstarRegenCount.Length;
-        int AbilityArr = 0;
+        int abilityCount = 0;
 
         for (int i = 0; i < MonstarRegenCount; i++ )
         {
             if (Server.DataTable.MonstarRegenCount[i].MonstarRegenCountID == MonstarRegenValue)
             {
-                AbilityArr = Server.DataTable.MonstarRegenCount[i].Ability.Length;
-                for (int j = 0; j < AbilityArr; j++)
+                abilityCount = Server.DataTable.MonstarRegenCount[i].Ability.Length;
+                for (int j = 0; j < abilityCount; j++)
                 {
                     int count = Server.DataTable.MonstarRegenCount[i].Ability[j].RegenCount;
-                    int abilitId = Server.DataTable.MonstarRegenCount[i].Ability[j].AbilityID;
-                    int regeponint = Server.DataTable.MonstarRegenCount[i].Ability[j].REPoint.Length;
+                    int abilityId = Server.DataTable.MonstarRegenCount[i].Ability[j].AbilityID;
+                    int rePointCount = Server.DataTable.MonstarRegenCount[i].Ability[j].REPoint.Length;
 
                     if (count == 0)
                     {
                         break;
                     }
                     Regencount.Add(count);
-                    AbilityID.Add(abilitId);
+                    AbilityID.Add(abilityId);
 
                     REPointDataInfo rePoint = new REPointDataInfo();
                     rePoint.REPoint = Server.DataTable.MonstarRegenCount[i].Ability[j].REPoint;
                     RegenData.Add(rePoint);
 
-                    if (!BufferBase.transform.Find(abilitId.ToString()))
+                    if (!BufferBase.transform.Find(abilityId.ToString()))
                     {
-                        GameObject zAbilityID = new GameObject(abilitId.ToString());
+                        GameObject zAbilityID = new GameObject(abilityId.ToString());
                         zAbilityID.transform.parent = BufferBase.transform;
                     }
                 }
@@ -266,11 +266,11 @@ public class CSequenceCounting : CSequenceBase
 	{
         for (int i = 0; i < Regencount.Count; i++ )
         {
-            if (Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenType == 2)
+            if (Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenType == CDefineManager.Spawn_Count)
             {
                     SpawnData se = new SpawnData();
-                    se.spawnType = 2; // count
-                    se.timer = (float)(1) + i;
+                    se.spawnType = CDefineManager.Spawn_Count; // count
+                    se.timer = 1f + i;
                     se.count = Regencount[i];
                     missionValue.allCounting += se.count;
                     SpawnEvent.Add(se);
@@ -310,7 +310,7 @@ public class CSequenceCounting : CSequenceBase
 			return false;
 		}
 		
-		if(data[preIndex].spawnType == 2 )
+		if(data[preIndex].spawnType == CDefineManager.Spawn_Count )
 		{
 			if(ZombieMgr.GetKillCount() >= missionValue.counting)
 			{
@@ -318,7 +318,7 @@ public class CSequenceCounting : CSequenceBase
 			}
 			return true;
 		}
-		else if(data[preIndex].spawnType == 1)
+		else if(data[preIndex].spawnType == CDefineManager.Spawn_Time)
 		{
 			return false;
 		}
@@ -348,7 +348,7 @@ public class CSequenceCounting : CSequenceBase
 	{
 		while(true)			
 		{	
-			if(CMgr.GamePlay == 2)
+			if(CMgr.GamePlay == CDefineManager.InGameStart)
 			{		
 				if(IsSpawnChecked(ref SpawnEvent) == false)
 				{
@@ -399,31 +399,29 @@ public class CSequenceRaid : CSequenceCounting
         CreateableBase.Make();
         int count = 0;
 
-        int _index = index;
-
-        count += Server.DataTable.MonstarRegenRaid[_index].RegenCount;
-        int regenCount = Server.DataTable.MonstarRegenRaid[_index].RegenCount;
-        int abilitId = Server.DataTable.MonstarRegenRaid[_index].AbilityID;
-        int regeponint = Server.DataTable.MonstarRegenRaid[_index].REPoint.Length;
+        count += Server.DataTable.MonstarRegenRaid[index].RegenCount;
+        int regenCount = Server.DataTable.MonstarRegenRaid[index].RegenCount;
+        int abilityId = Server.DataTable.MonstarRegenRaid[index].AbilityID;
+        int rePointCount = Server.DataTable.MonstarRegenRaid[index].REPoint.Length;
 
         Regencount.Add(regenCount);
-        AbilityID.Add(abilitId);
+        AbilityID.Add(abilityId);
 
         REPointDataInfo rePoint = new REPointDataInfo();
-        rePoint.REPoint = Server.DataTable.MonstarRegenRaid[_index].REPoint;
+        rePoint.REPoint = Server.DataTable.MonstarRegenRaid[index].REPoint;
         RegenData.Add(rePoint);
 
-        if (!BufferBase.transform.Find(abilitId.ToString()))
+        if (!BufferBase.transform.Find(abilityId.ToString()))
         {
-            GameObject zAbilityID = new GameObject(abilitId.ToString());
+            GameObject zAbilityID = new GameObject(abilityId.ToString());
             zAbilityID.transform.parent = BufferBase.transform;
         }
 
         int key = 0;
         key = 0;
         SpawnData se = new SpawnData();
-        se.spawnType = 2;
-        se.timer = (float)(0.5f) + index;
+        se.spawnType = CDefineManager.Spawn_Count;
+        se.timer = 0.5f + index;
         se.count = Regencount[index];
         missionValue.allCounting += se.count;
         SpawnEvent.Add(se);
@@ -479,7 +477,7 @@ public class CSequenceRaid : CSequenceCounting
 
         while (true)
         {
-            if (CMgr.GamePlay == 2)
+            if (CMgr.GamePlay == CDefineManager.InGameStart)
             {
                 if (IsSpawnChecked(ref SpawnEvent) == true)
                 {
@@ -498,7 +496,7 @@ public class CSequenceRaid : CSequenceCounting
 
         while (true)
 		{
-            if (CMgr.GamePlay == 2)
+            if (CMgr.GamePlay == CDefineManager.InGameStart)
             {
                 if(IsSpawnChecked(ref SpawnEvent) == false)
                 {
@@ -589,24 +587,24 @@ public class CSequenceTimer : CSequenceBase
         CreateableBase.Make();
 
         int MonstarRegenValue = Server.DataTable.Stage[MasterData.LobbySelectStageNum].MonstarRegenValue;
-        int MonstarRegenTime = Server.DataTable.MonstarRegenTime.Length;
+        int monstarRegenTimeCount = Server.DataTable.MonstarRegenTime.Length;
 
         MasterData.MissionTable.ValueTime = MasterData.MissionTable.ValueTime;
 
-        int AbilityArr = 0;
+        int abilityCount = 0;
 
-        for (int i = 0; i < MonstarRegenTime; i++ )
+        for (int i = 0; i < monstarRegenTimeCount; i++ )
         {
             if (Server.DataTable.MonstarRegenTime[i].MonstarRegenTimeID == MonstarRegenValue)
             {
-                AbilityArr = Server.DataTable.MonstarRegenTime[i].Ability.Length;
+                abilityCount = Server.DataTable.MonstarRegenTime[i].Ability.Length;
                 TotalTime = Server.DataTable.MonstarRegenTime[i].TotalTime;
 
-                for (int j = 0; j < AbilityArr; j++)
+                for (int j = 0; j < abilityCount; j++)
                 {
                     int count = Server.DataTable.MonstarRegenTime[i].Ability[j].Count;
-                    int abilitId = Server.DataTable.MonstarRegenTime[i].Ability[j].AbilityID;
-                    int Time = Server.DataTable.MonstarRegenTime[i].Ability[j].Time;
+                    int abilityId = Server.DataTable.MonstarRegenTime[i].Ability[j].AbilityID;
+                    int spawnTime = Server.DataTable.MonstarRegenTime[i].Ability[j].Time;
 
                     if (count == 0)
                     {
@@ -614,16 +612,16 @@ public class CSequenceTimer : CSequenceBase
                     }
 
                     Regencount.Add(count);
-                    AbilityID.Add(abilitId);
-                    Timer.Add(Time);
+                    AbilityID.Add(abilityId);
+                    Timer.Add(spawnTime);
 
                     REPointDataInfo rePoint = new REPointDataInfo();
                     rePoint.REPoint = Server.DataTable.MonstarRegenTime[i].Ability[j].REPoint;
                     RegenData.Add(rePoint);
 
-                    if (!BufferBase.transform.Find(abilitId.ToString()))
+                    if (!BufferBase.transform.Find(abilityId.ToString()))
                     {
-                        GameObject zAbilityID = new GameObject(abilitId.ToString());
+                        GameObject zAbilityID = new GameObject(abilityId.ToString());
                         zAbilityID.transform.parent = BufferBase.transform;
                     }
                 }
@@ -651,7 +649,7 @@ public class CSequenceTimer : CSequenceBase
             se.count = Regencount[i];
             se.timer = Timer[i];
             missionValue.allCounting += se.count;
-            se.spawnType = 1;            
+            se.spawnType = CDefineManager.Spawn_Time;            
             SpawnEvent.Add(se);
 
         }
@@ -665,7 +663,7 @@ public class CSequenceTimer : CSequenceBase
 	{
         while (true)
         {
-            if (CMgr.GamePlay == 2)
+            if (CMgr.GamePlay == CDefineManager.InGameStart)
             {
                 if (PlayTime >= TotalTime)
                 {

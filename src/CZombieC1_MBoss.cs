@@ -119,7 +119,7 @@ public class CZombieC1_MBoss : CZombieBase
         // interrupted.
         if (!StateInfo.IsName("Base Layer.StandUp_9"))
         {
-            Anim.SetInteger("State", 5);
+            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Damage);
         }
     }
 
@@ -151,12 +151,12 @@ public class CZombieC1_MBoss : CZombieBase
     protected void TargetWalkLocation()
     {
         Player = CRootRespawnManager.Instance.GetPlayerTargetPoint();
-        Transform Temp = Player;
-        int count = Temp.childCount;
-        ObjData.target = Temp.gameObject;
+        Transform playerTarget = Player;
+        int count = playerTarget.childCount;
+        ObjData.target = playerTarget.gameObject;
         TargetPointCount++;
-        TargetPointCount %= Temp.childCount;
-        Target = Temp.GetChild(TargetPointCount);
+        TargetPointCount %= playerTarget.childCount;
+        Target = playerTarget.GetChild(TargetPointCount);
     }
 
     private void DoAttackType()
@@ -190,7 +190,7 @@ public class CZombieC1_MBoss : CZombieBase
         if (AgentDone())
         {
             MoveEnd = true;
-            Motion = 4;
+            Motion = (int)CZombieManager.EZombieAnimationState.Attack;
             StateInfo = Anim.GetCurrentAnimatorStateInfo(0);
 
             if (!StateInfo.IsName("Base Layer.Attack_4"))
@@ -198,7 +198,7 @@ public class CZombieC1_MBoss : CZombieBase
                 if (!StateInfo.IsName("Base Layer.Damage_5"))
                 {
                     Anim.speed = 1;
-                    Anim.SetInteger("State", 4);
+                    Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Attack);
                 }
                 else
                 {
@@ -210,7 +210,7 @@ public class CZombieC1_MBoss : CZombieBase
             }
         }
         
-        float calc = NavAgent.desiredVelocity.magnitude;
+        float speed = NavAgent.desiredVelocity.magnitude;
         IDamageAnim(DamageType);
 
         if (MoveEnd)
@@ -263,7 +263,7 @@ public class CZombieC1_MBoss : CZombieBase
                         MeshLinkEn = false;
                         if (!StateInfo.IsName("Base Layer.StandUp_9"))
                         {
-                            Anim.SetInteger("State", 9);
+                            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Standup);
                         }
                     }
                     else

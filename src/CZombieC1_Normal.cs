@@ -78,13 +78,13 @@ public class CZombieC1_Normal : CZombieBase
         switch (Random.Range(0, 8))
         {
             case 0:
-                SoundManager.instace.InGameSound(26, true, false);
+                SoundManager.instace.InGameSound(CDefineManager.SD_inGameZombie1, true, false);
                 break;
             case 1:
-                SoundManager.instace.InGameSound(27, true, false);
+                SoundManager.instace.InGameSound(CDefineManager.SD_inGameZombie2, true, false);
                 break;
             case 2:
-                SoundManager.instace.InGameSound(28, true, false);
+                SoundManager.instace.InGameSound(CDefineManager.SD_inGameZombie3, true, false);
                 break;
         }
 
@@ -161,7 +161,7 @@ public class CZombieC1_Normal : CZombieBase
         // Same rule as the boss: no damage state during stand-up.
         if (!StateInfo.IsName("Base Layer.StandUp_9"))
         {
-            Anim.SetInteger("State", 5);
+            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Damage);
         }
     }
 
@@ -193,12 +193,12 @@ public class CZombieC1_Normal : CZombieBase
     protected void TargetWalkLocation()
     {
         Player = CRootRespawnManager.Instance.GetPlayerTargetPoint();
-        Transform Temp = Player;
-        int count = Temp.childCount;
-        ObjData.target = Temp.gameObject;
+        Transform playerTarget = Player;
+        int count = playerTarget.childCount;
+        ObjData.target = playerTarget.gameObject;
         TargetPointCount++;
-        TargetPointCount %= Temp.childCount;
-        Target = Temp.GetChild(TargetPointCount);
+        TargetPointCount %= playerTarget.childCount;
+        Target = playerTarget.GetChild(TargetPointCount);
     }
 
     private void DoAttackType()
@@ -236,7 +236,7 @@ public class CZombieC1_Normal : CZombieBase
         if (AgentDone())
         {
             MoveEnd = true;
-            Motion = 4;
+            Motion = (int)CZombieManager.EZombieAnimationState.Attack;
             StateInfo = Anim.GetCurrentAnimatorStateInfo(0);
 
             if(!StateInfo.IsName("Base Layer.Attack_4"))
@@ -244,16 +244,16 @@ public class CZombieC1_Normal : CZombieBase
                 if(!StateInfo.IsName("Base Layer.Damage_5"))
                 {
                     Anim.speed = 1;
-                    Anim.SetInteger("State", 4);
+                    Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Attack);
                 }
                 else
                 {
                     if (StateInfo.normalizedTime > 0.95f && StateInfo.IsName("Base Layer.Damage_5"))
                     {
 
-                        // Motion was set to 4 just above, so the speed-2 branch is never taken
+                        // Motion was set to Attack just above, so the speed-2 branch is never taken
                         // here.
-                        if(Motion == 3)
+                        if(Motion == (int)CZombieManager.EZombieAnimationState.Run)
                         {
                             Anim.speed = 2;
                         }
@@ -268,7 +268,7 @@ public class CZombieC1_Normal : CZombieBase
             }
         }
         
-        float calc = NavAgent.desiredVelocity.magnitude;
+        float speed = NavAgent.desiredVelocity.magnitude;
         IDamageAnim(DamageType);
         
         // Once stopped, the zombie faces the target on the ground plane only and skips path
@@ -319,7 +319,7 @@ public class CZombieC1_Normal : CZombieBase
                         MeshLinkEn = false;
                         if (!StateInfo.IsName("Base Layer.StandUp_9"))
                         {
-                            Anim.SetInteger("State", 9);
+                            Anim.SetInteger("State", (int)CZombieManager.EZombieAnimationState.Standup);
                         }
                     }
                     else

@@ -185,37 +185,37 @@ public class CZombieCreateableBase
             // is not built.
             int motion = 0;
             CZombieBase com = null;
-            int tmpMotionType = 2;
+            int tmpMotionType = (int)CZombieManager.EZombieAnimationState.Walk;
 
-            int size1 = Server.DataTable.Monstar.Length;
-            int size2 = Server.DataTable.MonstarInfo.Length;
+            int monstarCount = Server.DataTable.Monstar.Length;
+            int monstarInfoCount = Server.DataTable.MonstarInfo.Length;
 
             int type_ = 0;
             int enchantHp = 0;
             int enchantPower = 0;
 
-            for (int i = 0; i < size1; ++i)
+            for (int i = 0; i < monstarCount; ++i)
             {
                 // Only the first Monstar row with this AbilityID is used.
                 if (Server.DataTable.Monstar[i].AbilityID == type)
                 {
                     // AbilityInfo entries are cycled by reCounting, so successive calls rotate
                     // through a row's variants.
-                    int rd = Server.DataTable.Monstar[i].AbilityInfo.Length;
+                    int abilityInfoCount = Server.DataTable.Monstar[i].AbilityInfo.Length;
 
-                    for (int j = 0; j < size2; ++j)
+                    for (int j = 0; j < monstarInfoCount; ++j)
                     {
 
                         // Wraps the caller's counter in place, e.g. reCounting 5 with 3 entries
                         // becomes 2 and stays 2 for the caller; an empty AbilityInfo makes this a
                         // divide by zero.
-                        reCounting = reCounting % rd;
+                        reCounting = reCounting % abilityInfoCount;
                         int infoID = Server.DataTable.Monstar[i].AbilityInfo[reCounting];
 
                         if (Server.DataTable.MonstarInfo[j].AbilityInfoID == infoID)
                         {
-                            // Motion defaults to 2; some info IDs below switch it to 3.
-                            tmpMotionType = 2;
+                            // Motion defaults to Walk; some info IDs below switch it to Run.
+                            tmpMotionType = (int)CZombieManager.EZombieAnimationState.Walk;
 
                             // Maps info IDs to a zombie type: 11 gives 2, 12 gives 3, 16 gives 4,
                             // all other listed IDs give 1; an unlisted ID keeps type 0.
@@ -232,26 +232,26 @@ public class CZombieCreateableBase
                                     break;
                                 case 4:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 5:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 6:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 7:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 8:
                                     type_ = 1;
                                     break;
                                 case 9:
                                     type_ = 1;
-                                    tmpMotionType = 3;
+                                    tmpMotionType = (int)CZombieManager.EZombieAnimationState.Run;
                                     break;
                                 case 10:
                                     type_ = 1;
@@ -283,7 +283,7 @@ public class CZombieCreateableBase
                                 case 2:
                                     switch (MasterData.GameModeType)
                                     {
-                                        case 5:
+                                        case CDefineManager.InGameMode_Raid:
 
                                             // Raid enchant rows are indexed by the same wrapped
                                             // counter, so that table must have at least as many
@@ -317,7 +317,7 @@ public class CZombieCreateableBase
                     {
                         switch (MasterData.MissionTable.GameType)
                         {
-                            case 1:
+                            case CDefineManager.InGameMode_Scenario:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -334,7 +334,7 @@ public class CZombieCreateableBase
                                         break;
                                 }
                                 break;
-                            case 2:
+                            case CDefineManager.InGameMode_Sniper:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -359,7 +359,7 @@ public class CZombieCreateableBase
 
                         switch (MasterData.MissionTable.GameType)
                         {
-                            case 3:
+                            case CDefineManager.InGameMode_Helicopter:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -373,7 +373,7 @@ public class CZombieCreateableBase
                                         break;
                                 }
                                 break;
-                            case 4:
+                            case CDefineManager.InGameMode_Hummer:
                                 switch (classTable.Type)
                                 {
                                     case 1:
@@ -390,7 +390,7 @@ public class CZombieCreateableBase
                             default:
                                 switch (MasterData.GameModeType)
                                 {
-                                    case 5:
+                                    case CDefineManager.InGameMode_Raid:
                                         switch (classTable.Type)
                                         {
                                             case 1:

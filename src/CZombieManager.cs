@@ -121,7 +121,7 @@ public class CZombieManager : MonoBehaviour
         Transform effectTarget = null;
         int newDamageProc = 0;
         // Values 0 to 5 count as critical, 6 of 100, about a 6 percent chance.
-        int isCritical = Random.Range(0, 100);
+        int criticalRoll = Random.Range(0, 100);
 
         if(Mgr.bBossterItem_50PerDamage == true)
         {
@@ -130,7 +130,7 @@ public class CZombieManager : MonoBehaviour
             damage = damage + (damage * 0.5f);
         }
 
-            if (isCritical <= 5)
+            if (criticalRoll <= 5)
             {
                 if(Mgr.bBossterItem_DoubleCritical == true)
                 {
@@ -336,9 +336,9 @@ public class CZombieManager : MonoBehaviour
                 // and hides the original.
                 if (Mgr.GunData().Id == 101000)
                 {
-                    CZombieBroken tmp = Resource.GetZombieBroken().AddComponent<CZombieBroken>();
-                    tmp.transform.position = targetZombie.transform.position;
-                    tmp.transform.rotation = Quaternion.Euler(0, (float)Random.Range(0, 360), 0);
+                    CZombieBroken broken = Resource.GetZombieBroken().AddComponent<CZombieBroken>();
+                    broken.transform.position = targetZombie.transform.position;
+                    broken.transform.rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
                     targetZombie.gameObject.SetActive(false);
                 }
 
@@ -412,9 +412,9 @@ public class CZombieManager : MonoBehaviour
                         Mgr.GetWarning().SetScore("Grenade");
 
                     zombie = targetTr.GetComponent<CZombieBase>();
-                    string colissionName = "Grenade";
+                    string collisionName = "Grenade";
                     zombie.SetHealth(ref GrenadeDamage);
-                    SetDeathTypeDamage(ref zombie, ref colissionName, ref targetTr);
+                    SetDeathTypeDamage(ref zombie, ref collisionName, ref targetTr);
                 }
             }
 
@@ -431,7 +431,7 @@ public class CZombieManager : MonoBehaviour
     /// </summary>
     public IEnumerator ZombieSpawn(int limit, int spawnCount, int abilityID, int[] rePoint)
     {
-        int nCheck = spawnCount;
+        int remaining = spawnCount;
         int index = 0;
         int indexcounter = 0;
 
@@ -439,29 +439,29 @@ public class CZombieManager : MonoBehaviour
 
         while (true)
         {
-            int n = nCheck - limit;
+            int n = remaining - limit;
             if (n > 0)
             {
                 SpawnPool.Add(limit);
-                nCheck -= limit;
+                remaining -= limit;
             }
             else if (n == 0)
             {
                 SpawnPool.Add(limit);
-                nCheck -= limit;
+                remaining -= limit;
                 break;
             }
             else
             {
-                SpawnPool.Add(nCheck);
-                nCheck -= limit;
+                SpawnPool.Add(remaining);
+                remaining -= limit;
                 break;
             }
 
             yield return null;
         }
 
-        int numberCh = 0;
+        int respawnIndex = 0;
 
         while (SpawnPool.Count > index)
         {
@@ -470,12 +470,12 @@ public class CZombieManager : MonoBehaviour
                 // Spawn points rotate across calls because Countingloop is never reset; a zero
                 // entry is replaced with the first point.
                 reCounting = Countingloop % rePoint.Length;
-                numberCh = rePoint[reCounting];
+                respawnIndex = rePoint[reCounting];
 
                 if (rePoint[reCounting] == 0)
-                    numberCh = rePoint[0];
+                    respawnIndex = rePoint[0];
 
-                StartCoroutine(DoReSpawn(numberCh, abilityID));
+                StartCoroutine(DoReSpawn(respawnIndex, abilityID));
 
                 ++indexcounter;
                 ++Countingloop;

@@ -48,11 +48,11 @@ public class CZombieType_Special : CZombieType_Normal
 			return; 
 		}
 			
-		float zb = XZSqrMagnitude(Target.position, MyTransform.position);        
+		float dist = XZSqrMagnitude(Target.position, MyTransform.position);        
 		
 		NavMesh.destination = Target.position;
 		// Squared 100 is 10 units; closer than that the agent is switched off and attacks begin.
-		if(zb <= 100)
+		if(dist <= 100)
 		{			
 			NavMesh.enabled = false;
 			
@@ -93,14 +93,14 @@ public class CZombieType_Special : CZombieType_Normal
 	
 	protected void TargetWalkLocation()
 	{
-		Transform form = CRootRespawnManager.Instance.GetPlayerTargetPoint();
+		Transform playerTarget = CRootRespawnManager.Instance.GetPlayerTargetPoint();
 		
-		int max = form.childCount;
+		int max = playerTarget.childCount;
 		TargetPointCount ++;
 		
-		TargetPointCount %= form.childCount;
+		TargetPointCount %= playerTarget.childCount;
 		
-		Target = form.GetChild(TargetPointCount);
+		Target = playerTarget.GetChild(TargetPointCount);
 	}
 	
 	public override void Checked ()
