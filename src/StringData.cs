@@ -113,9 +113,9 @@ public class StringData : MonoBehaviour
 		public string Notice2 = null;
 		public string Notice3 = null;
 		
-		bool b1 = false;
-		bool b2 = false;
-		bool b3 = false;
+		bool foundSuccess = false;
+		bool foundFail = false;
+		bool foundNotice2 = false;
 		
 		public void Init(){
 			int STLength = Server.DataTable.String.Length;
@@ -128,16 +128,16 @@ public class StringData : MonoBehaviour
 					// 190003 fills SuccessStats, Notice1 and Notice3 with the same text.
 					Notice1 = MasterData.GetStringTable(i);
 					Notice3 = MasterData.GetStringTable(i);
-					b1 = true;
+					foundSuccess = true;
 				}else if( Server.DataTable.String[i].StringID == 190004){
 					FailStats = MasterData.GetStringTable(i);	
-					b2 = true;
+					foundFail = true;
 				}else if( Server.DataTable.String[i].StringID == 430024){
 					Notice2 = MasterData.GetStringTable(i);	
-					b3 = true;
+					foundNotice2 = true;
 				}
 				
-				if( b1 && b2 && b3)
+				if( foundSuccess && foundFail && foundNotice2)
 					break;
 			}
 		}
@@ -282,12 +282,12 @@ public class StringData : MonoBehaviour
 		
 		public void Init(){
 			int STLength = Server.DataTable.String.Length;
-			bool b1 = false;
+			bool done = false;
 			
-			// b1 is never set, so this check never breaks and every row is scanned.
+			// done is never set, so this check never breaks and every row is scanned.
 			for( int i = 0; i < STLength; i++ ){
 				
-				if( b1 ){
+				if( done ){
 					break;	
 				}
 			
