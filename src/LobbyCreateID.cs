@@ -205,17 +205,17 @@ public class LobbyCreateID : MonoBehaviour
     }
     void Success()
     {
-        GameObject Obj = (GameObject)Instantiate(Resources.Load("Prefab/UI/MainMenu"));
-        Obj.transform.parent = GameObject.Find("Lobby").transform.FindChild("MenuUIRoot");
-        Obj.transform.localPosition = Vector3.zero;
-        Obj.transform.localScale = new Vector3(1f, 1f, 1f);
-        Obj.name = "MainMenu";
+        GameObject mainMenu = (GameObject)Instantiate(Resources.Load("Prefab/UI/MainMenu"));
+        mainMenu.transform.parent = GameObject.Find("Lobby").transform.FindChild("MenuUIRoot");
+        mainMenu.transform.localPosition = Vector3.zero;
+        mainMenu.transform.localScale = new Vector3(1f, 1f, 1f);
+        mainMenu.name = "MainMenu";
 
-        GameObject Obj2 = (GameObject)Instantiate(Resources.Load("Prefab/UI/MapUIRoot"));
-        Obj2.transform.parent = GameObject.Find("Lobby").transform;
-        Obj2.transform.localPosition = Vector3.zero;
-        Obj2.transform.localScale = new Vector3(1f, 1f, 1f);
-        Obj2.name = "MapUIRoot";
+        GameObject mapUIRoot = (GameObject)Instantiate(Resources.Load("Prefab/UI/MapUIRoot"));
+        mapUIRoot.transform.parent = GameObject.Find("Lobby").transform;
+        mapUIRoot.transform.localPosition = Vector3.zero;
+        mapUIRoot.transform.localScale = new Vector3(1f, 1f, 1f);
+        mapUIRoot.name = "MapUIRoot";
     }
     void LobbyStart()
     {

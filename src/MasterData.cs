@@ -158,13 +158,13 @@ public class MasterData : MonoBehaviour
 	// A row of Server.DataTable.String in the chosen language; English when none is chosen.
 	public static string GetStringTable(int row)
 	{
-		ServerTableString str = Server.DataTable.String[row];
+		ServerTableString entry = Server.DataTable.String[row];
 		switch (ClientData.MyLanguage)
 		{
-		case "Korean": return str.Kn;
-		case "German": return str.Gr;
-		case "French": return str.Fr;
-		default: return str.En;
+		case "Korean": return entry.Kn;
+		case "German": return entry.Gr;
+		case "French": return entry.Fr;
+		default: return entry.En;
 		}
 	}
 

@@ -31,9 +31,9 @@ public class TestData : MonoBehaviour
 	
 	public static bool IsOwnedGun(int code)
 	{
-		foreach(int a in ownedGunList)
+		foreach(int ownedCode in ownedGunList)
 		{
-			if(code == a)
+			if(code == ownedCode)
 			{
 				return true;
 			}
@@ -43,9 +43,9 @@ public class TestData : MonoBehaviour
 	
 	public static bool IsEquippedGun(int code)
 	{
-		foreach(int a in equippedGunArr)
+		foreach(int equippedCode in equippedGunArr)
 		{
-			if(code == a)
+			if(code == equippedCode)
 			{
 				return true;
 			}
