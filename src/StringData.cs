@@ -159,34 +159,34 @@ public class StringData : MonoBehaviour
 					// present, which would make GetComponent throw.
 					switch( MasterData.MissionTable.MissionType )
 					{
-						case 1:
+						case CDefineManager.Mission_Normal_Count_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timeorkillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 2:
+						case CDefineManager.Mission_Normal_Count_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 3:
+						case CDefineManager.Mission_Normal_Time_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timekillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 4:
+						case CDefineManager.Mission_Normal_Time_Guard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timeorkillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 5:
+						case CDefineManager.Mission_Normal_Time_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimekillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 6:
+						case CDefineManager.Mission_Sniper_Count_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 7:
+						case CDefineManager.Mission_Sniper_Count_ObjectGuard_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 8:
+						case CDefineManager.Mission_Sniper_Time_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 9:
+						case CDefineManager.Mission_Sniper_Time_ObjectGuard_Time:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 10:
+						case CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimekillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
 					}
