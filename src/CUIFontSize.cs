@@ -9,7 +9,7 @@ public class CUIFontSize : MonoBehaviour
 
 	float num;
 	int size;
-	int sizenum;
+	int fitSize;
 
 	// Use this for initialization
 	void Start ()
@@ -25,9 +25,9 @@ public class CUIFontSize : MonoBehaviour
 	{
 		// Above 5 characters the font shrinks by 4 per extra character; e.g. size 40 and 8
 		// characters gives 28.
-		sizenum = size - ((Text.text.Length - 5) * 4);
+		fitSize = size - ((Text.text.Length - 5) * 4);
 		// Never grows past the starting size or drops below zero.
-		Text.fontSize = Mathf.Clamp(sizenum,0, size);				
+		Text.fontSize = Mathf.Clamp(fitSize,0, size);				
 	}
 	
 }
