@@ -113,9 +113,9 @@ public class StringData : MonoBehaviour
 		public string Notice2 = null;
 		public string Notice3 = null;
 		
-		bool b1 = false;
-		bool b2 = false;
-		bool b3 = false;
+		bool foundSuccess = false;
+		bool foundFail = false;
+		bool foundNotice2 = false;
 		
 		public void Init(){
 			int STLength = Server.DataTable.String.Length;
@@ -128,16 +128,16 @@ public class StringData : MonoBehaviour
 					// 190003 fills SuccessStats, Notice1 and Notice3 with the same text.
 					Notice1 = MasterData.GetStringTable(i);
 					Notice3 = MasterData.GetStringTable(i);
-					b1 = true;
+					foundSuccess = true;
 				}else if( Server.DataTable.String[i].StringID == 190004){
 					FailStats = MasterData.GetStringTable(i);	
-					b2 = true;
+					foundFail = true;
 				}else if( Server.DataTable.String[i].StringID == 430024){
 					Notice2 = MasterData.GetStringTable(i);	
-					b3 = true;
+					foundNotice2 = true;
 				}
 				
-				if( b1 && b2 && b3)
+				if( foundSuccess && foundFail && foundNotice2)
 					break;
 			}
 		}
@@ -159,34 +159,34 @@ public class StringData : MonoBehaviour
 					// present, which would make GetComponent throw.
 					switch( MasterData.MissionTable.MissionType )
 					{
-						case 1:
+						case CDefineManager.Mission_Normal_Count_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timeorkillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 2:
+						case CDefineManager.Mission_Normal_Count_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 3:
+						case CDefineManager.Mission_Normal_Time_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timekillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 4:
+						case CDefineManager.Mission_Normal_Time_Guard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/timeorkillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 5:
+						case CDefineManager.Mission_Normal_Time_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimekillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 6:
+						case CDefineManager.Mission_Sniper_Count_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 7:
+						case CDefineManager.Mission_Sniper_Count_ObjectGuard_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 8:
+						case CDefineManager.Mission_Sniper_Time_ObjectGuard:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 9:
+						case CDefineManager.Mission_Sniper_Time_ObjectGuard_Time:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimeorKillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
-						case 10:
+						case CDefineManager.Mission_Sniper_Time_ObjectGuard_Kill:
 							obj.FindChild(CGameUIset.AnchorBaseName + "Mid_C_Anchor/objectTimekillGuard/missionName").GetComponent<TextMesh>().text = MasterData.MissionName;
 							break;
 					}
@@ -282,12 +282,12 @@ public class StringData : MonoBehaviour
 		
 		public void Init(){
 			int STLength = Server.DataTable.String.Length;
-			bool b1 = false;
+			bool done = false;
 			
-			// b1 is never set, so this check never breaks and every row is scanned.
+			// done is never set, so this check never breaks and every row is scanned.
 			for( int i = 0; i < STLength; i++ ){
 				
-				if( b1 ){
+				if( done ){
 					break;	
 				}
 			
