@@ -86,18 +86,18 @@ public class CBulletManager : MonoBehaviour
 	{
 		// Spread grows with gun range and with triggerTime, which each shot raises.
 		float Spread = GameMgr.GunData().Range * 0.01f * triggerTime;
-		Vector3 TargetPos;
+		Vector3 AimDir;
 		// Aim is camera forward plus a random x and y offset of up to plus or minus Spread.
-		TargetPos = PlayerCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-Spread, Spread), UnityEngine.Random.Range(-Spread, Spread), 1.0f));
+		AimDir = PlayerCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-Spread, Spread), UnityEngine.Random.Range(-Spread, Spread), 1.0f));
 
 		Vector3 StartPos = PlayerCamera.transform.position;
 		GunKick(ref GameMgr.GunData().Weight);
 
 
-		if (Physics.Raycast(StartPos, TargetPos, out Hit, 10000.0f, Layermask))
+		if (Physics.Raycast(StartPos, AimDir, out Hit, 10000.0f, Layermask))
 		{
 			Vector3 HitPos = Hit.point;
-			Quaternion HitNor = Quaternion.FromToRotation(Vector3.up, Hit.normal);
+			Quaternion HitRot = Quaternion.FromToRotation(Vector3.up, Hit.normal);
 			// Layer 10 is zombie colliders; 12, 13 and 14 pick the concrete, dirt and metal decal
 			// pools.
 			Layer = Hit.collider.gameObject.layer;
@@ -111,34 +111,34 @@ public class CBulletManager : MonoBehaviour
 				switch (Hit.collider.name)
 				{
 					case "HeadColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (30.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (30.0f * GameMgr.GunData().Power));
 						break;
 					case "BodyColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (15.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (15.0f * GameMgr.GunData().Power));
 						break;
 					case "LCalfColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (5.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (5.0f * GameMgr.GunData().Power));
 						break;
 					case "LThighColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (5.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (5.0f * GameMgr.GunData().Power));
 						break;
 					case "LForearmColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (25.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (25.0f * GameMgr.GunData().Power));
 						break;
 					case "LArmColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (20.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (20.0f * GameMgr.GunData().Power));
 						break;
 					case "RCalfColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (5.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (5.0f * GameMgr.GunData().Power));
 						break;
 					case "RThighColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (5.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (5.0f * GameMgr.GunData().Power));
 						break;
 					case "RForearmColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (25.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (25.0f * GameMgr.GunData().Power));
 						break;
 					case "RArmColl":
-						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitNor, (20.0f * GameMgr.GunData().Power));
+						ZombieMgr.SetHealthDamage(Hit.collider, Hit.point, HitRot, (20.0f * GameMgr.GunData().Power));
 						break;
 				}
 			}
@@ -150,7 +150,7 @@ public class CBulletManager : MonoBehaviour
 					GameMgr.GetDestruction().DoDamage();
 				}
 
-				CEffectManager.Instance.Decal.Play(ref Layer, ref HitPos, ref HitNor);
+				CEffectManager.Instance.Decal.Play(ref Layer, ref HitPos, ref HitRot);
 			}
 		}
 

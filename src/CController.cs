@@ -38,8 +38,8 @@ public class CController : MonoBehaviour
 				if (Input.GetMouseButtonDown(0))
 				{
 					RaycastHit hit;
-					Ray rey = UICameraBase.ScreenPointToRay(Input.mousePosition);
-					if (Physics.Raycast(rey.origin, rey.direction, out hit))
+					Ray ray = UICameraBase.ScreenPointToRay(Input.mousePosition);
+					if (Physics.Raycast(ray.origin, ray.direction, out hit))
 					{
 						switch (hit.collider.name)
 						{
@@ -60,8 +60,8 @@ public class CController : MonoBehaviour
 				if (Input.GetMouseButton(0))
 				{
 					RaycastHit hit;
-					Ray rey = UICameraBase.ScreenPointToRay(Input.mousePosition);
-					if (Physics.Raycast(rey.origin, rey.direction, out hit))
+					Ray ray = UICameraBase.ScreenPointToRay(Input.mousePosition);
+					if (Physics.Raycast(ray.origin, ray.direction, out hit))
 					{
 						switch (hit.collider.name)
 						{

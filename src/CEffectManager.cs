@@ -62,20 +62,20 @@ public class CEffectManager : MonoBehaviour
 		{
 			Player = CRootRespawnManager.Instance.GetPlayerBase();
 			CBloodEffectAfter bloodef;
-			Transform p = GameObject.Find("World/effect").transform;
+			Transform effectBase = GameObject.Find("World/effect").transform;
 
 			// Ten blood effects, using three prefab variants in turn (i % 3).
 			for(int i = 0; i < 10; i++)
 			{
 				bloodef = CResources.Instance.GetBloodEffect(i % 3).AddComponent<CBloodEffectAfter>();
 				bloodef.gameObject.SetActive(false);
-				bloodef.transform.parent = p;
+				bloodef.transform.parent = effectBase;
 				bloodef.transform.localPosition = Vector3.zero;
 				bloodef.transform.localScale = new Vector3(20.0f, 20.0f, 20.0f);
 				Ef_BloodList.Add(bloodef);
 			}
 			bloodef = null;
-			p = null;
+			effectBase = null;
 		}
 
 		public override void Play() { }
@@ -87,10 +87,10 @@ public class CEffectManager : MonoBehaviour
 		/// <param name="pos">座標座標</param>
 		public override void Play(ref Vector3 pos)
 		{
-			Vector3 TempPos = Player.position;
+			Vector3 PlayerPos = Player.position;
 
 			// Reuses the oldest slot, so an eleventh call restarts the first effect.
-			Ef_BloodList[Count].Play(ref pos, ref TempPos);
+			Ef_BloodList[Count].Play(ref pos, ref PlayerPos);
 			Count++;
 			Count = Count % Ef_BloodList.Count;
 		}
@@ -102,14 +102,14 @@ public class CEffectManager : MonoBehaviour
 
 		public override void Init()
 		{
-			Transform p = GameObject.Find("World/effect").transform;
+			Transform effectBase = GameObject.Find("World/effect").transform;
 			CUIMoney Effect = null;
 
 			// Ten money effects; Play turns the next one on in turn.
 			for (int i = 0; i < 10; i++)
 			{
 				Effect = CResources.Instance.GetMoneyUI().GetComponent<CUIMoney>();
-				Effect.transform.parent = p;
+				Effect.transform.parent = effectBase;
 				Effect.transform.localPosition = Vector3.zero;
 				Effect.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
 				Ef_MoneyList.Add(Effect);
@@ -137,7 +137,7 @@ public class CEffectManager : MonoBehaviour
 
 		public override void Init()
 		{
-			Transform p = GameObject.Find("World/effect").transform;
+			Transform effectBase = GameObject.Find("World/effect").transform;
 
 			CDecalEffectAfter Effect = null;
 
@@ -145,7 +145,7 @@ public class CEffectManager : MonoBehaviour
 			for(int i = 0; i < 10; i++)
 			{
 				Effect = CResources.Instance.GunDecalParticle(12).GetComponent<CDecalEffectAfter>();
-				Effect.transform.parent = p;
+				Effect.transform.parent = effectBase;
 				Effect.transform.localPosition = Vector3.zero;
 				Effect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 				Effect.gameObject.SetActive(false);
@@ -156,7 +156,7 @@ public class CEffectManager : MonoBehaviour
 			for (int i = 0; i < 10; i++)
 			{
 				Effect = CResources.Instance.GunDecalParticle(13).GetComponent<CDecalEffectAfter>();
-				Effect.transform.parent = p;
+				Effect.transform.parent = effectBase;
 				Effect.transform.localPosition = Vector3.zero;
 				Effect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 				Effect.gameObject.SetActive(false);
@@ -167,7 +167,7 @@ public class CEffectManager : MonoBehaviour
 			for (int i = 0; i < 10; i++)
 			{
 				Effect = CResources.Instance.GunDecalParticle(14).GetComponent<CDecalEffectAfter>();
-				Effect.transform.parent = p;
+				Effect.transform.parent = effectBase;
 				Effect.transform.localPosition = Vector3.zero;
 				Effect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 				Effect.gameObject.SetActive(false);

@@ -14,23 +14,23 @@ public class CGameUIset : MonoBehaviour
 
     void Awake()
     {
-        GameObject obj = GameObject.Find("World");
-        CGameManagerBase GameMgr = obj.GetComponent<CGameManagerBase>();
+        GameObject world = GameObject.Find("World");
+        CGameManagerBase GameMgr = world.GetComponent<CGameManagerBase>();
 
         // Points each HUD button at "World", so button messages go to the components on that
         // object.
-        this.transform.FindChild(AnchorBaseName + "Up_R_Anchor/bullet").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/shot").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/reload").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/change").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild(AnchorBaseName + "Up_L_Anchor/pause").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/grenade/grenadebg").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/health/healthbg").GetComponent<tk2dButton>().targetObject = obj;
+        this.transform.FindChild(AnchorBaseName + "Up_R_Anchor/bullet").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/shot").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/reload").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/change").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild(AnchorBaseName + "Up_L_Anchor/pause").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/grenade/grenadebg").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild(AnchorBaseName + "Low_R_Anchor/health/healthbg").GetComponent<tk2dButton>().targetObject = world;
 
         // The pause-panel buttons also send their messages to "World".
-        this.transform.FindChild("Pause/bar1/exit").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild("Pause/bar1/option").GetComponent<tk2dButton>().targetObject = obj;
-        this.transform.FindChild("Pause/bar1/back").GetComponent<tk2dButton>().targetObject = obj;
+        this.transform.FindChild("Pause/bar1/exit").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild("Pause/bar1/option").GetComponent<tk2dButton>().targetObject = world;
+        this.transform.FindChild("Pause/bar1/back").GetComponent<tk2dButton>().targetObject = world;
 
         // The item-drop UI is initialised right after lookup, before anything else can use it.
         GameMgr.UiItemDrop = this.transform.FindChild(AnchorBaseName + "Mid_C_Anchor/itemDrop").GetComponent<CUIItemDrop>();
@@ -126,7 +126,7 @@ public class CGameUIset : MonoBehaviour
         if (MasterData.FromToUserDataInfo.EquippedWeapon[0] == 0 || MasterData.FromToUserDataInfo.EquippedWeapon[1] == 0)
             this.transform.FindChild("tk2dCamera/Anchor/Low_R_Anchor/change").gameObject.SetActive(false);
 
-        obj = null;
+        world = null;
     }
 
     /// <summary>

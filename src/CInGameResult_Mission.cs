@@ -125,9 +125,9 @@ public class CInGameResult_Mission : CInGameResultBase
 	{
 		TotalMoney += RewardMoney;
 
-		Transform p = GetMoney.transform.Find("result");
-		TextMesh tm = p.Find("GetMoneyText").GetComponent<TextMesh>();
-		StartCoroutine(Proc(tm));
+		Transform result = GetMoney.transform.Find("result");
+		TextMesh moneyText = result.Find("GetMoneyText").GetComponent<TextMesh>();
+		StartCoroutine(Proc(moneyText));
 	}
 
 	private void DoButton()
@@ -160,7 +160,7 @@ public class CInGameResult_Mission : CInGameResultBase
 	public override void Ui_Lobby()
 	{
 		SoundManager.instace.InLobbySound(67, true, false);
-		GameObject go = transform.parent.Find("bg1").gameObject;
-		go.GetComponent<CUIExitAlpha>().enabled = true;
+		GameObject background = transform.parent.Find("bg1").gameObject;
+		background.GetComponent<CUIExitAlpha>().enabled = true;
 	}
 }

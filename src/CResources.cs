@@ -112,22 +112,22 @@ public class CResources : MonoBehaviour
         // Entries in ZombieList that are not GameObjects are skipped without any error.
         if (MasterData.ZombieList[index] is GameObject)
         {
-            GameObject temp = (GameObject)Instantiate(MasterData.ZombieList[index]);
+            GameObject zombie = (GameObject)Instantiate(MasterData.ZombieList[index]);
             // Child 0 keeps its shader; children 1 and 2 are treated as renderers. This is the
             // same rule as in GetZombie.
-            if (temp.transform.childCount == 2)
+            if (zombie.transform.childCount == 2)
             {
-                temp.transform.GetChild(1).GetComponent<Renderer>().material.shader = Shader.Find("Mobile/BRDFLit (Supports N)");
+                zombie.transform.GetChild(1).GetComponent<Renderer>().material.shader = Shader.Find("Mobile/BRDFLit (Supports N)");
             }
-            else if (temp.transform.childCount == 3)
+            else if (zombie.transform.childCount == 3)
             {
-                temp.transform.GetChild(1).GetComponent<Renderer>().material.shader = Shader.Find("Mobile/BRDFLit (Supports N)");
-                temp.transform.GetChild(2).GetComponent<Renderer>().material.shader = Shader.Find("Mobile/BRDFLit (Supports N)");
+                zombie.transform.GetChild(1).GetComponent<Renderer>().material.shader = Shader.Find("Mobile/BRDFLit (Supports N)");
+                zombie.transform.GetChild(2).GetComponent<Renderer>().material.shader = Shader.Find("Mobile/BRDFLit (Supports N)");
             }
-            temp.SetActive(false);
-            temp.name = MasterData.ZombieList[index].name;
-            temp.transform.parent = PreLoadBase;
-            ZombieLists.Add(key, temp);
+            zombie.SetActive(false);
+            zombie.name = MasterData.ZombieList[index].name;
+            zombie.transform.parent = PreLoadBase;
+            ZombieLists.Add(key, zombie);
         }
     }
 
@@ -253,11 +253,11 @@ public class CResources : MonoBehaviour
     {
         // Parented under the preload root and switched off so it stays hidden until the caller
         // places and enables it.
-        GameObject _zombieBroken = (GameObject)Instantiate(RevEffectList("Zombie_Broken"));
-        _zombieBroken.transform.parent = PreLoadBase;
-        _zombieBroken.SetActive(false);
-        _zombieBroken.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("ZombieAnim/Zombie_Broken") as RuntimeAnimatorController);
-        return _zombieBroken;
+        GameObject zombieBroken = (GameObject)Instantiate(RevEffectList("Zombie_Broken"));
+        zombieBroken.transform.parent = PreLoadBase;
+        zombieBroken.SetActive(false);
+        zombieBroken.GetComponent<Animator>().runtimeAnimatorController = (Resources.Load("ZombieAnim/Zombie_Broken") as RuntimeAnimatorController);
+        return zombieBroken;
     }
 
     /// <summary>
@@ -313,9 +313,9 @@ public class CResources : MonoBehaviour
 
     public GameObject InGameUI()
     {
-        GameObject temp = (GameObject)Instantiate(RevInGameUIList("Inui"));
-        temp.SetActive(true);
-        return temp;
+        GameObject inGameUI = (GameObject)Instantiate(RevInGameUIList("Inui"));
+        inGameUI.SetActive(true);
+        return inGameUI;
     }
     public GameObject InGameWorld()
     {
