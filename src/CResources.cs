@@ -33,7 +33,7 @@ public class CResources : MonoBehaviour
     private GameObject Zombie_Broken;
     private GameObject BulletBase;
     private GameObject Zombiehpbase;
-    private GameObject Zombiehadows;
+    private GameObject ZombieShadows;
     private GameObject MoneyUI;
 
     /// <summary>

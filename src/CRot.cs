@@ -30,7 +30,7 @@ public class CRot : MonoBehaviour {
 	float Down;
 	
 	
-	Quaternion toRoatation;
+	Quaternion toRotation;
 	float Pitch,Yaw;
 	
 	
@@ -68,7 +68,7 @@ public class CRot : MonoBehaviour {
 	
 	void Update () {
 		if( Cam != null ){
-			Cam.transform.rotation = Quaternion.Slerp( Cam.transform.rotation, toRoatation, Time.deltaTime * 10.0f);
+			Cam.transform.rotation = Quaternion.Slerp( Cam.transform.rotation, toRotation, Time.deltaTime * 10.0f);
 			
 		}
 	}
@@ -77,7 +77,7 @@ public class CRot : MonoBehaviour {
 	/// The second argument works as the maximum and the third as the minimum, so Left and Up are
 	/// the upper bounds.
 	/// </summary>
-	float ClampAnlge(float angle,float right_down,float left_up)
+	float ClampAngle(float angle,float right_down,float left_up)
 	{
 		if( angle >= right_down)
 		{
@@ -95,14 +95,14 @@ public class CRot : MonoBehaviour {
 	{
 			// At 60 fps a 10-pixel drag adds 10 × 10 × (1/60) ≈ 1.67 degrees.
 			Yaw += data.deltaPosition.x * 10.0f * Time.smoothDeltaTime;
-			Yaw = ClampAnlge(Yaw,Left,Right);
+			Yaw = ClampAngle(Yaw,Left,Right);
 		
 			// The sign is subtracted so that dragging upward lowers the pitch and tilts the view
 			// up.
 			Pitch -= data.deltaPosition.y * 10.0f  * Time.smoothDeltaTime;
-			Pitch = ClampAnlge(Pitch,Up,Down);
+			Pitch = ClampAngle(Pitch,Up,Down);
 		
 		
-		toRoatation = Quaternion.Euler(Pitch,Yaw,0);
+		toRotation = Quaternion.Euler(Pitch,Yaw,0);
 	}
 }

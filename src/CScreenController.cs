@@ -20,7 +20,7 @@ public class CScreenController : MonoBehaviour
     protected Vector3 OffsetPos;
     CGameManagerBase Mgr;
     CBulletManager BulletMgr;
-    Quaternion toRoatation;
+    Quaternion toRotation;
     bool Enable;
     float Pitch;
     float Yaw;
@@ -40,7 +40,7 @@ public class CScreenController : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Sets the aim limits used by ClampAnlge. Left and Up are the lower bounds; Right and Down are
+    /// Sets the aim limits used by ClampAngle. Left and Up are the lower bounds; Right and Down are
     /// the upper ones.
     /// </summary>
     public void SetRect(float left, float right, float up, float down)
@@ -63,7 +63,7 @@ public class CScreenController : MonoBehaviour
         CamjoyStick.RectSize.xMax = Screen.width / 2;       
         Mgr = GameObject.Find("World").GetComponent<CGameManagerBase>();
         TargetController = GameObject.Find("attachPlayer/player/PlayerWeapon").transform;
-        toRoatation = TargetController.localRotation;
+        toRotation = TargetController.localRotation;
         CamjoyStick.onDraggingB += OnDraggingBegin;
         CamjoyStick.onDraggingE += OnDragging;
         RecoilSpeed = 15f;
@@ -94,7 +94,7 @@ public class CScreenController : MonoBehaviour
     /// The first argument is the lower bound and the second the upper one. If the lower bound is
     /// not below the upper one, the result is always the upper bound.
     /// </summary>
-    float ClampAnlge(float angle, float right_down, float left_up)
+    float ClampAngle(float angle, float right_down, float left_up)
     {
         if (angle >= right_down)
             return right_down;
@@ -116,7 +116,7 @@ public class CScreenController : MonoBehaviour
         {
             // Easing takes a fraction of Time.deltaTime × RecoilSpeed per frame, so at 60 fps and
             // a speed of 15 that is 0.25.
-            TargetController.localRotation = Quaternion.Slerp(TargetController.localRotation, toRoatation, Time.deltaTime * RecoilSpeed);
+            TargetController.localRotation = Quaternion.Slerp(TargetController.localRotation, toRotation, Time.deltaTime * RecoilSpeed);
         }
         BeginTouch = Input.mousePosition;
         OffsetPos = EndBeginTouch - BeginTouch;
@@ -124,12 +124,12 @@ public class CScreenController : MonoBehaviour
         // depend on how fast the mouse moves. A zero offset stays zero.
         MovePos = Vector3.Normalize(OffsetPos) * 2.5f;
         Yaw += MovePos.x * 10 * Time.smoothDeltaTime;
-        Yaw = ClampAnlge(Yaw, Left, Right);
+        Yaw = ClampAngle(Yaw, Left, Right);
         Pitch -= MovePos.y * 10 * Time.smoothDeltaTime;
-        Pitch = ClampAnlge(Pitch, Up, Down);
+        Pitch = ClampAngle(Pitch, Up, Down);
         // The signs are negated here but not in OnDragging, so the editor and touch input turn in
         // opposite directions.
-        toRoatation = Quaternion.Euler(-Pitch, -Yaw, 0);
+        toRotation = Quaternion.Euler(-Pitch, -Yaw, 0);
         EndBeginTouch = BeginTouch;
     }
 
@@ -137,7 +137,7 @@ public class CScreenController : MonoBehaviour
     {
         if (TargetController != null)
         {
-            TargetController.localRotation = Quaternion.Slerp(TargetController.localRotation, toRoatation, Time.deltaTime * RecoilSpeed);
+            TargetController.localRotation = Quaternion.Slerp(TargetController.localRotation, toRotation, Time.deltaTime * RecoilSpeed);
         }
     }
 
@@ -157,9 +157,9 @@ public class CScreenController : MonoBehaviour
 
         // Scaling by smoothDeltaTime keeps the turn rate steady as the frame rate changes.
         Yaw += data.deltaPosition.x * (15 * JoystickSpeed) * Time.smoothDeltaTime;
-        Yaw = ClampAnlge(Yaw, Left, Right);
+        Yaw = ClampAngle(Yaw, Left, Right);
         Pitch -= data.deltaPosition.y * (15 * JoystickSpeed) * Time.smoothDeltaTime;
-        Pitch = ClampAnlge(Pitch, Up, Down);
-        toRoatation = Quaternion.Euler(Pitch, Yaw, 0);
+        Pitch = ClampAngle(Pitch, Up, Down);
+        toRotation = Quaternion.Euler(Pitch, Yaw, 0);
     }
 }

@@ -12,7 +12,7 @@ public class CTargetAnim : MonoBehaviour {
 
     Vector3 LocPos;
 
-    Transform MyTransofrm;
+    Transform MyTransform;
     CGameManagerBase GameMgr;
 
     Transform TopTransform;
@@ -58,24 +58,24 @@ public class CTargetAnim : MonoBehaviour {
     {
         LocPos = transform.localPosition;
 
-        MyTransofrm = this.transform;
+        MyTransform = this.transform;
         GameMgr = GameObject.Find("World").GetComponent<CGameManagerBase>();
         PlayerCam = GameMgr.AttachBase.PlayerCamera.GetComponent<Camera>();
 
-        TopTransform = MyTransofrm.FindChild("T/top");
-        BottomTransform = MyTransofrm.FindChild("B/bottom");
-        LeftTransform = MyTransofrm.FindChild("L/left");
-        RightTransform = MyTransofrm.FindChild("R/right");
+        TopTransform = MyTransform.FindChild("T/top");
+        BottomTransform = MyTransform.FindChild("B/bottom");
+        LeftTransform = MyTransform.FindChild("L/left");
+        RightTransform = MyTransform.FindChild("R/right");
 
-        TopSprite = MyTransofrm.FindChild("T/top").GetComponent<tk2dSprite>();
-        BottomSprite = MyTransofrm.FindChild("B/bottom").GetComponent<tk2dSprite>();
-        LeftSprite = MyTransofrm.FindChild("L/left").GetComponent<tk2dSprite>();
-        RightSprite = MyTransofrm.FindChild("R/right").GetComponent<tk2dSprite>();
+        TopSprite = MyTransform.FindChild("T/top").GetComponent<tk2dSprite>();
+        BottomSprite = MyTransform.FindChild("B/bottom").GetComponent<tk2dSprite>();
+        LeftSprite = MyTransform.FindChild("L/left").GetComponent<tk2dSprite>();
+        RightSprite = MyTransform.FindChild("R/right").GetComponent<tk2dSprite>();
 
-        TrTopBase = MyTransofrm.FindChild("T").localPosition;
-        TrBottomBase = MyTransofrm.FindChild("B").localPosition;
-        TrLeftBase = MyTransofrm.FindChild("L").localPosition;
-        TrRightBase = MyTransofrm.FindChild("R").localPosition;
+        TrTopBase = MyTransform.FindChild("T").localPosition;
+        TrBottomBase = MyTransform.FindChild("B").localPosition;
+        TrLeftBase = MyTransform.FindChild("L").localPosition;
+        TrRightBase = MyTransform.FindChild("R").localPosition;
 
         TrTop = TopTransform.localPosition;
         TrBottom = BottomTransform.localPosition;
@@ -170,16 +170,16 @@ public class CTargetAnim : MonoBehaviour {
     /// </summary>
     public void Range()
     {
-        MyTransofrm.FindChild("T").localPosition = 
+        MyTransform.FindChild("T").localPosition = 
             new Vector3(TrTopBase.x,  GameMgr.GunData().Range, TrTopBase.z);
 
-        MyTransofrm.FindChild("B").localPosition = 
+        MyTransform.FindChild("B").localPosition = 
             new Vector3(TrBottomBase.x, -GameMgr.GunData().Range, TrBottomBase.z);
         
-        MyTransofrm.FindChild("L").localPosition =
+        MyTransform.FindChild("L").localPosition =
             new Vector3(-GameMgr.GunData().Range, TrLeftBase.y, TrLeftBase.z);
 
-        MyTransofrm.FindChild("R").localPosition =
+        MyTransform.FindChild("R").localPosition =
             new Vector3(GameMgr.GunData().Range, TrRightBase.y, TrRightBase.z);
         
         TopTransform.localPosition = TrTop;

@@ -21,7 +21,7 @@ public class CUIMissionResult : MonoBehaviour {
 	TextMesh GetMoneyName;
 	TextMesh MissionName;
 	TextMesh GetItemName;
-	ServerTableReward.Data[] reWardData;
+	ServerTableReward.Data[] RewardData;
 	/// <summary>
 	/// Built up from the headshot bonus in Score and the money reward in Reward, and shown at the
 	/// end of DoResultMoney.
@@ -109,14 +109,14 @@ public class CUIMissionResult : MonoBehaviour {
 		ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(false);
 		ResultlistObject.transform.Find ("1/goldbase/text").GetComponent<TextMesh>().text = "0";
 
-		// If no reward row matches this id, reWardData stays null and the loops below throw.
+		// If no reward row matches this id, RewardData stays null and the loops below throw.
 		int id = Server.DataTable.Stage [MasterData.LobbySelectStageNum].RewardID;
 		
 		for(int i = 0, max = Server.DataTable.Reward.Length; i < max; i++)
 		{
 			if(Server.DataTable.Reward[i].RewardID == id)
 			{
-				reWardData = Server.DataTable.Reward[i].Reward;
+				RewardData = Server.DataTable.Reward[i].Reward;
 				break;
 			}
 		}
@@ -124,77 +124,77 @@ public class CUIMissionResult : MonoBehaviour {
 		// On failure only the 700000 money entry is used, paying its FailureValue.
 		if(MasterData.MissionIndex == 0)
 		{			
-			for(int i = 0; i < reWardData.Length; i++)
+			for(int i = 0; i < RewardData.Length; i++)
 			{				
-				if(reWardData[i].ItemID == 700000)
+				if(RewardData[i].ItemID == 700000)
 				{					
-					TotalMoney = TotalMoney + reWardData[i].FailureValue;					
+					TotalMoney = TotalMoney + RewardData[i].FailureValue;					
 					ResultlistObject.transform.Find ("1/moneybase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/moneybase/text").GetComponent<TextMesh>().text = reWardData[i].FailureValue.ToString();
+					ResultlistObject.transform.Find ("1/moneybase/text").GetComponent<TextMesh>().text = RewardData[i].FailureValue.ToString();
 					break;					
 				}		
 			}			
 		}		
 		else if(MasterData.MissionIndex == 1)
 		{
-			for(int i = 0; i < reWardData.Length; i++)
+			for(int i = 0; i < RewardData.Length; i++)
 			{
-				switch(reWardData[i].ItemID)
+				switch(RewardData[i].ItemID)
 				{
 				case 700000: 
-					TotalMoney = TotalMoney + reWardData[i].SuccessValue;
+					TotalMoney = TotalMoney + RewardData[i].SuccessValue;
 					ResultlistObject.transform.Find ("1/moneybase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/moneybase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/moneybase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700001: 
 					ResultlistObject.transform.Find ("1/goldbase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/goldbase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/goldbase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700002: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700003: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 						
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 						
 					break;
 					
 				case 700004: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700005: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700006: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700007: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700008: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700009: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 					
 				case 700010: 
 					ResultlistObject.transform.Find ("1/itembase").gameObject.SetActive(true);
-					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = reWardData[i].SuccessValue.ToString(); 
+					ResultlistObject.transform.Find ("1/itembase/text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString(); 
 					break;
 				}
 			}
