@@ -102,7 +102,7 @@ public class CGameManagerBase : MonoBehaviour
 	* UI
 	*************/
 	// Datas
-	protected CUIData UiUIData;
+	protected CUIData UiData;
 	public CUIBuyBulletMsg UiBuyBulletMsg;
 	public CHeadShot UiHeadShot;
 	public CHealthBase UiHealthType;
@@ -153,7 +153,7 @@ public class CGameManagerBase : MonoBehaviour
 	
 	public CUIData GetUIData()
 	{
-		return UiUIData;
+		return UiData;
 	}
 	
 	public CHeadShot GetDamageUIData()
@@ -202,15 +202,15 @@ public class CGameManagerBase : MonoBehaviour
 
 		// These finds are global by name path, so a second object with the same path would be
 		// picked up instead.
-		UiUIData.BulletCountText = GameObject.Find("Up_R_Anchor/bullet/bulletText").GetComponent<TextMesh>();
-		UiUIData.GrenadeText = GameObject.Find("Low_R_Anchor/grenade/grenadebg/grenadeText").GetComponent<TextMesh>();
-		UiUIData.HealthBoxText = GameObject.Find("Low_R_Anchor/health/healthbg/healthText").GetComponent<TextMesh>();
+		UiData.BulletCountText = GameObject.Find("Up_R_Anchor/bullet/bulletText").GetComponent<TextMesh>();
+		UiData.GrenadeText = GameObject.Find("Low_R_Anchor/grenade/grenadebg/grenadeText").GetComponent<TextMesh>();
+		UiData.HealthBoxText = GameObject.Find("Low_R_Anchor/health/healthbg/healthText").GetComponent<TextMesh>();
 		 
 
 		// Counters start from the player's stored stock; DoGrenade and DoHealth keep them in step
 		// as items are spent.
-		UiUIData.GrenadeText.text = MasterData.FromToUserDataInfo.Grenade.ToString();
-		UiUIData.HealthBoxText.text = MasterData.FromToUserDataInfo.HealthBox.ToString();
+		UiData.GrenadeText.text = MasterData.FromToUserDataInfo.Grenade.ToString();
+		UiData.HealthBoxText.text = MasterData.FromToUserDataInfo.HealthBox.ToString();
 	}
 
     /*************** create InGame gun ***************/
@@ -434,7 +434,7 @@ public class CGameManagerBase : MonoBehaviour
 		SetUseItem(700003, 1);
 
 		MasterData.FromToUserDataInfo.Grenade--;
-		UiUIData.GrenadeText.text = MasterData.FromToUserDataInfo.Grenade.ToString();
+		UiData.GrenadeText.text = MasterData.FromToUserDataInfo.Grenade.ToString();
 
         GameObject obj = ResourcesData.GetGrenade();
 		obj.SetActive(true);									// 수류탄 꺼냄
@@ -465,7 +465,7 @@ public class CGameManagerBase : MonoBehaviour
 		SetUseItem(700004, 1);
 
 		MasterData.FromToUserDataInfo.HealthBox--;
-		UiUIData.HealthBoxText.text = MasterData.FromToUserDataInfo.HealthBox.ToString();
+		UiData.HealthBoxText.text = MasterData.FromToUserDataInfo.HealthBox.ToString();
 
 		UiHealthType.DoHealthBox();
 	}

@@ -15,10 +15,10 @@ public class CGunBase  : MonoBehaviour
 
     protected CBulletManager BulletMgr;
     protected CScreenController ScreenConMgr;
-    protected CTargetAnim CurTartgetPointAnim;
-    protected CTargetAnim TartgetPointAnim1;
-    protected CTargetAnim TartgetPointAnim2;
-    protected GameObject TargerBase;
+    protected CTargetAnim CurTargetPointAnim;
+    protected CTargetAnim TargetPointAnim1;
+    protected CTargetAnim TargetPointAnim2;
+    protected GameObject WorldBase;
     protected Transform CurTarget;
     
 
@@ -48,13 +48,13 @@ public class CGunBase  : MonoBehaviour
         Mgr = GameObject.Find("World").GetComponent<CGameManagerBase>();
         BulletMgr = GameObject.Find("World").GetComponent<CBulletManager>();
         ScreenConMgr = GameObject.Find("World").GetComponent<CScreenController>();
-        TargerBase = GameObject.Find("World");
+        WorldBase = GameObject.Find("World");
 
 
         // AddComponent runs on every gun's Start, so each equipped gun adds its own CTargetAnim to
         // the same two reticles.
-        TartgetPointAnim1 = TargerBase.transform.FindChild("Inui/tk2dCamera/Anchor/targerBase").GetChild(0).gameObject.AddComponent<CTargetAnim>();
-        TartgetPointAnim2 = TargerBase.transform.FindChild("Inui/tk2dCamera/Anchor/targerBase").GetChild(1).gameObject.AddComponent<CTargetAnim>();
+        TargetPointAnim1 = WorldBase.transform.FindChild("Inui/tk2dCamera/Anchor/targerBase").GetChild(0).gameObject.AddComponent<CTargetAnim>();
+        TargetPointAnim2 = WorldBase.transform.FindChild("Inui/tk2dCamera/Anchor/targerBase").GetChild(1).gameObject.AddComponent<CTargetAnim>();
 
         BulletCount = Mgr.GunData().Magazine;
         BulletUse = Mgr.GunData().MagazineUse;
@@ -84,9 +84,9 @@ public class CGunBase  : MonoBehaviour
 
     protected virtual void Update()
     {             
-        if(CurTartgetPointAnim != null)
+        if(CurTargetPointAnim != null)
         {
-                CurTartgetPointAnim.ShotTartetRevert(BulletMgr.triggerTime);
+                CurTargetPointAnim.ShotTartetRevert(BulletMgr.triggerTime);
             }
         }   
 
@@ -146,8 +146,8 @@ public class CGunBase  : MonoBehaviour
 
     protected virtual void OnEventChangeDownStart()
     {
-        if (CurTartgetPointAnim != null)
-            CurTartgetPointAnim.DoEnable(false);
+        if (CurTargetPointAnim != null)
+            CurTargetPointAnim.DoEnable(false);
     }
 
     protected virtual void OnEventChangeDownEnd()
@@ -161,25 +161,25 @@ public class CGunBase  : MonoBehaviour
     private void TargetRangeType()
     {
 
-        if (CurTartgetPointAnim != null)
-            CurTartgetPointAnim.DoEnable(false);
+        if (CurTargetPointAnim != null)
+            CurTargetPointAnim.DoEnable(false);
 
         switch (Mgr.GunData().Type)
         {
             case 1:
-                CurTartgetPointAnim = TartgetPointAnim1;
-                CurTartgetPointAnim.DoEnable(true);
+                CurTargetPointAnim = TargetPointAnim1;
+                CurTargetPointAnim.DoEnable(true);
                 break;
             case 2:
-                CurTartgetPointAnim = TartgetPointAnim2;
-                CurTartgetPointAnim.DoEnable(true);
+                CurTargetPointAnim = TargetPointAnim2;
+                CurTargetPointAnim.DoEnable(true);
                 break;
         }
 
         // Gun types other than 1 and 2 (the M110's 3) keep the previous reticle, and it has just
         // been disabled; raised first, such a gun has none.
-        if (CurTartgetPointAnim != null)
-            CurTartgetPointAnim.Range();
+        if (CurTargetPointAnim != null)
+            CurTargetPointAnim.Range();
     }
 
     protected virtual void OnEventChangeUpEnd()
@@ -287,9 +287,9 @@ public class CGunBase  : MonoBehaviour
         }
 
         // 타겟 이동
-        if(CurTartgetPointAnim != null)
+        if(CurTargetPointAnim != null)
         {
-            CurTartgetPointAnim.ShotTartetWiden(BulletMgr.triggerTime);
+            CurTargetPointAnim.ShotTartetWiden(BulletMgr.triggerTime);
         }
 
         // 사운드 효과

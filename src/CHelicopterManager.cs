@@ -87,7 +87,7 @@ public class CHelicopterManager : CGameManagerBase
 		InGameUIBase.FindChild(CGameUIset.AnchorBaseName + @"Up_C_Anchor/playerHp").gameObject.SetActive(false);
 		// The bullet text lives under a different anchor in this layout, so the base lookup is
 		// replaced.
-		UiUIData.BulletCountText = GameObject.Find ("Low_R_Anchor/bullet/bulletText").GetComponent<TextMesh>();		// search child
+		UiData.BulletCountText = GameObject.Find ("Low_R_Anchor/bullet/bulletText").GetComponent<TextMesh>();		// search child
 	}
 
 	/////////////////////////////////////////////////////////////////////////////////

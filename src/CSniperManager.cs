@@ -97,9 +97,9 @@ public class CSniperManager : CGameManagerBase {
         base.InGameUICreate();
         // The scope sprite gets a CSniperView bound to the player camera; this needs the
         // PlayerCamera to have a Camera component.
-        UiUIData.SniperView = GameObject.Find("Inui").transform.FindChild("tk2dCamera/Anchor/Mid_C_Anchor/sniperView").GetComponent<tk2dSprite>();
-        UiUIData.SniperView.gameObject.SetActive(true);
-        SniperView = UiUIData.SniperView.gameObject.AddComponent<CSniperView>();
+        UiData.SniperView = GameObject.Find("Inui").transform.FindChild("tk2dCamera/Anchor/Mid_C_Anchor/sniperView").GetComponent<tk2dSprite>();
+        UiData.SniperView.gameObject.SetActive(true);
+        SniperView = UiData.SniperView.gameObject.AddComponent<CSniperView>();
         SniperView.SetCam(AttachBase.PlayerCamera.GetComponent<Camera>());
         // Hides the HUD parts not used in sniper mode: info, reload, change, health, grenade and
         // the upper right and centre anchors.

@@ -11,15 +11,15 @@ public class CWarningAlpha : MonoBehaviour {
 	TweenScale RoundTween;
 	TextMesh RoundText;
 	TextMesh ScoreText;
-	tk2dSprite t1;
-	tk2dSprite t2;
-	tk2dSprite t3;
+	tk2dSprite WarningSprite1;
+	tk2dSprite WarningSprite2;
+	tk2dSprite WarningSprite3;
 
 	public int RoundCount = 0;
 
 	float CountingTime;
-	float Duation1 = 1;
-	float Duation2 = 1;
+	float Alpha1 = 1;
+	float Alpha2 = 1;
 
 	float DelayTime1;
 
@@ -39,9 +39,9 @@ public class CWarningAlpha : MonoBehaviour {
 			ScoreText = ScoreBase.transform.FindChild ("text").GetComponent<TextMesh>();
 			RoundTween = RoundBase.GetComponent<TweenScale>();
 			RoundText = RoundBase.transform.FindChild ("Text").GetComponent<TextMesh>();
-			t1 = WarningBase.transform.GetChild (0).GetComponent<tk2dSprite>();
-			t2 = WarningBase.transform.GetChild (1).GetComponent<tk2dSprite>();
-			t3 = WarningBase.transform.GetChild (2).GetComponent<tk2dSprite>();
+			WarningSprite1 = WarningBase.transform.GetChild (0).GetComponent<tk2dSprite>();
+			WarningSprite2 = WarningBase.transform.GetChild (1).GetComponent<tk2dSprite>();
+			WarningSprite3 = WarningBase.transform.GetChild (2).GetComponent<tk2dSprite>();
 		}
 		Debug.Log("OnStart");
 		RoundCount ++;
@@ -50,8 +50,8 @@ public class CWarningAlpha : MonoBehaviour {
 		RoundBase.SetActive(false);
 		ScoreBase.SetActive(false);
 
-		Duation1 = 1.0f;
-		Duation2 = 1.0f;
+		Alpha1 = 1.0f;
+		Alpha2 = 1.0f;
 
 		CountingTime = 0;
 		DelayTime1 = Time.time + 1;
@@ -97,14 +97,14 @@ public class CWarningAlpha : MonoBehaviour {
 		else
 		{
 			// Alpha goes between 0 and 1 over one second.
-			Duation1 = Mathf.PingPong(Time.time, 1.0f);
-			Duation2 = Mathf.PingPong(Time.time, 1.0f);
-			t1.color = new Color(1,1,1,Duation1);
-			t2.color = new Color(1,1,1,Duation1);
+			Alpha1 = Mathf.PingPong(Time.time, 1.0f);
+			Alpha2 = Mathf.PingPong(Time.time, 1.0f);
+			WarningSprite1.color = new Color(1,1,1,Alpha1);
+			WarningSprite2.color = new Color(1,1,1,Alpha1);
 
 			// About 0.005 is added per step on average, so the warning ends after roughly 300
 			// fixed steps.
-			CountingTime += Duation1 * 0.01f;
+			CountingTime += Alpha1 * 0.01f;
 
 			if(CountingTime > 1.5f)
 			{
