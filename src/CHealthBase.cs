@@ -40,7 +40,7 @@ public class CHealthBase : MonoBehaviour
 	{
 		// Each lookup is by name and fails if the object or component is missing, so scene names
 		// must match these paths.
-		GameObject.Find("player/PlayerWeapon/PlayerCamera/Weapon").gameObject.SetActive(false);
+		GameObject.Find("player/PlayerWeapon/PlayerCamera/Weapon").SetActive(false);
 		GameObject.Find("World").GetComponent<CZombieManager>().enabled = false;		
 		GameObject.Find("World").GetComponent<CScreenController>().enabled = false;
 		GameObject.Find("World").GetComponent<CUIController>().enabled = false;

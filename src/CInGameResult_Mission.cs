@@ -132,7 +132,7 @@ public class CInGameResult_Mission : CInGameResultBase
 
 	private void DoButton()
 	{
-		Button.gameObject.SetActive(true);
+		Button.SetActive(true);
 		EveryplayControll.StopRecording();
 	}
 

@@ -62,7 +62,7 @@ public class CInUI_Result_TotalMoney : MonoBehaviour
 					MoneyBase.transform.Find("text").GetComponent<TextMesh>().text = TotalMoney.ToString();
 					break;
 				case 700001:
-					GoldBase.gameObject.SetActive(true);
+					GoldBase.SetActive(true);
 					GoldBase.transform.Find("text").GetComponent<TextMesh>().text = RewardData[i].SuccessValue.ToString();
 					break;
 				}

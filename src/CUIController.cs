@@ -142,8 +142,8 @@ public class CUIController : MonoBehaviour
         Time.timeScale = 0.0f;
         Pause.GetComponent<TweenScale>().ResetToBeginning();
         Pause.GetComponent<TweenScale>().PlayForward();
-        Pause.gameObject.SetActive(true);
-        GameMgr.GetInGameUIBase().transform.FindChild("tk2dCamera/Anchor").gameObject.SetActive(false);
+        Pause.SetActive(true);
+        GameMgr.GetInGameUIBase().FindChild("tk2dCamera/Anchor").gameObject.SetActive(false);
     }
 
     void Ui_Exit()
@@ -168,7 +168,7 @@ public class CUIController : MonoBehaviour
     {
         Time.timeScale = 1.0f;
         GameMgr.GetInGameUIBase().FindChild("tk2dCamera/Anchor").gameObject.SetActive(true);
-        Pause.gameObject.SetActive(false);
+        Pause.SetActive(false);
     }
 
     void Ui_Grenade()

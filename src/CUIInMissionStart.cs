@@ -31,7 +31,7 @@ public class CUIInMissionStart : MonoBehaviour {
 			// DoMissionStart runs 1 s after the alert hides, while the top-left HUD anchor is
 			// shown at once.
 			MgrBase.Invoke("DoMissionStart",1f);
-			MgrBase.GetInGameUIBase().transform.FindChild(CGameUIset.AnchorBaseName + "Up_L_Anchor").gameObject.SetActive(true);
+			MgrBase.GetInGameUIBase().FindChild(CGameUIset.AnchorBaseName + "Up_L_Anchor").gameObject.SetActive(true);
 			yield return new WaitForSeconds(1);
 			
 			break;
