@@ -123,7 +123,7 @@ public class CGunCreateableBase
         effect.transform.localScale = Vector3.zero;
         effect.transform.localPosition = attachPos;
         effect.GetComponent<Renderer>().enabled = false;
-        effect.layer = 15;
+        effect.layer = CDefineManager.Layer_Weapon;
     }
 
 
