@@ -238,59 +238,59 @@ public class CGameManagerBase : MonoBehaviour
         switch (GunModel)
         {
             case 100100:
-                SoundMgr.InGameSound(4, true, false);         
+                SoundMgr.InGameSound(CDefineManager.SD_inBarret50, true, false);         
                 break;
             case 101000:
-                SoundMgr.InGameSound(54, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inSPAS12_Shot, true, false);                      
                 break;
             case 100800:
-                SoundMgr.InGameSound(3, true, false);                     
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Shot, true, false);                     
                 break;
             case 101100:
-                SoundMgr.InGameSound(3, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Shot, true, false);                      
                 break;
             case 101200:
-                SoundMgr.InGameSound(45, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inMK18_Shot, true, false);                      
                 break;
             case 100500:
-                SoundMgr.InGameSound(3, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Shot, true, false);                      
                 break;
             case 100900:
-                SoundMgr.InGameSound(3, true, false);                       
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Shot, true, false);                       
                 break;
             case 101400:
-                SoundMgr.InGameSound(36, true, false);                     
+                SoundMgr.InGameSound(CDefineManager.SD_inHK416_Shot, true, false);                     
                 break;
             case 101600:
                 // This model has its own looping call instead of a one-shot InGameSound.
                 SoundMgr.GEMM134Gun(true);                    
                 break;
             case 101300:
-                SoundMgr.InGameSound(33, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inHeavy_Shot, true, false);                      
                 break;
             case 101500:
-                SoundMgr.InGameSound(38, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM110_Shot, true, false);                      
                 break;
             case 100700:
-                SoundMgr.InGameSound(41, true, false);                     
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Shot, true, false);                     
                 break;
             case 100300:
-                SoundMgr.InGameSound(43, true, false);                     
+                SoundMgr.InGameSound(CDefineManager.SD_inM4_Shot, true, false);                     
                 break;
             case 100400:
-                SoundMgr.InGameSound(41, true, false);                    
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Shot, true, false);                    
                 break;
             case 100600:
-                SoundMgr.InGameSound(41, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Shot, true, false);                      
                 break;
             case 100200:
-                SoundMgr.InGameSound(46, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inPistol, true, false);                      
                 break;
             case 101700:
-                SoundMgr.InGameSound(46, true, false);                     
+                SoundMgr.InGameSound(CDefineManager.SD_inPistol, true, false);                     
                 break;
             case 109000:
-                SoundMgr.InGameSound(39, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM120, true, false);                      
                 break;
         }
     }
@@ -306,58 +306,58 @@ public class CGameManagerBase : MonoBehaviour
         switch (GunModel)
         {
             case 100100:
-                SoundMgr.InGameSound(47, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inPistol_Reload, true, false);                      
                 break;
 			case 100200:
-				SoundMgr.InGameSound(47, true, false);      
+				SoundMgr.InGameSound(CDefineManager.SD_inPistol_Reload, true, false);      
 				break;
 			case 101000:
-                SoundMgr.InGameSound(53, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inSPAS12_Reload, true, false);                      
                 break;
             case 100800:
-                SoundMgr.InGameSound(2, true, false);                       
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Reload, true, false);                       
                 break;
             case 101100:
-                SoundMgr.InGameSound(2, true, false);                       
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Reload, true, false);                       
                 break;
             case 101200:
-                SoundMgr.InGameSound(40, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Reload, true, false);                      
                 break;
             case 100500:
-                SoundMgr.InGameSound(2, true, false);                       
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Reload, true, false);                       
                 break;
             case 100900:
-                SoundMgr.InGameSound(2, true, false);                       
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Reload, true, false);                       
                 break;
             case 101400:
-                SoundMgr.InGameSound(2, true, false);                       
+                SoundMgr.InGameSound(CDefineManager.SD_inAk_Reload, true, false);                       
                 break;
             case 101600:
-                SoundMgr.InGameSound(29, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inGEMM134_Reload, true, false);                      
                 break;
             case 101300:
-                SoundMgr.InGameSound(44, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM602_Reload, true, false);                      
                 break;
             case 101500:
-                SoundMgr.InGameSound(40, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Reload, true, false);                      
                 break;
             case 100700:
-                SoundMgr.InGameSound(40, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Reload, true, false);                      
                 break;
             case 100300:
-                SoundMgr.InGameSound(40, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Reload, true, false);                      
                 break;
             case 100400:
-                SoundMgr.InGameSound(40, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Reload, true, false);                      
                 break;
             case 100600:
-                SoundMgr.InGameSound(40, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Reload, true, false);                      
                 break;
             case 101700:
-                SoundMgr.InGameSound(47, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inPistol_Reload, true, false);                      
                 break;
             case 109000:
-                SoundMgr.InGameSound(40, true, false);                      
+                SoundMgr.InGameSound(CDefineManager.SD_inM16_Reload, true, false);                      
                 break;
         }
     }
@@ -593,11 +593,11 @@ public class CGameManagerBase : MonoBehaviour
         switch (Random.Range(0, 10))                    // sound
         {
             case 1:
-                SoundMgr.InGameSound(60, true, false);
+                SoundMgr.InGameSound(CDefineManager.SD_inTalk_Great, true, false);
                 break;
 
             case 7:
-				SoundMgr.InGameSound(60, true, false);
+				SoundMgr.InGameSound(CDefineManager.SD_inTalk_Great, true, false);
                 break;
         }
         // A drop fires only when value equals the next drop point exactly; a value that skips it

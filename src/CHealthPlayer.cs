@@ -58,13 +58,13 @@ public class CHealthPlayer : CHealthBase//기존것
 		
 		if(HealthRect.width <= 0)
 		{
-			SoundManager.instace.InGameSound(50,true,false);
+			SoundManager.instace.InGameSound(CDefineManager.SD_inPlayerdie,true,false);
 			DeathCamAnimation();
 			Mgr.StartCoroutine("MissionFail");
 		}
 		else
 		{	
-			SoundManager.instace.InGameSound(49,true,false);
+			SoundManager.instace.InGameSound(CDefineManager.SD_inplayerDamage,true,false);
 		}
 	}
 

@@ -67,13 +67,13 @@ public class CHealthPlayerType1 : CHealthBase//기존방식
 
 		if(HealthPoint <= 0)
 		{
-			Mgr.SoundMgr.InGameSound(50,true,false);
+			Mgr.SoundMgr.InGameSound(CDefineManager.SD_inPlayerdie,true,false);
 			DeathCamAnimation();
 			Mgr.StartCoroutine("MissionFail");
 		}
 		else
 		{	
-			Mgr.SoundMgr.InGameSound(49,true,false);
+			Mgr.SoundMgr.InGameSound(CDefineManager.SD_inplayerDamage,true,false);
 		}
 	}
 

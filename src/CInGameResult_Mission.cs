@@ -103,14 +103,14 @@ public class CInGameResult_Mission : CInGameResultBase
 		{
 			CurMoney += step;
 			text.text = CurMoney.ToString();
-			SoundManager.instace.InGameSound(69, true, true);
+			SoundManager.instace.InGameSound(CDefineManager.SD_LobbyPointUp, true, true);
 
 			if (CurMoney >= max)
 			{
 				// The last step can overshoot, so the exact total is written back.
 				text.text = max.ToString();
-				SoundManager.instace.InGameSound(69, false, false);
-				SoundManager.instace.InGameSound(0, true, false);
+				SoundManager.instace.InGameSound(CDefineManager.SD_LobbyPointUp, false, false);
+				SoundManager.instace.InGameSound(CDefineManager.SD_GetMoney, true, false);
 				break;
 			}
 
@@ -159,7 +159,7 @@ public class CInGameResult_Mission : CInGameResultBase
 
 	public override void Ui_Lobby()
 	{
-		SoundManager.instace.InLobbySound(67, true, false);
+		SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyButton1, true, false);
 		GameObject background = transform.parent.Find("bg1").gameObject;
 		background.GetComponent<CUIExitAlpha>().enabled = true;
 	}

@@ -45,7 +45,7 @@ public class CUIGetMoney : MonoBehaviour
 		// before the tween.
 		if(!IsPlay)
 		{
-			SoundManager.instace.InGameSound(0,true,false);
+			SoundManager.instace.InGameSound(CDefineManager.SD_GetMoney,true,false);
 		}
 	}
 

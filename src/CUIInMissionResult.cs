@@ -76,7 +76,7 @@ public class CUIInMissionResult : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.2f);
 		Obj1.SetActive(true);
-		SoundManager.instace.InGameSound(21,true,false);
+		SoundManager.instace.InGameSound(CDefineManager.SD_inGameMission_Completion,true,false);
 		
 		yield return new WaitForSeconds(2f);
 		Obj1.SetActive(false);
@@ -86,7 +86,7 @@ public class CUIInMissionResult : MonoBehaviour {
 		Obj3.transform.Find("bg").gameObject.SetActive(true);
 		Obj3.transform.Find ("Star").gameObject.SetActive(true);
 		Obj3.SetActive(true);
-		SoundManager.instace.InGameSound(22, true, false);
+		SoundManager.instace.InGameSound(CDefineManager.SD_inGameMission_End, true, false);
 		yield return new WaitForSeconds(2f);
 		
 		GameObject.Find("Inui/MissionResultInui").SetActive(false);
@@ -101,7 +101,7 @@ public class CUIInMissionResult : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.2f);
 		Obj1.SetActive(true);
-		SoundManager.instace.InGameSound(21,true,false);
+		SoundManager.instace.InGameSound(CDefineManager.SD_inGameMission_Completion,true,false);
 		
 		yield return new WaitForSeconds(2f);
 		Obj1.SetActive(false);
@@ -111,7 +111,7 @@ public class CUIInMissionResult : MonoBehaviour {
 		Obj3.transform.Find("bg").gameObject.SetActive(true);
 		Obj3.transform.Find ("Star").gameObject.SetActive(true);
 		Obj3.SetActive(true);
-		SoundManager.instace.InGameSound(22, true, false);
+		SoundManager.instace.InGameSound(CDefineManager.SD_inGameMission_End, true, false);
 		yield return new WaitForSeconds(1.5f);
 		GameObject.Find("Inui/MissionResultInui").SetActive(false);
 		ResultUI.SetActive(true);

@@ -24,7 +24,7 @@ public class CUIInMissionStart : MonoBehaviour {
 	{
 		while(true)
 		{
-			SoundManager.instace.InGameSoundV(23, true, false, 0.5f);
+			SoundManager.instace.InGameSoundV(CDefineManager.SD_inGameMission_Open, true, false, 0.5f);
 			yield return new WaitForSeconds(5);
 			
 			Obj1.SetActive(false);

@@ -27,7 +27,7 @@ public class CUIItemDrop : MonoBehaviour {
 	/// </summary>
 	public void Play()
 	{
-		SoundManager.instace.InGameSound(20,true,false);
+		SoundManager.instace.InGameSound(CDefineManager.SD_inGameGetItem,true,false);
 		if(Count == MasterData.FromToUserDataInfo.DropItemID.Count)
 		{
 			return;

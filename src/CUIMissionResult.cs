@@ -223,7 +223,7 @@ public class CUIMissionResult : MonoBehaviour {
 		{
 			if(count >= 50)
 			{
-				SoundManager.instace.InGameSound(0,true,false);
+				SoundManager.instace.InGameSound(CDefineManager.SD_GetMoney,true,false);
 				moneyText.text = TotalMoney.ToString();
 				Continue.SetActive(true);
 				break;
