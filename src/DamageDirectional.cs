@@ -50,14 +50,14 @@ public class DamageDirectional : MonoBehaviour {
           delta.y = 0.0f;
           delta.Normalize();
 
-          Vector3 a = Camera.main.transform.forward;
-          Vector3 b = Vector3.Cross(a, delta);
-          float angle = Vector3.Dot(a, delta) + ArrowAngleOffset;
+          Vector3 camForward = Camera.main.transform.forward;
+          Vector3 cross = Vector3.Cross(camForward, delta);
+          float angle = Vector3.Dot(camForward, delta) + ArrowAngleOffset;
           float direction;
 
           // The sign of the cross product's y picks the side: positive when the source is to the
           // camera's right.
-          if (b.y > 0.0f) {
+          if (cross.y > 0.0f) {
             direction = (1 - angle) * 90;
           } else {
             direction = (1 - angle) * -90;
@@ -90,16 +90,16 @@ public class DamageDirectional : MonoBehaviour {
     if (damageIndicatorTexture == null)
       return;
     {
-      bool Have = true;
+      bool isNewSource = true;
       // A repeat hit from the same source only resets its fade. Its stored position stays
       // unchanged.
       for (int i = 0; i < m_Sender.Count; i++) {
         if (m_Sender[i].m_From == from) {
           m_Sender[i].alpha = m_Time_Show;
-          Have = false;
+          isNewSource = false;
         }
       }
-      if (Have) {
+      if (isNewSource) {
         m_Sender.Add(new Sender(dir, fadespeed, m_Time_Show, from));
       }
     }
