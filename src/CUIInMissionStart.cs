@@ -24,14 +24,14 @@ public class CUIInMissionStart : MonoBehaviour {
 	{
 		while(true)
 		{
-			SoundManager.instace.InGameSoundV(23, true, false, 0.5f);
+			SoundManager.instace.InGameSoundV(CDefineManager.SD_inGameMission_Open, true, false, 0.5f);
 			yield return new WaitForSeconds(5);
 			
 			Obj1.SetActive(false);
 			// DoMissionStart runs 1 s after the alert hides, while the top-left HUD anchor is
 			// shown at once.
 			MgrBase.Invoke("DoMissionStart",1f);
-			MgrBase.GetInGameUIBase().transform.FindChild(CGameUIset.AnchorBaseName + "Up_L_Anchor").gameObject.SetActive(true);
+			MgrBase.GetInGameUIBase().FindChild(CGameUIset.AnchorBaseName + "Up_L_Anchor").gameObject.SetActive(true);
 			yield return new WaitForSeconds(1);
 			
 			break;
