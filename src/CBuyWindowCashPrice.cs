@@ -14,22 +14,22 @@ public class CBuyWindowCashPrice : CLobbyBuyWindowBase {
 		switch (transform.parent.parent.name)
         {
 			case "1":
-                GetComponent<UILabel>().text = Is_Price(500000, null).ToString() + "$";
+                GetComponent<UILabel>().text = Is_Price(500000, null) + "$";
 				break;
 			case "2":
-                GetComponent<UILabel>().text = Is_Price(500001, null).ToString() + "$";
+                GetComponent<UILabel>().text = Is_Price(500001, null) + "$";
 				break;
 			case "3":
-                GetComponent<UILabel>().text = Is_Price(500002, null).ToString() + "$";
+                GetComponent<UILabel>().text = Is_Price(500002, null) + "$";
 				break;
 			case "4":
-                GetComponent<UILabel>().text = Is_Price(500003, null).ToString() + "$";
+                GetComponent<UILabel>().text = Is_Price(500003, null) + "$";
 				break;
 			case "5":
-                GetComponent<UILabel>().text = Is_Price(500004, null).ToString() + "$";
+                GetComponent<UILabel>().text = Is_Price(500004, null) + "$";
 				break;
 			case "6":
-                GetComponent<UILabel>().text = Is_Price(500005, null).ToString() + "$";
+                GetComponent<UILabel>().text = Is_Price(500005, null) + "$";
 				break;
 		}
 	}

@@ -12,22 +12,22 @@ public class CBuyWindowCashQuantity : CLobbyBuyWindowBase {
 		switch (transform.parent.parent.name)
         {
 		case "1":
-			GetComponent<UILabel>().text = Is_Value(500000).ToString();
+			GetComponent<UILabel>().text = Is_Value(500000);
 			break;
 		case "2":
-			GetComponent<UILabel>().text = Is_Value(500001).ToString();
+			GetComponent<UILabel>().text = Is_Value(500001);
 			break;
 		case "3":
-			GetComponent<UILabel>().text = Is_Value(500002).ToString();
+			GetComponent<UILabel>().text = Is_Value(500002);
 			break;
 		case "4":
-			GetComponent<UILabel>().text = Is_Value(500003).ToString();
+			GetComponent<UILabel>().text = Is_Value(500003);
 			break;
 		case "5":
-			GetComponent<UILabel>().text = Is_Value(500004).ToString();
+			GetComponent<UILabel>().text = Is_Value(500004);
 			break;
 		case "6":
-			GetComponent<UILabel>().text = Is_Value(500005).ToString();
+			GetComponent<UILabel>().text = Is_Value(500005);
 			break;
 		}
 	}

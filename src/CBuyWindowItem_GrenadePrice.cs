@@ -36,19 +36,19 @@ public class CBuyWindowItem_GrenadePrice : CLobbyBuyWindowBase {
             switch (i)
             {
                 case 0:
-                    label.text = Is_Price(500100, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500100, Parent.GetChild(i).Find("type"));
                     break;
                 case 1:
-                    label.text = Is_Price(500101, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500101, Parent.GetChild(i).Find("type"));
                     break;
                 case 2:
-                    label.text = Is_Price(500102, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500102, Parent.GetChild(i).Find("type"));
                     break;
                 case 3:
-                    label.text = Is_Price(500103, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500103, Parent.GetChild(i).Find("type"));
                     break;
                 case 4:
-                    label.text = Is_Price(500104, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500104, Parent.GetChild(i).Find("type"));
                     break;
             }
 		}

@@ -17,19 +17,19 @@ public class CBuyWindowItem_GrenadeQuantity : CLobbyBuyWindowBase {
             switch (i)
             {
                 case 0:
-                    label.text = "x" + Is_Value(500100).ToString();
+                    label.text = "x" + Is_Value(500100);
                     break;
                 case 1:
-                    label.text = "x" + Is_Value(500101).ToString();
+                    label.text = "x" + Is_Value(500101);
                     break;
                 case 2:
-                    label.text = "x" + Is_Value(500102).ToString();
+                    label.text = "x" + Is_Value(500102);
                     break;
                 case 3:
-                    label.text = "x" + Is_Value(500103).ToString();
+                    label.text = "x" + Is_Value(500103);
                     break;
                 case 4:
-                    label.text = "x" + Is_Value(500104).ToString();
+                    label.text = "x" + Is_Value(500104);
                     break;
             }
 		}

@@ -35,19 +35,19 @@ public class CBuyWindowItem_TreatmentPrice : CLobbyBuyWindowBase {
             switch (i)
             {
                 case 0:
-                    label.text = Is_Price(500105, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500105, Parent.GetChild(i).Find("type"));
                     break;
                 case 1:
-                    label.text = Is_Price(500106, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500106, Parent.GetChild(i).Find("type"));
                     break;
                 case 2:
-                    label.text = Is_Price(500107, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500107, Parent.GetChild(i).Find("type"));
                     break;
                 case 3:
-                    label.text = Is_Price(500108, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500108, Parent.GetChild(i).Find("type"));
                     break;
                 case 4:
-                    label.text = Is_Price(500109, Parent.GetChild(i).Find("type")).ToString();
+                    label.text = Is_Price(500109, Parent.GetChild(i).Find("type"));
                     break;
             }
 		}

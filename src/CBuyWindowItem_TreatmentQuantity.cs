@@ -17,19 +17,19 @@ public class CBuyWindowItem_TreatmentQuantity : CLobbyBuyWindowBase {
             switch (i)
             {
                 case 0:
-                    label.text = "x" + Is_Value(500105).ToString();
+                    label.text = "x" + Is_Value(500105);
                     break;
                 case 1:
-                    label.text = "x" + Is_Value(500106).ToString();
+                    label.text = "x" + Is_Value(500106);
                     break;
                 case 2:
-                    label.text = "x" + Is_Value(500107).ToString();
+                    label.text = "x" + Is_Value(500107);
                     break;
                 case 3:
-                    label.text = "x" + Is_Value(500108).ToString();
+                    label.text = "x" + Is_Value(500108);
                     break;
                 case 4:
-                    label.text = "x" + Is_Value(500109).ToString();
+                    label.text = "x" + Is_Value(500109);
                     break;
             }
 		}

@@ -13,22 +13,22 @@ public class CBuyWindowMoneyPrice : CLobbyBuyWindowBase {
 		{
 		case "1":
 			// A StoreID missing from the table gives the text "null$".
-			GetComponent<UILabel>().text = Is_Price(510150).ToString() + "$";
+			GetComponent<UILabel>().text = Is_Price(510150) + "$";
 			break;
 		case "2":
-			GetComponent<UILabel>().text = Is_Price(510151).ToString() + "$";
+			GetComponent<UILabel>().text = Is_Price(510151) + "$";
 			break;
 		case "3":
-			GetComponent<UILabel>().text = Is_Price(510152).ToString() + "$";
+			GetComponent<UILabel>().text = Is_Price(510152) + "$";
 			break;
 		case "4":
-			GetComponent<UILabel>().text = Is_Price(510153).ToString() + "$";
+			GetComponent<UILabel>().text = Is_Price(510153) + "$";
 			break;
 		case "5":
-			GetComponent<UILabel>().text = Is_Price(510154).ToString() + "$";
+			GetComponent<UILabel>().text = Is_Price(510154) + "$";
 			break;
 		case "6":
-			GetComponent<UILabel>().text = Is_Price(510155).ToString() + "$";
+			GetComponent<UILabel>().text = Is_Price(510155) + "$";
 			break;
 		}
 	}

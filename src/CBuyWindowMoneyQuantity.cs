@@ -11,22 +11,22 @@ public class CBuyWindowMoneyQuantity : CLobbyBuyWindowBase {
 		switch(transform.parent.parent.name)
 		{
 		case "1":
-			GetComponent<UILabel>().text = Is_Value(510150).ToString();
+			GetComponent<UILabel>().text = Is_Value(510150);
 			break;
 		case "2":
-			GetComponent<UILabel>().text = Is_Value(510151).ToString();
+			GetComponent<UILabel>().text = Is_Value(510151);
 			break;
 		case "3":
-			GetComponent<UILabel>().text = Is_Value(510152).ToString();
+			GetComponent<UILabel>().text = Is_Value(510152);
 			break;
 		case "4":
-			GetComponent<UILabel>().text = Is_Value(510153).ToString();
+			GetComponent<UILabel>().text = Is_Value(510153);
 			break;
 		case "5":
-			GetComponent<UILabel>().text = Is_Value(510154).ToString();
+			GetComponent<UILabel>().text = Is_Value(510154);
 			break;
 		case "6":
-			GetComponent<UILabel>().text = Is_Value(510155).ToString();
+			GetComponent<UILabel>().text = Is_Value(510155);
 			break;
 		}
 	}
