@@ -154,7 +154,7 @@ public class LobbyOptionWindow : MonoBehaviour
         LobbyFunctions.SetSoundOptionData(obj.name, state);
         SetOnOff(obj.name);
 
-        SetGameState(obj.name, (state == "ON") ? true : false);
+        SetGameState(obj.name, state == "ON");
     }
 
     public void BGMVolume()
