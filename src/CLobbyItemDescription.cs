@@ -19,7 +19,7 @@ public class CLobbyItemDescription : MonoBehaviour
 	public void Description(GameObject target)
 	{
 		// Resetting before PlayForward replays the scale tween from its start on each tap.
-		ObjDescription.gameObject.SetActive(true);	
+		ObjDescription.SetActive(true);	
 		TwScale.ResetToBeginning();
 		TwScale.PlayForward();
 

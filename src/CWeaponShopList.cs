@@ -176,12 +176,12 @@ public class CWeaponShopList : MonoBehaviour {
         // A weapon is locked when the user level is strictly below the requirement, e.g. UserLV 9
         // with LimitLV 10 is locked, UserLV 10 is not.
         if (Server.UserData.User.UserLV < weaponLevel) {
-            LobbyFunctions.FindChildObject(target, "Lock").gameObject.SetActive(true);
+            LobbyFunctions.FindChildObject(target, "Lock").SetActive(true);
             LobbyFunctions.FindChildObject(target, "WeaponLevelName").GetComponent<UILabel>().text = "Lv." + weaponLevel.ToString();
             return true;
         }
-        LobbyFunctions.FindChildObject(target, "Lock").gameObject.SetActive(false);
-        LobbyFunctions.FindChildObject(target, "WeaponLevelName").gameObject.SetActive(false);
+        LobbyFunctions.FindChildObject(target, "Lock").SetActive(false);
+        LobbyFunctions.FindChildObject(target, "WeaponLevelName").SetActive(false);
         return false;
     }
     int StarLevel(GameObject target, int WeaponID) {
@@ -199,19 +199,19 @@ public class CWeaponShopList : MonoBehaviour {
 
                 switch (level) {
                     case 1:
-                        LobbyFunctions.FindChildObject(starLevel, "1").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "2").gameObject.SetActive(false);
-                        LobbyFunctions.FindChildObject(starLevel, "3").gameObject.SetActive(false);
+                        LobbyFunctions.FindChildObject(starLevel, "1").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "2").SetActive(false);
+                        LobbyFunctions.FindChildObject(starLevel, "3").SetActive(false);
                         break;
                     case 2:
-                        LobbyFunctions.FindChildObject(starLevel, "1").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "2").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "3").gameObject.SetActive(false);
+                        LobbyFunctions.FindChildObject(starLevel, "1").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "2").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "3").SetActive(false);
                         break;
                     case 3:
-                        LobbyFunctions.FindChildObject(starLevel, "1").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "2").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "3").gameObject.SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "1").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "2").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "3").SetActive(true);
                         break;
                 }
                 return level;
@@ -227,35 +227,35 @@ public class CWeaponShopList : MonoBehaviour {
 
         for (int i = 0; i < _size; i++) {
             if (Server.UserData.WeaponList[i].ID == WeaponID) {
-                LobbyFunctions.FindChildObject(target, "Owned").gameObject.SetActive(true);
+                LobbyFunctions.FindChildObject(target, "Owned").SetActive(true);
                 return true;
             }
         }
         // Only the unowned branch hides "Equip"; an owned weapon's "Owned" mark is later swapped
         // for "Equip" by Equip() if it sits in either loadout slot.
-        LobbyFunctions.FindChildObject(target, "Equip").gameObject.SetActive(false);
+        LobbyFunctions.FindChildObject(target, "Equip").SetActive(false);
         return false;
     }
     void Equip(GameObject target, int WeaponID) {
         if (MasterData.FromToUserDataInfo.EquippedWeapon[0] == WeaponID) {
-            LobbyFunctions.FindChildObject(target, "Equip").gameObject.SetActive(true);
-            LobbyFunctions.FindChildObject(target, "Owned").gameObject.SetActive(false);
+            LobbyFunctions.FindChildObject(target, "Equip").SetActive(true);
+            LobbyFunctions.FindChildObject(target, "Owned").SetActive(false);
         }
         else if (MasterData.FromToUserDataInfo.EquippedWeapon[1] == WeaponID) {
-            LobbyFunctions.FindChildObject(target, "Equip").gameObject.SetActive(true);
-            LobbyFunctions.FindChildObject(target, "Owned").gameObject.SetActive(false);
+            LobbyFunctions.FindChildObject(target, "Equip").SetActive(true);
+            LobbyFunctions.FindChildObject(target, "Owned").SetActive(false);
         }
     }
     #endregion
 
     #region EquipCheck
     void WeaponEquipCheck(bool b1Eq, bool b2Eq) {
-        LobbyFunctions.FindChildObject(Weapon1Equip.gameObject, "check").gameObject.SetActive(!b1Eq);
-        LobbyFunctions.FindChildObject(Weapon2Equip.gameObject, "check").gameObject.SetActive(!b2Eq);
+        LobbyFunctions.FindChildObject(Weapon1Equip.gameObject, "check").SetActive(!b1Eq);
+        LobbyFunctions.FindChildObject(Weapon2Equip.gameObject, "check").SetActive(!b2Eq);
     }
     void WeaponEquipDisable(bool b1Eq, bool b2Eq) {
-        LobbyFunctions.FindChildObject(gameObject, "1EquipDisable").gameObject.SetActive(b1Eq);
-        LobbyFunctions.FindChildObject(gameObject, "2EquipDisable").gameObject.SetActive(b2Eq);
+        LobbyFunctions.FindChildObject(gameObject, "1EquipDisable").SetActive(b1Eq);
+        LobbyFunctions.FindChildObject(gameObject, "2EquipDisable").SetActive(b2Eq);
     }
     void SetEquipCheck(int weaponID) {
         int _size = Server.UserData.WeaponList.Length;
@@ -321,12 +321,12 @@ public class CWeaponShopList : MonoBehaviour {
     void EquipAndOwnedChange(int index) {
         for (int i = 0; i < GridBase.transform.childCount; i++) {
             if (MasterData.FromToUserDataInfo.EquippedWeapon[index].ToString() == GridBase.transform.GetChild(i).name ) {
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").gameObject.SetActive(false);
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").gameObject.SetActive(true);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").SetActive(false);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").SetActive(true);
             }
             if (GridBase.transform.GetChild(i).name == CurrentWeaponID.ToString()) {
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").gameObject.SetActive(true);
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").gameObject.SetActive(false);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").SetActive(true);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").SetActive(false);
             }
         }
     }

@@ -259,7 +259,7 @@ public class LobbyManager : MonoBehaviour
 				// Each removal gives back 5 of depth while OpenWindow adds 6, so after an open and
 				// a close the counter sits 1 higher than before: 5 becomes 11, then 6.
 				this.WindowDepth -= 5;
-				Object.Destroy(this.PushWindowlist[i].gameObject);
+				Object.Destroy(this.PushWindowlist[i]);
 				this.PushWindowlist.RemoveAt(i);
 			}
 		}
@@ -662,7 +662,7 @@ public class LobbyManager : MonoBehaviour
 		for (int i = cnt; i >= 0; i--)
 		{
 			this.WindowDepth -= 5;
-			Object.Destroy(this.PushWindowlist[i].gameObject);
+			Object.Destroy(this.PushWindowlist[i]);
 			this.PushWindowlist.RemoveAt(i);
 		}
 	}

@@ -89,7 +89,7 @@ public class LobbyMapMain : MonoBehaviour
         Main.GetComponent<UIScrollView>().enabled = false;
         Transform temp = GameObject.Find("MapUIRoot/main/SmallMap/Campaign/stage").transform;
 
-        StagePos = temp.GetChild(stageNumber).transform.localPosition * -1f;
+        StagePos = temp.GetChild(stageNumber).localPosition * -1f;
 
         GetComponent<LobbyMapView>().StartCoroutine("ZoomValue");
 
