@@ -173,11 +173,11 @@ public class CLobbyCameraTouch : MonoBehaviour
 				}
 				else if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
-					for(int a = 0; a < _Touch.Count; ++a)
+					for(int touchIndex = 0; touchIndex < _Touch.Count; ++touchIndex)
 					{
-						if(_Touch[a].Id == touch.fingerId)
+						if(_Touch[touchIndex].Id == touch.fingerId)
 						{
-							_Touch.RemoveAt(a);
+							_Touch.RemoveAt(touchIndex);
 							break;
 						}
 					}

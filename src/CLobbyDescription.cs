@@ -31,10 +31,10 @@ public class CLobbyDescription : CLobbyLevelWindowBase
 	/// </summary>
 	string GetValue(int index)
 	{
-		string temp = StringData.instace.GetExpUsePotionString().StringID[190049];
-		temp += Server.DataTable.Potion[index].Exp.ToString();
-		temp += StringData.instace.GetExpUsePotionString().StringID[190050];
-		return temp;
+		string text = StringData.instace.GetExpUsePotionString().StringID[190049];
+		text += Server.DataTable.Potion[index].Exp.ToString();
+		text += StringData.instace.GetExpUsePotionString().StringID[190050];
+		return text;
 	}
 
 

@@ -20,9 +20,9 @@ public class CLobbyExpProgress : CLobbyLevelWindowBase
 		// The bar is set to a value only on the object named "RankProgress".
 		Bar.value = 0;
 	   // Bar 게이지의 값을 유저정보 경험치 Exp : 현재 levelExpMax값(
-		float temp = CurrentExpMax();
-		float CurProgress = CurrentInfo(ref temp); // 바 게이지 이동 
-		SetExpText(Server.UserData.User.UserExp, temp); // 게이지 진행값 라벨처리
+		float expMax = CurrentExpMax();
+		float CurProgress = CurrentInfo(ref expMax); // 바 게이지 이동 
+		SetExpText(Server.UserData.User.UserExp, expMax); // 게이지 진행값 라벨처리
 
 		MasterData.FromToUserDataInfo.ExpSave = Server.UserData.User.UserExp;
 		
@@ -33,8 +33,8 @@ public class CLobbyExpProgress : CLobbyLevelWindowBase
 	{
 		if(gameObject.name == "RankProgress")
 		{
-			float temp = CurrentExpMax();
-			float CurProgress = CurrentInfo(ref temp); // 바 게이지 이동 
+			float expMax = CurrentExpMax();
+			float CurProgress = CurrentInfo(ref expMax); // 바 게이지 이동 
 			Bar.value = CurProgress;
 		}
 	}

@@ -87,9 +87,9 @@ public class LobbyMapMain : MonoBehaviour
         Main = GameObject.Find("MapUIRoot/main");
         MainPanel = Main.GetComponent<UIPanel>();
         Main.GetComponent<UIScrollView>().enabled = false;
-        Transform temp = GameObject.Find("MapUIRoot/main/SmallMap/Campaign/stage").transform;
+        Transform stageList = GameObject.Find("MapUIRoot/main/SmallMap/Campaign/stage").transform;
 
-        StagePos = temp.GetChild(stageNumber).localPosition * -1f;
+        StagePos = stageList.GetChild(stageNumber).localPosition * -1f;
 
         GetComponent<LobbyMapView>().StartCoroutine("ZoomValue");
 

@@ -59,10 +59,10 @@ public class LobbyMapView : MonoBehaviour
     public void SelectStage(int stageNumber)
     {
 
-        Transform temp = GameObject.Find("MapUIRoot/main/SmallMap/Campaign/stage").transform;
+        Transform stageList = GameObject.Find("MapUIRoot/main/SmallMap/Campaign/stage").transform;
 
         MapCam.GetComponent<CLobbyCameraTouch>().ZoomInOutFactor = 2f;
-        MapCam.GetComponent<CLobbyCameraTouch>().SetCam(temp.GetChild(stageNumber - 1).localPosition, temp.GetChild(30).position, true);
+        MapCam.GetComponent<CLobbyCameraTouch>().SetCam(stageList.GetChild(stageNumber - 1).localPosition, stageList.GetChild(30).position, true);
     }
 
 	#endregion

@@ -169,16 +169,16 @@ public class LobbyReadyWindow : MonoBehaviour
 
         if (weapon_code == 0)
         {
-            GameObject obj1 = LobbyFunctions.FindChildObject(gameObject, "EquipWeapon_" + (slotIndex + 1).ToString());
+            GameObject weaponSlot = LobbyFunctions.FindChildObject(gameObject, "EquipWeapon_" + (slotIndex + 1).ToString());
             LobbyFunctions.SetActiveChildObject(gameObject, "ChangeWeaponOrder", false);
-            LobbyFunctions.SetActiveChildObject(obj1, "data", false);
+            LobbyFunctions.SetActiveChildObject(weaponSlot, "data", false);
         }
         else
         {
-            GameObject obj1 = LobbyFunctions.FindChildObject(gameObject, "EquipWeapon_" + (slotIndex + 1).ToString());
+            GameObject weaponSlot = LobbyFunctions.FindChildObject(gameObject, "EquipWeapon_" + (slotIndex + 1).ToString());
             // The swap button shows only while the other slot is filled too.
             LobbyFunctions.SetActiveChildObject(gameObject, "ChangeWeaponOrder", MasterData.FromToUserDataInfo.EquippedWeapon[1 - slotIndex] != 0);
-            LobbyFunctions.SetActiveChildObject(obj1, "data", true);
+            LobbyFunctions.SetActiveChildObject(weaponSlot, "data", true);
 
             int weaponCount = Server.UserData.WeaponList.Length;
             string bullet = string.Empty;
@@ -193,16 +193,16 @@ public class LobbyReadyWindow : MonoBehaviour
                 }
             }
             
-            LobbyFunctions.ChangeUILabel(obj1, "NumOfBullets", bullet);
-            LobbyFunctions.ChangeUILabel(obj1, "Name", MasterData.GetWeaponSetIDName(weapon_code));
-            UISprite sprite1 = LobbyFunctions.ChangeUISprite(obj1, "Image", MasterData.GetWeaponSetIDString(weapon_code));
+            LobbyFunctions.ChangeUILabel(weaponSlot, "NumOfBullets", bullet);
+            LobbyFunctions.ChangeUILabel(weaponSlot, "Name", MasterData.GetWeaponSetIDName(weapon_code));
+            UISprite weaponImage = LobbyFunctions.ChangeUISprite(weaponSlot, "Image", MasterData.GetWeaponSetIDString(weapon_code));
 
-            sprite1.MakePixelPerfect();
+            weaponImage.MakePixelPerfect();
             // Applied after MakePixelPerfect, which resets the size, so the icon is drawn at 40%
             // of its native size.
-            sprite1.transform.localScale = new Vector3(0.4f, 0.4f, 1.0f);
+            weaponImage.transform.localScale = new Vector3(0.4f, 0.4f, 1.0f);
 
-            WeaponLevelStar(ref obj1, ref slotIndex);
+            WeaponLevelStar(ref weaponSlot, ref slotIndex);
 
         }
     }
@@ -212,9 +212,9 @@ public class LobbyReadyWindow : MonoBehaviour
         SoundManager.instace.InLobbySound(CDefineManager.SD_LobbyBtn2, true);
 
         // Swaps the slots locally and redraws them before the server reply arrives.
-        int temp = MasterData.FromToUserDataInfo.EquippedWeapon[0];
+        int firstWeapon = MasterData.FromToUserDataInfo.EquippedWeapon[0];
         MasterData.FromToUserDataInfo.EquippedWeapon[0] = MasterData.FromToUserDataInfo.EquippedWeapon[1];
-        MasterData.FromToUserDataInfo.EquippedWeapon[1] = temp;
+        MasterData.FromToUserDataInfo.EquippedWeapon[1] = firstWeapon;
         SetEquippedWeapon(0);
         SetEquippedWeapon(1);
 
@@ -311,12 +311,12 @@ public class LobbyReadyWindow : MonoBehaviour
 
         // Splits the sprite name into a base and its last 3 characters. Names shorter than 3
         // characters would throw here.
-        string sprite1Name = spriteStore.spriteName.Substring(0, spriteStore.spriteName.Length - 3);
-        string sprite2Name = spriteStore.spriteName.Substring(spriteStore.spriteName.Length - 3);
+        string spriteBase = spriteStore.spriteName.Substring(0, spriteStore.spriteName.Length - 3);
+        string spriteSuffix = spriteStore.spriteName.Substring(spriteStore.spriteName.Length - 3);
 
         // "Off" means not active. Activating it uses one unit, or opens the shop when the count is
         // "0".
-        if (sprite2Name == "Off")
+        if (spriteSuffix == "Off")
         {
             if (labelQuantity.text == "0")
             {
@@ -328,7 +328,7 @@ public class LobbyReadyWindow : MonoBehaviour
                 int quantity = int.Parse(labelQuantity.text);
                 labelQuantity.text = (quantity - 1).ToString();
 
-                spriteStore.spriteName = sprite1Name + "On";
+                spriteStore.spriteName = spriteBase + "On";
             }
         }
         else
@@ -337,7 +337,7 @@ public class LobbyReadyWindow : MonoBehaviour
             int quantity = int.Parse(labelQuantity.text);
             labelQuantity.text = (quantity + 1).ToString();
 
-            spriteStore.spriteName = sprite1Name + "-Off";
+            spriteStore.spriteName = spriteBase + "-Off";
         }
     }
 
