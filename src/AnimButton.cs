@@ -16,14 +16,14 @@ public class AnimButton : MonoBehaviour {
 	{
 		public	TweenScale 		twScale;
 		private MyButton		btn;
-		private GameObject		curTerget;
+		private GameObject		curTarget;
 		private LobbyManager	Mgr;
 		
 		public void Tartget(LobbyManager mgr, AnimData animdata, GameObject	target, float duration)
 		{
 			Mgr 		= mgr;
 			btn 		= target.GetComponent<MyButton>();
-			curTerget	= target;
+			curTarget	= target;
 			
 			// Begin sets up the tween on the target; from and to are then replaced to scale from 0
 			// to 1. Duration comes from the parameter, while the curve's own duration field is
@@ -39,7 +39,7 @@ public class AnimButton : MonoBehaviour {
 		
 		void CallFinished()
 		{
-			Mgr.SendMessage("DoFinished", curTerget);
+			Mgr.SendMessage("DoFinished", curTarget);
 		}
 	};
 	

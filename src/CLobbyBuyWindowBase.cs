@@ -16,7 +16,7 @@ public class CLobbyBuyWindowBase : MonoBehaviour
 	/// 가격을 알려주고 셋팅한다.
 	/// </summary>
 	/// <param name="id">Identifier.</param>
-	protected string Is_Price(int id, Transform tartget = null)
+	protected string Is_Price(int id, Transform target = null)
 	{
 		int storeID = 0;
 		for (int i = 0; i<Server.DataTable.Store.Length; i++) 
@@ -30,7 +30,7 @@ public class CLobbyBuyWindowBase : MonoBehaviour
 			{
 				// PriceType, PriceValue and TreatmentValue are set only when a target sprite is
 				// passed.
-				if(tartget != null)
+				if(target != null)
 				{
 					PriceType = Server.DataTable.Store[i].PriceType;
 					TreatmentValue = Server.DataTable.Store[i].StoreSaleValue;
@@ -39,13 +39,13 @@ public class CLobbyBuyWindowBase : MonoBehaviour
 					switch(Server.DataTable.Store[i].PriceType)
 					{
 					case 1:
-						tartget.GetComponent<UISprite>().spriteName = string.Empty;
+						target.GetComponent<UISprite>().spriteName = string.Empty;
 						break;
 					case 2: // cash
-						tartget.GetComponent<UISprite>().spriteName = "icon_USD";
+						target.GetComponent<UISprite>().spriteName = "icon_USD";
 						break;
 					case 3: // gold
-						tartget.GetComponent<UISprite>().spriteName = "icon_Gold";
+						target.GetComponent<UISprite>().spriteName = "icon_Gold";
 						break;
 					}
 				}

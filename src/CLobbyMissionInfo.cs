@@ -8,7 +8,7 @@ public class CLobbyMissionInfo : CLobbyMissionWindowBase
 {
 	
 	GameObject RewardBase;
-	GameObject MissionLable;
+	GameObject MissionLabel;
 
 
 	UILabel CampaignTitleName;

@@ -7,7 +7,7 @@ using UnityEngine;
 public class CLobbyRaidMissionInfo : MonoBehaviour {
 
 	GameObject RewardBase;
-	GameObject MissionLable;
+	GameObject MissionLabel;
 	
 	private static CLobbyRaidMissionInfo instance = null;
 	

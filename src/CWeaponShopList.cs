@@ -8,7 +8,7 @@ public class CWeaponShopList : MonoBehaviour {
     GameObject GridBase;
     
     GameObject WeaponInfo;
-    GameObject BigWeapnIcon;
+    GameObject BigWeaponIcon;
 
     UILabel TitleWeaponName;
 
@@ -43,7 +43,7 @@ public class CWeaponShopList : MonoBehaviour {
         GridBase = transform.Find("WeaponInfo/Bottom/WeaponLists").gameObject;
 
         WeaponInfo = transform.Find("WeaponInfo").gameObject;
-        BigWeapnIcon = transform.Find("WeaponInfo/BigWeapon").gameObject;
+        BigWeaponIcon = transform.Find("WeaponInfo/BigWeapon").gameObject;
 
         ScrollProgress = transform.Find("WeaponInfo/ScrollProgress").GetComponent<UISlider>();
         TitleWeaponName = transform.Find("WeaponInfo/Top/topBg/WeaponName").GetComponent<UILabel>();
@@ -159,12 +159,12 @@ public class CWeaponShopList : MonoBehaviour {
         sprite.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
     }
     void BigIcon(string name) {
-        UISprite _sprite = BigWeapnIcon.GetComponent<UISprite>();
+        UISprite _sprite = BigWeaponIcon.GetComponent<UISprite>();
         _sprite.spriteName = name;
         _sprite.MakePixelPerfect();
               
-        BigWeapnIcon.transform.localPosition = Vector3.zero;
-        BigWeapnIcon.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+        BigWeaponIcon.transform.localPosition = Vector3.zero;
+        BigWeaponIcon.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
     }
     void Name(UILabel label, int stringID) {
         label.text = StringData.instace.GetCStringTableList().StringID[stringID];
@@ -332,7 +332,7 @@ public class CWeaponShopList : MonoBehaviour {
     }
     #endregion
 
-    #region OnEvenet
+    #region OnEvent
     /// <summary>
     /// Order matters: swap, reset old slot visuals, write the new ID, then refresh the buttons and
     /// send both slots (slot 1 first, then slot 0) to the server.
@@ -422,18 +422,18 @@ public class CWeaponShopList : MonoBehaviour {
             int level = StarLevel(objSlot, _weaponID);
             PriceType(objSlot, i, _weaponID);
 
-            CListPropertiesData _Propertie;
-            _Propertie.Obj = objSlot;
-            _Propertie.SlotEvent = objSlot.GetComponent<CWeaponShopSlotEvent>();
+            CListPropertiesData _property;
+            _property.Obj = objSlot;
+            _property.SlotEvent = objSlot.GetComponent<CWeaponShopSlotEvent>();
 
-            _Propertie.Level = level;
-            _Propertie.Lock = lockWeapon;
-            _Propertie.bOwned = bOwned;
-            _Propertie.ID = _weaponID;
+            _property.Level = level;
+            _property.Lock = lockWeapon;
+            _property.bOwned = bOwned;
+            _property.ID = _weaponID;
 
             // Keys run 0, 1, 2, ... in build order, which the manager relies on when it reads
             // PropertiesData[0] and loops from 0 to Count.
-            PropertiesData.Add(_index, _Propertie);
+            PropertiesData.Add(_index, _property);
 
             _index++;
 

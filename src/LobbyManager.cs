@@ -628,7 +628,7 @@ public class LobbyManager : MonoBehaviour
 			_win.transform.localPosition = new Vector3(0f, 0f, 0f);
 			_win.transform.localScale = new Vector3(1f, 1f, 1f);
 			// The clone is renamed to the bare prefab name so that the name lookups in
-			// GetOpenWindow, WindowListInfo and TopDiable find it; Instantiate would otherwise add
+			// GetOpenWindow, WindowListInfo and TopDisable find it; Instantiate would otherwise add
 			// a "(Clone)" suffix.
 			_win.name = windowName;
 			_win.SendMessage("SetWindow", SendMessageOptions.DontRequireReceiver);
@@ -654,7 +654,7 @@ public class LobbyManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlike WindowAllClear, this skips the TopDiable restore step and leaves map touch as it is.
+	/// Unlike WindowAllClear, this skips the TopDisable restore step and leaves map touch as it is.
 	/// </summary>
 	public void BackToLobbyFromGame()
 	{
@@ -668,7 +668,7 @@ public class LobbyManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pops every window in top-down order, running the TopDiable restore step for each so the
+	/// Pops every window in top-down order, running the TopDisable restore step for each so the
 	/// top-bar and sound states unwind in the reverse of the order they were set.
 	/// </summary>
 	public void WindowAllClear()
@@ -676,7 +676,7 @@ public class LobbyManager : MonoBehaviour
 		while (this.PushWindowlist.Count > 0)
 		{
 			int cnt = this.PushWindowlist.Count - 1;
-			TopDiable(this.PushWindowlist[cnt].name);
+			TopDisable(this.PushWindowlist[cnt].name);
 			this.WindowDepth -= 5;
 			Object.Destroy(this.PushWindowlist[cnt]);
 			this.PushWindowlist.RemoveAt(cnt);
@@ -688,7 +688,7 @@ public class LobbyManager : MonoBehaviour
 		}
 	}
 
-	private void TopDiable(string name)
+	private void TopDisable(string name)
 	{
 		switch(name)
 		{
@@ -727,7 +727,7 @@ public class LobbyManager : MonoBehaviour
 		{
 			// Undoes the top-bar or sound change made when that window was opened. This has to run
 			// before the window is destroyed, while its name can still be read.
-			TopDiable(this.PushWindowlist[cnt].name);
+			TopDisable(this.PushWindowlist[cnt].name);
 
 			this.WindowDepth -= 5;
 			Object.Destroy(this.PushWindowlist[cnt]);

@@ -55,8 +55,8 @@ public class LobbyOptionWindow : MonoBehaviour
 
         EventDelegate.Add(LogoutButton.onClick, LogOut);
 
-		EventDelegate.Add(HighQualityButton.onClick, QualiyHigh);
-		EventDelegate.Add(LowQualityButton.onClick, QualiyLow);
+		EventDelegate.Add(HighQualityButton.onClick, QualityHigh);
+		EventDelegate.Add(LowQualityButton.onClick, QualityLow);
 
     }
 
@@ -66,15 +66,15 @@ public class LobbyOptionWindow : MonoBehaviour
         EventDelegate.Remove(BGMVolumeScroll.onChange, BGMVolume);
         EventDelegate.Remove(DragSensitivityScroll.onChange, DragSensitivity);
         EventDelegate.Remove(LogoutButton.onClick, LogOut);
-		EventDelegate.Remove(HighQualityButton.onClick, QualiyHigh);
-		EventDelegate.Remove(LowQualityButton.onClick, QualiyLow);
+		EventDelegate.Remove(HighQualityButton.onClick, QualityHigh);
+		EventDelegate.Remove(LowQualityButton.onClick, QualityLow);
     }
 
 	/// <summary>
-	/// Keeps ClientData.MyQuality and the two check marks in step. QualiyLow does the same for
+	/// Keeps ClientData.MyQuality and the two check marks in step. QualityLow does the same for
 	/// value 1.
 	/// </summary>
-	void QualiyHigh() 
+	void QualityHigh() 
 	{
 		ClientData.MyQuality = 0;
 
@@ -82,7 +82,7 @@ public class LobbyOptionWindow : MonoBehaviour
 		LobbyFunctions.FindChildObject(gameObject, "LowCheck").SetActive(false);
 	}
 	
-	void QualiyLow() 
+	void QualityLow() 
 	{
 		ClientData.MyQuality = 1;
 		
