@@ -159,7 +159,7 @@ public class CLobbyCameraTouch : MonoBehaviour
 				{
 					// Only a Moved phase registers a finger. A finger that touches and lifts
 					// without moving never enters _Touch.
-					if(IsCheck(ref CurID))
+					if(IsNewTouch(ref CurID))
 					{
 						MultiTouchInfo info = new MultiTouchInfo();
 						info.Id = touch.fingerId;
@@ -186,7 +186,7 @@ public class CLobbyCameraTouch : MonoBehaviour
 		}
 	}
 	
-	bool IsCheck(ref int id)
+	bool IsNewTouch(ref int id)
 	{
 		for(int i = 0; i < _Touch.Count; ++i)
 		{
@@ -237,29 +237,29 @@ public class CLobbyCameraTouch : MonoBehaviour
 		// differ by more than 0.1 px, which filters out both fingers sliding together.
 		if(_Touch.Count == 2)
 		{
- 			float Xdist = Mathf.Abs(_Touch[0].Pos.x - _Touch[1].Pos.x);
+ 			float CurXDist = Mathf.Abs(_Touch[0].Pos.x - _Touch[1].Pos.x);
 			float Xoffdist = Mathf.Abs(_Touch[0].Offset.x - _Touch[1].Offset.x);
 			if(Xoffdist > 0.1f && XDist != 0)
 			{
-				if(Xdist > XDist)
+				if(CurXDist > XDist)
 				{
 					ZoomIn(true);
 					ZoomInOutFactor -= Time.deltaTime * 5f;
 				}
-				else if(Xdist < XDist)
+				else if(CurXDist < XDist)
 				{
 					ZoomIn(false);
 					ZoomInOutFactor += Time.deltaTime * 5f;
 				}
 			}
 			// Stores this frame's spread as the baseline for the next frame.
-			XDist = Xdist;
+			XDist = CurXDist;
 		}
 	}
 	
-	void ZoomIn(bool type)
+	void ZoomIn(bool zoomIn)
 	{
-		if(type)
+		if(zoomIn)
 		{
 			ZoomInOutFactorValueX++;
 			ZoomInOutFactorValueY += 0.5f;
@@ -333,26 +333,26 @@ public class CLobbyCameraTouch : MonoBehaviour
 		CurrentCamPos.z = MainCam.transform.position.z;
 		MainCam.transform.position = Vector3.Lerp(MainCam.transform.position, CurrentCamPos, Time.deltaTime * 10f);
 		
-		Vector3 PO = MainCam.transform.position;
+		Vector3 CamPos = MainCam.transform.position;
 		float MapPosLimitFacX = ZoomInOutFactorValueX;
 		float MapPosLimitFacY = ZoomInOutFactorValueY;
-		if(PO.x >= MapPosLimitFacX || PO.x <= -MapPosLimitFacX)
+		if(CamPos.x >= MapPosLimitFacX || CamPos.x <= -MapPosLimitFacX)
 		{
-			if(PO.x < 0)
-				PO.x = -MapPosLimitFacX;
+			if(CamPos.x < 0)
+				CamPos.x = -MapPosLimitFacX;
 			else
-				PO.x = MapPosLimitFacX;
-			CurrentCamPos.x = PO.x;
+				CamPos.x = MapPosLimitFacX;
+			CurrentCamPos.x = CamPos.x;
 		}
-		if(PO.y >= MapPosLimitFacY || PO.y <= -MapPosLimitFacY)
+		if(CamPos.y >= MapPosLimitFacY || CamPos.y <= -MapPosLimitFacY)
 		{
-			if(PO.y < 0)
-				PO.y = -MapPosLimitFacY;
+			if(CamPos.y < 0)
+				CamPos.y = -MapPosLimitFacY;
 			else
-				PO.y = MapPosLimitFacY;
-			CurrentCamPos.y = PO.y;
+				CamPos.y = MapPosLimitFacY;
+			CurrentCamPos.y = CamPos.y;
 		}
-		MainCam.transform.position = PO;
+		MainCam.transform.position = CamPos;
 	}
 	
 	void CamZoomLimit()

@@ -48,14 +48,14 @@ public class CLobbyRaidMissionInfo : MonoBehaviour {
 		LobbyFunctions.FindChildObject(RewardBase, "Reward2").SetActive(false);
 
 		
-		for( int MCount = 0 ; MCount < MasterCount ; MCount++ )
+		for( int rewardRow = 0 ; rewardRow < MasterCount ; rewardRow++ )
 		{
-			if(Server.DataTable.Reward[MCount].RewardID == id)
+			if(Server.DataTable.Reward[rewardRow].RewardID == id)
 			{
-				int datalength = Server.DataTable.Reward[MCount].Reward.Length;
+				int datalength = Server.DataTable.Reward[rewardRow].Reward.Length;
 				for( int i = 0 ; i < datalength ; i++ )
 				{
-					if( Server.DataTable.Reward[MCount].Reward[i].ItemID != 0 )
+					if( Server.DataTable.Reward[rewardRow].Reward[i].ItemID != 0 )
 					{
 						Count++;
 					}

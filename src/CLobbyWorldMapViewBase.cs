@@ -49,10 +49,10 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
         {
             for (int i = 0; i < target.childCount; i++)
             {
-                Transform Val = TSearch(target.GetChild(i), name);
-                if (Val != null)
+                Transform found = TSearch(target.GetChild(i), name);
+                if (found != null)
                 {
-                    return Val;
+                    return found;
                 }
             }
             return null;
@@ -220,8 +220,8 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
     {
         int num = int.Parse(target.name);
         LobbyManager.Instance.SetSelectStage("Raid", num);
-        Transform ClickEffect = target.transform;
-        CamTouch.TargetMove(ref ClickEffect);
+        Transform targetTransform = target.transform;
+        CamTouch.TargetMove(ref targetTransform);
     }
     //=========================================================
     //  스테이지 스몰 슬롯 클릭
