@@ -10,10 +10,10 @@ public class CBuyPopupMini : MonoBehaviour {
 	public GameObject ItemValue;
 	
 	/// <summary>
-	/// itemType is a store id and selects the icon sprite; priceType 1 clears the currency icon,
+	/// storeID selects the icon sprite; priceType 1 clears the currency icon,
 	/// while 2 and 3 pick the currency sprite; any other value leaves the sprite unchanged.
 	/// </summary>
-	public void Setting(int itemType, int itemValue, int priceType, int priceValue)
+	public void Setting(int storeID, int itemValue, int priceType, int priceValue)
     {
 		PriceValue.GetComponent<UILabel>().text = LobbyFunctions.GetNumberWithComma(priceValue);
         ItemValue.GetComponent<UILabel>().text = LobbyFunctions.GetNumberWithComma(itemValue);
@@ -33,7 +33,7 @@ public class CBuyPopupMini : MonoBehaviour {
 		
 		// This must list the same ids and sprites as CBuyPopup.SetItemType so both panels show the
 		// same icon.
-		switch (itemType)
+		switch (storeID)
         {
             case 500100:
                 ItemType.GetComponent<UISprite>().spriteName = "700003";

@@ -123,12 +123,12 @@ public class CBuyWindowButton : MonoBehaviour
         // The icon's sprite name must be numeric, because it is parsed as the item number.
         int itemID = int.Parse(LobbyFunctions.FindChildObject(target.transform.parent.gameObject, "Icon").GetComponent<UISprite>().spriteName);
 
-        string Type = LobbyFunctions.FindChildObject(target.transform.parent.gameObject, "type").GetComponent<UISprite>().spriteName;
+        string priceType = LobbyFunctions.FindChildObject(target.transform.parent.gameObject, "type").GetComponent<UISprite>().spriteName;
         int price = GetValue(ref id);
 		
         // "icon_Gold" is checked against Cash and "icon_USD" against Gold. Any other type skips
         // the balance check.
-        if (Type == "icon_Gold")
+        if (priceType == "icon_Gold")
         {
             if (price > Server.UserData.Currency.Cash)
             {
@@ -136,7 +136,7 @@ public class CBuyWindowButton : MonoBehaviour
                 return;
             }
         }
-        else if (Type == "icon_USD")
+        else if (priceType == "icon_USD")
         {
             if (price > Server.UserData.Currency.Gold)
             {
@@ -147,7 +147,7 @@ public class CBuyWindowButton : MonoBehaviour
 		
 		CItemBuyPopup buyPopup = LobbyManager.Instance.OpenWindow("ItemBuyPopup").GetComponent<CItemBuyPopup>();
 		// 구매 아이템 번호, 이미지 번호, 구매 아이템 타입, 가격
-		buyPopup.Setting(ref id, ref itemID, ref Type, ref price);
+		buyPopup.Setting(ref id, ref itemID, ref priceType, ref price);
 		
 	}
 	

@@ -45,12 +45,12 @@ public class CLobbyExpProgress : CLobbyLevelWindowBase
 	public float CurrentExpMax()
 	{
 		int tableLength = Server.DataTable.LevelExp.Length;		
-		int maxLV = Server.UserData.User.UserLV;
+		int userLV = Server.UserData.User.UserLV;
 		float maxExp = 0.0f;
 
 		for (int i = 0; i <  tableLength; i++)
 		{
-			if(maxLV == Server.DataTable.LevelExp[i].Lv)
+			if(userLV == Server.DataTable.LevelExp[i].Lv)
 			{
 				maxExp =  Server.DataTable.LevelExp[i].Exp;				
 				break;
@@ -67,8 +67,8 @@ public class CLobbyExpProgress : CLobbyLevelWindowBase
 		return exp / value; 
 	}
 
-	public void SetExpText(float x, float y)
+	public void SetExpText(float exp, float expMax)
 	{
-		Label.text = "(" + x.ToString() + "/" + y.ToString() +")";
+		Label.text = "(" + exp.ToString() + "/" + expMax.ToString() +")";
 	}
 }

@@ -83,7 +83,7 @@ public class CQuestSlotList : MonoBehaviour
 	private void GetRewarded() 
 	{
 		UILabel uiLabel;
-		int rewardID;
+		int questID;
 		// Fetched once outside the loop since every reward slot gets the same text.
 		string rewardText = StringData.instace.GetCStringTableList().StringID[190156];
 		// Each entry in the user's DayQuest must be a QuestID that has a slot; an unknown id
@@ -91,10 +91,10 @@ public class CQuestSlotList : MonoBehaviour
 		for( int i=0; i<Server.UserData.DayQuest.Length; ++i ) 
 		{
 			// 서버에서 가져오기
-			rewardID = Server.UserData.DayQuest[i];
+			questID = Server.UserData.DayQuest[i];
 			
 			// 핸들 가져와서 버튼 라벨 변경
-			uiLabel = LobbyFunctions.FindChildObject( SlotList[rewardID], "GetRewardButton" ).GetComponent<UILabel>();
+			uiLabel = LobbyFunctions.FindChildObject( SlotList[questID], "GetRewardButton" ).GetComponent<UILabel>();
 			uiLabel.text = rewardText;
 		}
 	}
@@ -109,12 +109,12 @@ public class CQuestSlotList : MonoBehaviour
 	private void SetValue( ref ServerTableDayQuest quest ) 
 	{
 		// 보상 인덱스
-		int rewardID = 0;
-		// If no reward row matches, rewardID stays 0 and the first reward row is shown.
+		int rewardIndex = 0;
+		// If no reward row matches, rewardIndex stays 0 and the first reward row is shown.
 		for( int i=0; i<Server.DataTable.Reward.Length; ++i ) 
 		{
 			if( Server.DataTable.Reward[i].RewardID == quest.RewardID) {
-				rewardID = i;
+				rewardIndex = i;
 				break;
 			}
 		}
@@ -131,7 +131,7 @@ public class CQuestSlotList : MonoBehaviour
 		SlotList[quest.QuestID].transform.FindChild( "questlistType" ).GetComponent<CQuestListType>().SetType(ref quest);
 		
 		// 퀘스트 보상 아이템 이미지
-		SlotList[quest.QuestID].transform.FindChild( "reward" ).GetComponent<CQuestReward>().SetValue(ref Server.DataTable.Reward[rewardID]);
+		SlotList[quest.QuestID].transform.FindChild( "reward" ).GetComponent<CQuestReward>().SetValue(ref Server.DataTable.Reward[rewardIndex]);
 	}
 	
 }

@@ -112,8 +112,8 @@ public class CWeaponShopList : MonoBehaviour {
         for (int i = 0; i < _size; i++)
 		{
             if (Server.DataTable.Weapon[i].WeaponID == weaponID) {
-                int currentMagazin = Server.DataTable.Weapon[i].Magazine;
-                WeaponInfo.transform.FindChild("Top/Bullet/Label").GetComponent<UILabel>().text = currentMagazin.ToString();
+                int magazine = Server.DataTable.Weapon[i].Magazine;
+                WeaponInfo.transform.FindChild("Top/Bullet/Label").GetComponent<UILabel>().text = magazine.ToString();
                 break;
             }
 		}

@@ -147,11 +147,11 @@ public class CWeaponShopPartsList : MonoBehaviour
     //=========================================================================
     public bool IsUpradeCheck(int weaponID)
     {
-        int Length1 = Server.DataTable.Weapon.Length;
+        int TableLength = Server.DataTable.Weapon.Length;
 
         // If no table row matches, partsData keeps whatever the previous call left, or stays null
         // on the first call.
-        for (int n = 0; n < Length1; n++)
+        for (int n = 0; n < TableLength; n++)
         {
             if (Server.DataTable.Weapon[n].WeaponID == weaponID)
             {
@@ -179,15 +179,15 @@ public class CWeaponShopPartsList : MonoBehaviour
     //=========================================================================
     public void ItemParts(int weaponID)
     {
-        int Length1 = Server.DataTable.Weapon.Length;
-        int Length2;
+        int TableLength = Server.DataTable.Weapon.Length;
+        int Length;
 
         if (IsMaxUprade(weaponID))
             return;
 
-        Length2 = Server.UserData.WeaponList.Length;
+        Length = Server.UserData.WeaponList.Length;
 
-        for (int n = 0; n < Length2; n++)
+        for (int n = 0; n < Length; n++)
         {
             if (Server.UserData.WeaponList[n].ID == weaponID)
             {
@@ -197,13 +197,13 @@ public class CWeaponShopPartsList : MonoBehaviour
                 break;
             }
         }
-        for (int n = 0;  n < Length1;  n ++)
+        for (int n = 0;  n < TableLength;  n ++)
         {
             if (Server.DataTable.Weapon[n].WeaponID == weaponID)
             {
-               Length2 = Server.DataTable.Weapon[n].Parts.Length;
+               Length = Server.DataTable.Weapon[n].Parts.Length;
 
-               for (int i = 0; i < Length2; i++)
+               for (int i = 0; i < Length; i++)
                {
                    int partID = Server.DataTable.Weapon[n].Parts[i].UpgradeItemID; //무기 테이블 Server 부품 정보
                    int maxCount = Server.DataTable.Weapon[n].Parts[i].UpgradeItemCount;

@@ -34,29 +34,29 @@ public class LobbyFunctions : MonoBehaviour
 
     public static string GetTimeString(long time)		// Remain Time
     {
-        long[] temp = new long[4];
+        long[] timeParts = new long[4];
         string s_Time = string.Empty;
 
-        temp[0] = time % 60;			//초
-        temp[1] = (time / 60) % 60;		//분
-        temp[2] = (time / 60 / 60) % 24;	//시
-        temp[3] = (time / 60 / 60 / 24);	//일
+        timeParts[0] = time % 60;			//초
+        timeParts[1] = (time / 60) % 60;		//분
+        timeParts[2] = (time / 60 / 60) % 24;	//시
+        timeParts[3] = (time / 60 / 60 / 24);	//일
 
-        if (temp[3] != 0)
+        if (timeParts[3] != 0)
         {
-            s_Time = string.Format("{0} {1:00} {2:00} {3:00}", temp[3], temp[2], temp[1], temp[0]);
+            s_Time = string.Format("{0} {1:00} {2:00} {3:00}", timeParts[3], timeParts[2], timeParts[1], timeParts[0]);
         }
-        else if (temp[2] != 0)
+        else if (timeParts[2] != 0)
         {
-            s_Time = string.Format("{0:00} {1:00} {2:00}", temp[2], temp[1], temp[0]);
+            s_Time = string.Format("{0:00} {1:00} {2:00}", timeParts[2], timeParts[1], timeParts[0]);
         }
-        else if (temp[1] != 0)
+        else if (timeParts[1] != 0)
         {
-            s_Time = string.Format("{0:00} {1:00}", temp[1], temp[0]);
+            s_Time = string.Format("{0:00} {1:00}", timeParts[1], timeParts[0]);
         }
         else
         {
-            s_Time = string.Format("{0:00}", temp[0]);
+            s_Time = string.Format("{0:00}", timeParts[0]);
         }
 
         return s_Time;
@@ -64,13 +64,13 @@ public class LobbyFunctions : MonoBehaviour
 
     public static string GetAllTimeString(long time)		// All Time
     {
-        long[] temp = new long[4];
+        long[] timeParts = new long[4];
         string s_Time = string.Empty;
 
-        temp[0] = time % 60;			//초
-        temp[1] = time / 60;		//분
+        timeParts[0] = time % 60;			//초
+        timeParts[1] = time / 60;		//분
 
-        s_Time = string.Format("{0:0}:{1:00}", temp[1], temp[0]);
+        s_Time = string.Format("{0:0}:{1:00}", timeParts[1], timeParts[0]);
 
         return s_Time;
     }

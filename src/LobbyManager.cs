@@ -792,9 +792,9 @@ public class LobbyManager : MonoBehaviour
 		WaitPopup.SetActive(false);
 	}
 
-	public void ErrorCall(int seq)
+	public void ErrorCall(int errorCode)
 	{
-		switch(seq)
+		switch(errorCode)
 		{
 			case 1001:
 				this.WaitFor(StringData.instace.GetCStringTableList().StringID[190170]);
@@ -1021,12 +1021,12 @@ public class LobbyManager : MonoBehaviour
 	public void SetResultArmor()
 	{
 		GameObject target = GameObject.Find("ReadyWindow");
-		LobbyReadyWindow wind = target.GetComponent<LobbyReadyWindow>();
+		LobbyReadyWindow readyWindow = target.GetComponent<LobbyReadyWindow>();
 		// ArmorLV 1 maps to row 0. The clamp keeps the index between 0 and 99; if the table has
 		// fewer than 100 rows, a higher level still throws.
 		int index = Server.UserData.User.ArmorLV - 1;
 		index = Mathf.Clamp(index, 0, 99);
-		wind.OnArmorInfo();
+		readyWindow.OnArmorInfo();
 		LobbyFunctions.ChangeUILabel(LobbyFunctions.FindChildObject(target, "ArmorValue"), "Value", Server.DataTable.Armor[index].ArmorLV.ToString());
 		LobbyFunctions.ChangeUILabel(LobbyFunctions.FindChildObject(target, "HP"), "Value", Server.DataTable.Armor[index].ArmorHP.ToString());
 		LobbyManager.Instance.WaitFor(false);
@@ -1041,16 +1041,16 @@ public class LobbyManager : MonoBehaviour
 	{
 		// The first two digits of the ID choose the list: 30 is an achievement and 35 is a quest.
 		// Any ID shorter than two digits throws in Substring.
-		string str = id.ToString().Substring(0, 2);
+		string idPrefix = id.ToString().Substring(0, 2);
 		// The lists are in the quest window, so they are found when a reward comes back, not at login.
 		this.AchievementList = LobbyFunctions.FindChildObject(LobbyBase, "Achievement_List");
 		this.QuestList = LobbyFunctions.FindChildObject(LobbyBase, "Quest_List");
 
-		if(str == "30")
+		if(idPrefix == "30")
 		{
 			AchievementList.transform.FindChild("Grid").GetComponent<CAchievementSlotList>().ResetSlot(id);
 		}
-		else if(str == "35")
+		else if(idPrefix == "35")
 		{
 			QuestList.transform.FindChild("Grid").GetComponent<CQuestSlotList>().ResetSlot(id);
 		}
