@@ -43,7 +43,7 @@ public class CWorldMapCreateMoney : MonoBehaviour
         Money.GetComponent<CWorldMapIsMoney>().SetTarget(transform, "Money");
     }
     //=========================================================
-    //  FIcon
+    //  Cash
     //=========================================================
     private void CashType()
     {
