@@ -20,9 +20,9 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
         public UIPanel              small			= null;
         public UIPanel              big				= null;
 		public UIPanel				money 			= null;
-		public float				depthSmall;
-		public float				depthBig;
-		public float				depthMoney;
+		public float				alphaSmall;
+		public float				alphaBig;
+		public float				alphaMoney;
 	};
 
 	protected CView					CurrentView = new CView();
@@ -380,8 +380,8 @@ public class CLobbyWorldMapViewBase : MonoBehaviour
 		CurrentView.big		= CurrentWorld.transform.FindChild("Big").GetComponent<UIPanel>();
 		CurrentView.light	= CurrentWorld.transform.FindChild("LightMap").GetComponent<UIPanel>();
 		CurrentView.money 	= transform.Find("main/GameMoney").GetComponent<UIPanel>();
-		CurrentView.depthSmall = 0f;
-		CurrentView.depthBig = 1f;
-		CurrentView.depthMoney = 1f;
+		CurrentView.alphaSmall = 0f;
+		CurrentView.alphaBig = 1f;
+		CurrentView.alphaMoney = 1f;
 	}
 }

@@ -57,29 +57,29 @@ public class CLobbyWorldView : CLobbyWorldMapViewBase
 		if (MapCamera.orthographicSize >= 2f)
 		{
 			// At 5 per second a full fade takes about 0.2 s.
-			CurrentView.depthBig += 5f * Time.deltaTime;
-			CurrentView.depthBig = Mathf.Clamp(CurrentView.depthBig, 0f, 1f);
+			CurrentView.alphaBig += 5f * Time.deltaTime;
+			CurrentView.alphaBig = Mathf.Clamp(CurrentView.alphaBig, 0f, 1f);
 
-			CurrentView.depthMoney += 5f * Time.deltaTime;
-			CurrentView.depthMoney = Mathf.Clamp(CurrentView.depthMoney, 0f, 1f);
+			CurrentView.alphaMoney += 5f * Time.deltaTime;
+			CurrentView.alphaMoney = Mathf.Clamp(CurrentView.alphaMoney, 0f, 1f);
 
-			CurrentView.depthSmall -= 5f * Time.deltaTime;
-			CurrentView.depthSmall = Mathf.Clamp(CurrentView.depthSmall, 0f, 1f);
+			CurrentView.alphaSmall -= 5f * Time.deltaTime;
+			CurrentView.alphaSmall = Mathf.Clamp(CurrentView.alphaSmall, 0f, 1f);
 		}
 		else if (MapCamera.orthographicSize >= 1f)
 		{
-			CurrentView.depthBig -= 5f * Time.deltaTime;
-			CurrentView.depthBig = Mathf.Clamp(CurrentView.depthBig, 0f, 1f);
+			CurrentView.alphaBig -= 5f * Time.deltaTime;
+			CurrentView.alphaBig = Mathf.Clamp(CurrentView.alphaBig, 0f, 1f);
 
-			CurrentView.depthSmall += 5f * Time.deltaTime;
-			CurrentView.depthSmall = Mathf.Clamp(CurrentView.depthSmall, 0f, 1f);
+			CurrentView.alphaSmall += 5f * Time.deltaTime;
+			CurrentView.alphaSmall = Mathf.Clamp(CurrentView.alphaSmall, 0f, 1f);
 
-			CurrentView.depthMoney -= 5f * Time.deltaTime;
-			CurrentView.depthMoney = Mathf.Clamp(CurrentView.depthMoney, 0f, 1f);
+			CurrentView.alphaMoney -= 5f * Time.deltaTime;
+			CurrentView.alphaMoney = Mathf.Clamp(CurrentView.alphaMoney, 0f, 1f);
 		}
-		CurrentView.small.alpha = CurrentView.depthSmall;
-		CurrentView.big.alpha = CurrentView.depthBig;
-		CurrentView.money.alpha = CurrentView.depthMoney;
+		CurrentView.small.alpha = CurrentView.alphaSmall;
+		CurrentView.big.alpha = CurrentView.alphaBig;
+		CurrentView.money.alpha = CurrentView.alphaMoney;
 	}
 	//=========================================================
 	//  자신의 맵 바로 찾기
