@@ -161,22 +161,22 @@ public class CLobbyTopDisable : MonoBehaviour {
 		}
 	}
 	
-	public void SetCashAndMoneyCancelBtn(string str)
+	public void SetCashAndMoneyCancelBtn(string currency)
 	{
 		if(ShopBtn.activeSelf)
 		{
-			if(str == "Cash")
+			if(currency == "Cash")
 				SetCashOrder( true );	
-			else if(str == "Money")
+			else if(currency == "Money")
 				SetMoneyOrder(true);
 			ShopBtn.SetActive(false);	
 			BackBtn.SetActive(true);
 		}
 		else 
 		{
-			if(str == "Cash")
+			if(currency == "Cash")
 				SetCashOrder( false );	
-			else if(str == "Money")
+			else if(currency == "Money")
 				SetMoneyOrder(false);
 			ShopBtn.SetActive(true);		
 			BackBtn.SetActive(false);
