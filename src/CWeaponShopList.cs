@@ -8,7 +8,7 @@ public class CWeaponShopList : MonoBehaviour {
     GameObject GridBase;
     
     GameObject WeaponInfo;
-    GameObject BigWeapnIcon;
+    GameObject BigWeaponIcon;
 
     UILabel TitleWeaponName;
 
@@ -43,7 +43,7 @@ public class CWeaponShopList : MonoBehaviour {
         GridBase = transform.Find("WeaponInfo/Bottom/WeaponLists").gameObject;
 
         WeaponInfo = transform.Find("WeaponInfo").gameObject;
-        BigWeapnIcon = transform.Find("WeaponInfo/BigWeapon").gameObject;
+        BigWeaponIcon = transform.Find("WeaponInfo/BigWeapon").gameObject;
 
         ScrollProgress = transform.Find("WeaponInfo/ScrollProgress").GetComponent<UISlider>();
         TitleWeaponName = transform.Find("WeaponInfo/Top/topBg/WeaponName").GetComponent<UILabel>();
@@ -112,8 +112,8 @@ public class CWeaponShopList : MonoBehaviour {
         for (int i = 0; i < _size; i++)
 		{
             if (Server.DataTable.Weapon[i].WeaponID == weaponID) {
-                int currentMagazin = Server.DataTable.Weapon[i].Magazine;
-                WeaponInfo.transform.FindChild("Top/Bullet/Label").GetComponent<UILabel>().text = currentMagazin.ToString();
+                int magazine = Server.DataTable.Weapon[i].Magazine;
+                WeaponInfo.transform.FindChild("Top/Bullet/Label").GetComponent<UILabel>().text = magazine.ToString();
                 break;
             }
 		}
@@ -159,12 +159,12 @@ public class CWeaponShopList : MonoBehaviour {
         sprite.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
     }
     void BigIcon(string name) {
-        UISprite _sprite = BigWeapnIcon.GetComponent<UISprite>();
+        UISprite _sprite = BigWeaponIcon.GetComponent<UISprite>();
         _sprite.spriteName = name;
         _sprite.MakePixelPerfect();
               
-        BigWeapnIcon.transform.localPosition = Vector3.zero;
-        BigWeapnIcon.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+        BigWeaponIcon.transform.localPosition = Vector3.zero;
+        BigWeaponIcon.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
     }
     void Name(UILabel label, int stringID) {
         label.text = StringData.instace.GetCStringTableList().StringID[stringID];
@@ -176,12 +176,12 @@ public class CWeaponShopList : MonoBehaviour {
         // A weapon is locked when the user level is strictly below the requirement, e.g. UserLV 9
         // with LimitLV 10 is locked, UserLV 10 is not.
         if (Server.UserData.User.UserLV < weaponLevel) {
-            LobbyFunctions.FindChildObject(target, "Lock").gameObject.SetActive(true);
+            LobbyFunctions.FindChildObject(target, "Lock").SetActive(true);
             LobbyFunctions.FindChildObject(target, "WeaponLevelName").GetComponent<UILabel>().text = "Lv." + weaponLevel.ToString();
             return true;
         }
-        LobbyFunctions.FindChildObject(target, "Lock").gameObject.SetActive(false);
-        LobbyFunctions.FindChildObject(target, "WeaponLevelName").gameObject.SetActive(false);
+        LobbyFunctions.FindChildObject(target, "Lock").SetActive(false);
+        LobbyFunctions.FindChildObject(target, "WeaponLevelName").SetActive(false);
         return false;
     }
     int StarLevel(GameObject target, int WeaponID) {
@@ -199,19 +199,19 @@ public class CWeaponShopList : MonoBehaviour {
 
                 switch (level) {
                     case 1:
-                        LobbyFunctions.FindChildObject(starLevel, "1").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "2").gameObject.SetActive(false);
-                        LobbyFunctions.FindChildObject(starLevel, "3").gameObject.SetActive(false);
+                        LobbyFunctions.FindChildObject(starLevel, "1").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "2").SetActive(false);
+                        LobbyFunctions.FindChildObject(starLevel, "3").SetActive(false);
                         break;
                     case 2:
-                        LobbyFunctions.FindChildObject(starLevel, "1").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "2").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "3").gameObject.SetActive(false);
+                        LobbyFunctions.FindChildObject(starLevel, "1").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "2").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "3").SetActive(false);
                         break;
                     case 3:
-                        LobbyFunctions.FindChildObject(starLevel, "1").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "2").gameObject.SetActive(true);
-                        LobbyFunctions.FindChildObject(starLevel, "3").gameObject.SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "1").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "2").SetActive(true);
+                        LobbyFunctions.FindChildObject(starLevel, "3").SetActive(true);
                         break;
                 }
                 return level;
@@ -227,35 +227,35 @@ public class CWeaponShopList : MonoBehaviour {
 
         for (int i = 0; i < _size; i++) {
             if (Server.UserData.WeaponList[i].ID == WeaponID) {
-                LobbyFunctions.FindChildObject(target, "Owned").gameObject.SetActive(true);
+                LobbyFunctions.FindChildObject(target, "Owned").SetActive(true);
                 return true;
             }
         }
         // Only the unowned branch hides "Equip"; an owned weapon's "Owned" mark is later swapped
         // for "Equip" by Equip() if it sits in either loadout slot.
-        LobbyFunctions.FindChildObject(target, "Equip").gameObject.SetActive(false);
+        LobbyFunctions.FindChildObject(target, "Equip").SetActive(false);
         return false;
     }
     void Equip(GameObject target, int WeaponID) {
         if (MasterData.FromToUserDataInfo.EquippedWeapon[0] == WeaponID) {
-            LobbyFunctions.FindChildObject(target, "Equip").gameObject.SetActive(true);
-            LobbyFunctions.FindChildObject(target, "Owned").gameObject.SetActive(false);
+            LobbyFunctions.FindChildObject(target, "Equip").SetActive(true);
+            LobbyFunctions.FindChildObject(target, "Owned").SetActive(false);
         }
         else if (MasterData.FromToUserDataInfo.EquippedWeapon[1] == WeaponID) {
-            LobbyFunctions.FindChildObject(target, "Equip").gameObject.SetActive(true);
-            LobbyFunctions.FindChildObject(target, "Owned").gameObject.SetActive(false);
+            LobbyFunctions.FindChildObject(target, "Equip").SetActive(true);
+            LobbyFunctions.FindChildObject(target, "Owned").SetActive(false);
         }
     }
     #endregion
 
     #region EquipCheck
     void WeaponEquipCheck(bool b1Eq, bool b2Eq) {
-        LobbyFunctions.FindChildObject(Weapon1Equip.gameObject, "check").gameObject.SetActive(!b1Eq);
-        LobbyFunctions.FindChildObject(Weapon2Equip.gameObject, "check").gameObject.SetActive(!b2Eq);
+        LobbyFunctions.FindChildObject(Weapon1Equip.gameObject, "check").SetActive(!b1Eq);
+        LobbyFunctions.FindChildObject(Weapon2Equip.gameObject, "check").SetActive(!b2Eq);
     }
     void WeaponEquipDisable(bool b1Eq, bool b2Eq) {
-        LobbyFunctions.FindChildObject(gameObject, "1EquipDisable").gameObject.SetActive(b1Eq);
-        LobbyFunctions.FindChildObject(gameObject, "2EquipDisable").gameObject.SetActive(b2Eq);
+        LobbyFunctions.FindChildObject(gameObject, "1EquipDisable").SetActive(b1Eq);
+        LobbyFunctions.FindChildObject(gameObject, "2EquipDisable").SetActive(b2Eq);
     }
     void SetEquipCheck(int weaponID) {
         int _size = Server.UserData.WeaponList.Length;
@@ -321,18 +321,18 @@ public class CWeaponShopList : MonoBehaviour {
     void EquipAndOwnedChange(int index) {
         for (int i = 0; i < GridBase.transform.childCount; i++) {
             if (MasterData.FromToUserDataInfo.EquippedWeapon[index].ToString() == GridBase.transform.GetChild(i).name ) {
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").gameObject.SetActive(false);
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").gameObject.SetActive(true);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").SetActive(false);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").SetActive(true);
             }
             if (GridBase.transform.GetChild(i).name == CurrentWeaponID.ToString()) {
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").gameObject.SetActive(true);
-                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").gameObject.SetActive(false);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Equip").SetActive(true);
+                LobbyFunctions.FindChildObject(GridBase.transform.GetChild(i).gameObject, "Owned").SetActive(false);
             }
         }
     }
     #endregion
 
-    #region OnEvenet
+    #region OnEvent
     /// <summary>
     /// Order matters: swap, reset old slot visuals, write the new ID, then refresh the buttons and
     /// send both slots (slot 1 first, then slot 0) to the server.
@@ -422,18 +422,18 @@ public class CWeaponShopList : MonoBehaviour {
             int level = StarLevel(objSlot, _weaponID);
             PriceType(objSlot, i, _weaponID);
 
-            CListPropertiesData _Propertie;
-            _Propertie.Obj = objSlot;
-            _Propertie.SlotEvent = objSlot.GetComponent<CWeaponShopSlotEvent>();
+            CListPropertiesData _property;
+            _property.Obj = objSlot;
+            _property.SlotEvent = objSlot.GetComponent<CWeaponShopSlotEvent>();
 
-            _Propertie.Level = level;
-            _Propertie.Lock = lockWeapon;
-            _Propertie.bOwned = bOwned;
-            _Propertie.ID = _weaponID;
+            _property.Level = level;
+            _property.Lock = lockWeapon;
+            _property.bOwned = bOwned;
+            _property.ID = _weaponID;
 
             // Keys run 0, 1, 2, ... in build order, which the manager relies on when it reads
             // PropertiesData[0] and loops from 0 to Count.
-            PropertiesData.Add(_index, _Propertie);
+            PropertiesData.Add(_index, _property);
 
             _index++;
 

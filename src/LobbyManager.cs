@@ -259,7 +259,7 @@ public class LobbyManager : MonoBehaviour
 				// Each removal gives back 5 of depth while OpenWindow adds 6, so after an open and
 				// a close the counter sits 1 higher than before: 5 becomes 11, then 6.
 				this.WindowDepth -= 5;
-				Object.Destroy(this.PushWindowlist[i].gameObject);
+				Object.Destroy(this.PushWindowlist[i]);
 				this.PushWindowlist.RemoveAt(i);
 			}
 		}
@@ -628,7 +628,7 @@ public class LobbyManager : MonoBehaviour
 			_win.transform.localPosition = new Vector3(0f, 0f, 0f);
 			_win.transform.localScale = new Vector3(1f, 1f, 1f);
 			// The clone is renamed to the bare prefab name so that the name lookups in
-			// GetOpenWindow, WindowListInfo and TopDiable find it; Instantiate would otherwise add
+			// GetOpenWindow, WindowListInfo and TopDisable find it; Instantiate would otherwise add
 			// a "(Clone)" suffix.
 			_win.name = windowName;
 			_win.SendMessage("SetWindow", SendMessageOptions.DontRequireReceiver);
@@ -654,7 +654,7 @@ public class LobbyManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlike WindowAllClear, this skips the TopDiable restore step and leaves map touch as it is.
+	/// Unlike WindowAllClear, this skips the TopDisable restore step and leaves map touch as it is.
 	/// </summary>
 	public void BackToLobbyFromGame()
 	{
@@ -662,13 +662,13 @@ public class LobbyManager : MonoBehaviour
 		for (int i = cnt; i >= 0; i--)
 		{
 			this.WindowDepth -= 5;
-			Object.Destroy(this.PushWindowlist[i].gameObject);
+			Object.Destroy(this.PushWindowlist[i]);
 			this.PushWindowlist.RemoveAt(i);
 		}
 	}
 
 	/// <summary>
-	/// Pops every window in top-down order, running the TopDiable restore step for each so the
+	/// Pops every window in top-down order, running the TopDisable restore step for each so the
 	/// top-bar and sound states unwind in the reverse of the order they were set.
 	/// </summary>
 	public void WindowAllClear()
@@ -676,7 +676,7 @@ public class LobbyManager : MonoBehaviour
 		while (this.PushWindowlist.Count > 0)
 		{
 			int cnt = this.PushWindowlist.Count - 1;
-			TopDiable(this.PushWindowlist[cnt].name);
+			TopDisable(this.PushWindowlist[cnt].name);
 			this.WindowDepth -= 5;
 			Object.Destroy(this.PushWindowlist[cnt]);
 			this.PushWindowlist.RemoveAt(cnt);
@@ -688,7 +688,7 @@ public class LobbyManager : MonoBehaviour
 		}
 	}
 
-	private void TopDiable(string name)
+	private void TopDisable(string name)
 	{
 		switch(name)
 		{
@@ -727,7 +727,7 @@ public class LobbyManager : MonoBehaviour
 		{
 			// Undoes the top-bar or sound change made when that window was opened. This has to run
 			// before the window is destroyed, while its name can still be read.
-			TopDiable(this.PushWindowlist[cnt].name);
+			TopDisable(this.PushWindowlist[cnt].name);
 
 			this.WindowDepth -= 5;
 			Object.Destroy(this.PushWindowlist[cnt]);
@@ -792,9 +792,9 @@ public class LobbyManager : MonoBehaviour
 		WaitPopup.SetActive(false);
 	}
 
-	public void ErrorCall(int seq)
+	public void ErrorCall(int errorCode)
 	{
-		switch(seq)
+		switch(errorCode)
 		{
 			case 1001:
 				this.WaitFor(StringData.instace.GetCStringTableList().StringID[190170]);
@@ -1021,12 +1021,12 @@ public class LobbyManager : MonoBehaviour
 	public void SetResultArmor()
 	{
 		GameObject target = GameObject.Find("ReadyWindow");
-		LobbyReadyWindow wind = target.GetComponent<LobbyReadyWindow>();
+		LobbyReadyWindow readyWindow = target.GetComponent<LobbyReadyWindow>();
 		// ArmorLV 1 maps to row 0. The clamp keeps the index between 0 and 99; if the table has
 		// fewer than 100 rows, a higher level still throws.
 		int index = Server.UserData.User.ArmorLV - 1;
 		index = Mathf.Clamp(index, 0, 99);
-		wind.OnArmorInfo();
+		readyWindow.OnArmorInfo();
 		LobbyFunctions.ChangeUILabel(LobbyFunctions.FindChildObject(target, "ArmorValue"), "Value", Server.DataTable.Armor[index].ArmorLV.ToString());
 		LobbyFunctions.ChangeUILabel(LobbyFunctions.FindChildObject(target, "HP"), "Value", Server.DataTable.Armor[index].ArmorHP.ToString());
 		LobbyManager.Instance.WaitFor(false);
@@ -1041,16 +1041,16 @@ public class LobbyManager : MonoBehaviour
 	{
 		// The first two digits of the ID choose the list: 30 is an achievement and 35 is a quest.
 		// Any ID shorter than two digits throws in Substring.
-		string str = id.ToString().Substring(0, 2);
+		string idPrefix = id.ToString().Substring(0, 2);
 		// The lists are in the quest window, so they are found when a reward comes back, not at login.
 		this.AchievementList = LobbyFunctions.FindChildObject(LobbyBase, "Achievement_List");
 		this.QuestList = LobbyFunctions.FindChildObject(LobbyBase, "Quest_List");
 
-		if(str == "30")
+		if(idPrefix == "30")
 		{
 			AchievementList.transform.FindChild("Grid").GetComponent<CAchievementSlotList>().ResetSlot(id);
 		}
-		else if(str == "35")
+		else if(idPrefix == "35")
 		{
 			QuestList.transform.FindChild("Grid").GetComponent<CQuestSlotList>().ResetSlot(id);
 		}
