@@ -146,10 +146,10 @@ public class CZombieCreateableBase
         public override void Shadow(ref GameObject obj)
         {
             // Attaches a shadow as a child of the zombie, raised 0.15 units on y.
-            GameObject tmp = Resource.Shadows();
-            tmp.name = "zombiehadows";
+            GameObject shadow = Resource.Shadows();
+            shadow.name = "zombiehadows";
 
-            Transform shadowTransBase = tmp.transform;
+            Transform shadowTransBase = shadow.transform;
             shadowTransBase.parent = obj.transform;
             shadowTransBase.localPosition = new Vector3(0f, 0.15f, 0f);
         }
